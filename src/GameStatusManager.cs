@@ -1,0 +1,51 @@
+/*
+ * Owns the running copy of the main game scene. It builds one at start, and on every OnEnd it
+ * destroys the current copy and instantiates a fresh one from the prefab. Upgrade data is reset
+ * only once, at start, so it carries over between restarts.
+ */
+using UnityEngine;
+
+/// <summary>
+/// This manages the state of our game
+/// </summary>
+public class GameStatusManager : Singleton<GameStatusManager>
+{
+    public GameObject mainGameScenePrefab = default;
+    private GameObject currentScene;
+    public UpgradeData upgrade = default;
+    
+    private void Start()
+    {
+        GlobalEvent.OnEndE += Restart;
+        this.Restart();
+
+        upgrade.Reset();
+    }
+
+    private void OnDestroy()
+    {
+        GlobalEvent.OnEndE -= Restart;
+    }
+
+    /// <summary>
+    /// replaces the current main game scene with a new one
+    /// </summary>
+    private void Restart()
+    {
+        if (currentScene != null)
+        {
+            Destroy(currentScene);
+        }
+        else
+        {
+            // On the first call no copy is tracked yet, so a copy already in the scene and tagged
+            // MainScene is removed instead.
+            GameObject scene = GameObject.FindGameObjectWithTag("MainScene");
+            if (scene != null)
+            {
+                Destroy(scene);
+            }
+        }
+        currentScene = Instantiate(mainGameScenePrefab);
+    }
+}

@@ -1,0 +1,27 @@
+using UniRx;
+using UnityEngine;
+
+namespace Ixreria.BOD
+{
+    public class LootboxGiverStateTracker : MonoBehaviour
+    {
+        public LootboxGiverState state;
+
+        public void Initialize(LootboxGiverState state)
+        {
+            this.state = state;
+            SubscribeObservables();
+        }
+
+        /// <summary>
+        /// Saves on every change of the airdrop time, including the initial value that a reactive
+        /// property emits on subscribe. Carrier catch time alone triggers no save.
+        /// </summary>
+        private void SubscribeObservables()
+        {
+            state.lastAirdropOpenTime
+                .TakeUntilDestroy(this)
+                .Subscribe(_ => { state.Save(); });
+        }
+    }
+}

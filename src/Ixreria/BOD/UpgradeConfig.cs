@@ -1,0 +1,8 @@
+namespace Ixreria.BOD
+{
+    [System.Serializable]
+    public class UpgradeConfig : ModifierConfigBase
+    {
+        public UpgradeType type;
+    }
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// Empty placeholder component.
+/// </summary>
+public class TerrainManager : MonoBehaviour
+{
+
+}
