@@ -1,0 +1,374 @@
+// Stand-in for Unity's player loop: the frame loop the host steps, messages by reflection, coroutines, Invoke, Destroy, scenes.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+
+namespace UnityEngine
+{
+    public static partial class Engine
+    {
+        public const float FrameSeconds = 1f / 60f;
+
+        /// <summary>Raised once a frame after Update and coroutines, before LateUpdate.</summary>
+        public static event Action FrameTick;
+        /// <summary>Raised once a fixed step after FixedUpdate.</summary>
+        public static event Action FixedTick;
+        /// <summary>Raised by Reset so that stand-ins clear their static state.</summary>
+        public static event Action OnReset;
+
+        static readonly List<GameObject> objects = new List<GameObject>();
+        static readonly List<Coroutine> coroutines = new List<Coroutine>();
+        static readonly List<(MonoBehaviour mb, string method, float at, float repeat)> invokes = new List<(MonoBehaviour, string, float, float)>();
+        static readonly List<(Object obj, float at)> destroyQueue = new List<(Object, float)>();
+        static readonly Dictionary<(Type, string), MethodInfo> messageCache = new Dictionary<(Type, string), MethodInfo>();
+        static float fixedAccumulator;
+        internal static bool building;
+
+        public static bool quitRequested;
+
+        internal static void Register(GameObject go) { if (!building || true) objects.Add(go); }
+
+        /// <summary>Live scene objects, prefab assets and destroyed ones left out.</summary>
+        internal static IEnumerable<GameObject> Live() { return objects.Where(g => !g.destroyed && !g.isAsset).ToList(); }
+
+        internal static IEnumerable<Object> FindObjects(Type type, bool includeInactive)
+        {
+            foreach (var g in Live())
+            {
+                if (!includeInactive && !g.activeInHierarchy) continue;
+                if (type.IsInstanceOfType(g)) yield return g;
+                foreach (var c in g.components.ToList())
+                    if (!c.destroyed && type.IsInstanceOfType(c)) yield return c;
+            }
+        }
+
+        public static void Reset()
+        {
+            OnReset?.Invoke();
+            foreach (var g in objects) g.destroyed = true;
+            objects.Clear();
+            coroutines.Clear();
+            invokes.Clear();
+            destroyQueue.Clear();
+            fixedAccumulator = 0;
+            quitRequested = false;
+            building = false;
+            Time.Reset();
+            Input.Clear();
+            SceneManagement.SceneManager.ResetScenes();
+        }
+
+        // ---------- messages ----------
+
+        /// <summary>The method of that name declared nearest the most-derived type, private ones included.</summary>
+        public static MethodInfo FindMessage(Type type, string name)
+        {
+            if (messageCache.TryGetValue((type, name), out var m)) return m;
+            for (var t = type; t != null && t != typeof(Object); t = t.BaseType)
+            {
+                m = t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
+                    .Where(x => x.Name == name && x.GetParameters().Length <= 1 && !x.IsGenericMethodDefinition)
+                    .OrderBy(x => x.GetParameters().Length).FirstOrDefault();
+                if (m != null) break;
+            }
+            messageCache[(type, name)] = m;
+            return m;
+        }
+
+        internal static bool Send(object target, string name, object arg)
+        {
+            var m = FindMessage(target.GetType(), name);
+            if (m == null) return false;
+            var ps = m.GetParameters();
+            object[] args = ps.Length == 0 ? null : new[] { Convert(arg, ps[0].ParameterType) };
+            try
+            {
+                var result = m.Invoke(target, args);
+                if (result is IEnumerator e && target is MonoBehaviour mb) StartCoroutine(mb, e);
+            }
+            catch (TargetInvocationException ex)
+            {
+                Debug.LogException(ex.InnerException);
+            }
+            return true;
+        }
+
+        static object Convert(object arg, Type type)
+        {
+            if (arg == null || type.IsInstanceOfType(arg)) return arg;
+            if (type.IsEnum && arg is string s) return Enum.Parse(type, s);
+            if (type.IsEnum) return Enum.ToObject(type, arg);
+            return System.Convert.ChangeType(arg, type, System.Globalization.CultureInfo.InvariantCulture);
+        }
+
+        // ---------- lifecycle ----------
+
+        internal static void ComponentAdded(Component c)
+        {
+            if (building || c.go.isAsset || !c.go.activeInHierarchy) return;
+            Wake(c);
+        }
+
+        static void Wake(Component c)
+        {
+            if (c.destroyed || c is Transform) return;
+            if (!c.awoken)
+            {
+                c.awoken = true;
+                Send(c, "Awake", null);
+            }
+            if (!c.destroyed && c.go.activeInHierarchy && (!(c is Behaviour b) || b.enabled)) Enable(c);
+        }
+
+        internal static void Enable(Component c)
+        {
+            if (c.enableSent) return;
+            c.enableSent = true;
+            Send(c, "OnEnable", null);
+        }
+
+        internal static void Disable(Component c)
+        {
+            if (!c.enableSent) return;
+            c.enableSent = false;
+            Send(c, "OnDisable", null);
+        }
+
+        internal static void Activate(GameObject go)
+        {
+            if (building || go.isAsset) return;
+            foreach (var c in go.components.ToList())
+                if (go.activeInHierarchy) Wake(c);
+            foreach (var child in go.transform.children.ToList())
+                if (child.go.activeSelf_) Activate(child.go);
+        }
+
+        internal static void Deactivate(GameObject go)
+        {
+            if (go.isAsset) return;
+            foreach (var child in go.transform.children.ToList())
+                if (child.go.activeSelf_) Deactivate(child.go);
+            foreach (var c in go.components.ToList()) Disable(c);
+            coroutines.RemoveAll(co => co.owner != null && co.owner.go == go);
+        }
+
+        /// <summary>Wakes every active object that was created while a scene was being built.</summary>
+        internal static void WakeAll(IEnumerable<GameObject> roots)
+        {
+            foreach (var g in roots.ToList())
+                if (g.activeInHierarchy) Activate(g);
+        }
+
+        // ---------- destroy ----------
+
+        internal static void Destroy(Object obj, float delay)
+        {
+            if (obj == null) return;
+            destroyQueue.Add((obj, Time.time + delay));
+        }
+
+        internal static void DestroyNow(Object obj)
+        {
+            if (obj == null) return;
+            if (obj is GameObject go)
+            {
+                foreach (var child in go.transform.children.ToList()) DestroyNow(child.go);
+                if (go.activeInHierarchy) foreach (var c in go.components.ToList()) Disable(c);
+                foreach (var c in go.components.ToList()) KillComponent(c);
+                go.transform.parent_?.children.Remove(go.transform);
+                go.destroyed = true;
+                objects.Remove(go);
+            }
+            else if (obj is Component c)
+            {
+                if (c is Transform) return;
+                Disable(c);
+                KillComponent(c);
+                c.go.components.Remove(c);
+            }
+            else obj.destroyed = true;
+        }
+
+        static void KillComponent(Component c)
+        {
+            if (c.destroyed) return;
+            if (c.awoken) Send(c, "OnDestroy", null);
+            c.destroyed = true;
+            coroutines.RemoveAll(co => co.owner == c);
+            invokes.RemoveAll(i => i.mb == c);
+        }
+
+        // ---------- coroutines and Invoke ----------
+
+        internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
+        {
+            var co = new Coroutine { owner = owner };
+            if (routine == null) { co.done = true; return co; }
+            co.stack.Push(routine);
+            Advance(co);
+            if (!co.done) coroutines.Add(co);
+            return co;
+        }
+
+        internal static void StopCoroutine(MonoBehaviour owner, IEnumerator routine)
+        {
+            foreach (var co in coroutines.Where(c => c.owner == owner && c.stack.Contains(routine))) co.done = true;
+        }
+
+        internal static void StopCoroutines(MonoBehaviour owner)
+        {
+            foreach (var co in coroutines.Where(c => c.owner == owner)) co.done = true;
+        }
+
+        /// <summary>Runs the coroutine until it yields something to wait on.</summary>
+        static void Advance(Coroutine co)
+        {
+            while (!co.done)
+            {
+                if (co.stack.Count == 0) { co.done = true; return; }
+                var e = co.stack.Peek();
+                bool more;
+                try { more = e.MoveNext(); }
+                catch (Exception ex) { Debug.LogException(ex); co.done = true; return; }
+                if (!more) { co.stack.Pop(); continue; }
+                var y = e.Current;
+                if (y is IEnumerator nested) { co.stack.Push(nested); continue; }
+                co.waitingOn = y;
+                if (y is WaitForSeconds w) co.resumeAt = Time.time + w.seconds;
+                else if (y is WaitForSecondsRealtime r) co.resumeAt = Time.unscaledTime + r.waitTime;
+                return;
+            }
+        }
+
+        static bool Ready(Coroutine co, bool endOfFrame)
+        {
+            var y = co.waitingOn;
+            if (y is WaitForEndOfFrame) return endOfFrame;
+            if (endOfFrame) return false;
+            switch (y)
+            {
+                case WaitForSeconds _: return Time.time >= co.resumeAt;
+                case WaitForSecondsRealtime _: return Time.unscaledTime >= co.resumeAt;
+                case Coroutine other: return other.done;
+                case CustomYieldInstruction c: return !c.keepWaiting;
+                case AsyncOperation op: return op.isDone;
+                default: return true;
+            }
+        }
+
+        static void RunCoroutines(bool endOfFrame)
+        {
+            foreach (var co in coroutines.ToList())
+            {
+                if (co.done) continue;
+                if (co.owner == null || !co.owner.go.activeInHierarchy) { co.done = true; continue; }
+                if (Ready(co, endOfFrame)) { co.waitingOn = null; Advance(co); }
+            }
+            coroutines.RemoveAll(c => c.done);
+        }
+
+        internal static void Invoke(MonoBehaviour mb, string method, float delay, float repeat)
+        {
+            invokes.Add((mb, method, Time.time + delay, repeat));
+        }
+
+        internal static void CancelInvoke(MonoBehaviour mb, string method)
+        {
+            invokes.RemoveAll(i => i.mb == mb && (method == null || i.method == method));
+        }
+
+        internal static bool IsInvoking(MonoBehaviour mb, string method) { return invokes.Any(i => i.mb == mb && i.method == method); }
+
+        static void RunInvokes()
+        {
+            foreach (var i in invokes.ToList())
+            {
+                if (i.at > Time.time || !invokes.Contains(i)) continue;
+                invokes.Remove(i);
+                if (i.mb == null) continue;
+                if (i.repeat >= 0) invokes.Add((i.mb, i.method, i.at + Math.Max(i.repeat, 0.0001f), i.repeat));
+                if (i.mb.isActiveAndEnabled || i.repeat < 0) Send(i.mb, i.method, null);
+            }
+        }
+
+        // ---------- the frame ----------
+
+        static List<Component> Behaviours()
+        {
+            var list = new List<Component>();
+            foreach (var g in objects.ToList())
+            {
+                if (g.destroyed || g.isAsset || !g.activeInHierarchy) continue;
+                foreach (var c in g.components)
+                    if (c.awoken && !c.destroyed && !(c is Transform) && (!(c is Behaviour b) || b.enabled)) list.Add(c);
+            }
+            return list;
+        }
+
+        static void Call(string message)
+        {
+            foreach (var c in Behaviours())
+                if (!c.destroyed && c.go.activeInHierarchy && (!(c is Behaviour b) || b.enabled)) Send(c, message, null);
+        }
+
+        /// <summary>Runs one frame: scene loads, fixed steps, Start, Update, coroutines, LateUpdate, end of frame.</summary>
+        public static void Step()
+        {
+            Time.BeginFrame();
+            SceneManagement.SceneManager.ProcessPending();
+
+            fixedAccumulator += Time.deltaTime;
+            float step = Time.fixedDeltaTime;
+            while (step > 0 && fixedAccumulator >= step)
+            {
+                fixedAccumulator -= step;
+                Time.inFixedStep = true;
+                Call("FixedUpdate");
+                FixedTick?.Invoke();
+                Time.inFixedStep = false;
+            }
+
+            foreach (var c in Behaviours())
+            {
+                if (c.started || c.destroyed) continue;
+                c.started = true;
+                Send(c, "Start", null);
+            }
+            Call("Update");
+            RunInvokes();
+            RunCoroutines(false);
+            FrameTick?.Invoke();
+            Call("LateUpdate");
+            RunCoroutines(true);
+
+            foreach (var d in destroyQueue.ToList())
+            {
+                if (d.at > Time.time) continue;
+                destroyQueue.Remove(d);
+                DestroyNow(d.obj);
+            }
+            Input.EndFrame();
+        }
+
+        /// <summary>Sends OnApplicationPause and OnApplicationFocus to every live behaviour.</summary>
+        public static void ApplicationPause(bool paused)
+        {
+            foreach (var c in Behaviours())
+            {
+                Send(c, "OnApplicationPause", paused);
+                Send(c, "OnApplicationFocus", !paused);
+            }
+        }
+
+        internal static void DestroySceneObjects()
+        {
+            foreach (var g in objects.ToList())
+                if (!g.destroyed && !g.isAsset && g.transform.parent_ == null && !g.keepOnLoad) DestroyNow(g);
+            coroutines.RemoveAll(c => c.owner == null);
+        }
+
+        internal static List<GameObject> Roots() { return Live().Where(g => g.transform.parent_ == null).ToList(); }
+    }
+}
