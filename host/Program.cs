@@ -1,0 +1,160 @@
+// The host: plays the engine and the person. It registers the scenes, loads the first one, steps frames and reads the script.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+public static class Program
+{
+    public static int Main(string[] args)
+    {
+        string scene = null, script = null, data = "save";
+        int seed = 0;
+        for (int i = 0; i + 1 < args.Length; i += 2)
+        {
+            switch (args[i])
+            {
+                case "--scene": scene = args[i + 1]; break;
+                case "--script": script = args[i + 1]; break;
+                case "--data": data = args[i + 1]; break;
+                case "--seed": seed = int.Parse(args[i + 1]); break;
+                default: Console.Error.WriteLine("unknown option " + args[i]); return 2;
+            }
+        }
+        Start(scene, data, seed);
+        var input = script == null ? Console.In : new StringReader(File.ReadAllText(script));
+        string line;
+        while (!Engine.quitRequested && (line = input.ReadLine()) != null)
+        {
+            if (!Run(line)) break;
+        }
+        return 0;
+    }
+
+    /// <summary>Sets up the engine, registers the scenes and loads the named one (the game's first scene by default).</summary>
+    public static void Start(string scene, string data, int seed)
+    {
+        Engine.Reset();
+        Application.persistentDataPath = Path.GetFullPath(data);
+        UnityEngine.Random.InitState(seed);
+        Scenes.Register();
+        SceneManager.LoadNow(scene ?? Scenes.First);
+    }
+
+    public static void Frames(int count)
+    {
+        for (int i = 0; i < count && !Engine.quitRequested; i++) Engine.Step();
+    }
+
+    /// <summary>Runs one script command; false when the script should stop.</summary>
+    public static bool Run(string line)
+    {
+        var parts = line.Trim().Split(' ', 2, StringSplitOptions.RemoveEmptyEntries);
+        if (parts.Length == 0 || parts[0].StartsWith("#")) return true;
+        var rest = parts.Length > 1 ? parts[1].Trim() : "";
+        Console.WriteLine($"> {line.Trim()}");
+        switch (parts[0])
+        {
+            case "wait":
+                Frames((int)Math.Round(float.Parse(rest, CultureInfo.InvariantCulture) / Engine.FrameSeconds));
+                break;
+            case "key":
+                Input.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), rest, true));
+                Frames(1);
+                break;
+            case "tap":
+                Touch(0f);
+                break;
+            case "hold":
+                Touch(float.Parse(rest, CultureInfo.InvariantCulture));
+                break;
+            case "click":
+                Click(rest);
+                break;
+            case "send":
+                Send(rest);
+                break;
+            case "option":
+                Option(rest);
+                break;
+            case "screen":
+                Screen();
+                break;
+            case "scene":
+                Console.WriteLine($"scene {SceneManager.GetActiveScene().name}: " + string.Join(", ", SceneManager.GetActiveScene().GetRootGameObjects().Select(g => g.activeSelf ? g.name : g.name + " (inactive)")));
+                break;
+            case "quit":
+                return false;
+            default:
+                Console.WriteLine("unknown command " + parts[0]);
+                break;
+        }
+        return !Engine.quitRequested;
+    }
+
+    static void Touch(float seconds)
+    {
+        Input.SetTouch(TouchPhase.Began);
+        Frames(1 + (int)Math.Round(seconds / Engine.FrameSeconds));
+        Input.SetTouch(TouchPhase.Ended);
+        Frames(1);
+    }
+
+    /// <summary>An active object by name or path; the one on top (the last found) wins.</summary>
+    public static GameObject Find(string nameOrPath)
+    {
+        var all = SceneManager.GetActiveScene().GetRootGameObjects().Concat(UnityEngine.Object.FindObjectsOfType<Transform>().Select(t => t.root.gameObject)).Distinct()
+            .SelectMany(r => r.GetComponentsInChildren<Transform>()).Select(t => t.gameObject).ToList();
+        return all.LastOrDefault(g => PathOf(g.transform) == nameOrPath || PathOf(g.transform).EndsWith("/" + nameOrPath))
+            ?? all.LastOrDefault(g => g.name == nameOrPath);
+    }
+
+    static string PathOf(Transform t) { return t.parent == null ? t.name : PathOf(t.parent) + "/" + t.name; }
+
+    static void Click(string target)
+    {
+        var go = Find(target);
+        if (go == null) { Console.WriteLine("no active object " + target); return; }
+        if (!UnityEngine.EventSystems.EventSystem.Click(go)) Console.WriteLine("nothing handles a click on " + target);
+        Frames(1);
+    }
+
+    static void Send(string rest)
+    {
+        var p = rest.Split(' ', 3);
+        var go = Find(p[0]);
+        if (go == null) { Console.WriteLine("no active object " + p[0]); return; }
+        go.SendMessage(p[1], p.Length > 2 ? p[2] : null);
+        Frames(1);
+    }
+
+    static void Option(string rest)
+    {
+        var p = rest.Split(' ', 2);
+        var type = Prefabs.FindType("SROptions");
+        var current = type.GetProperty("Current").GetValue(null);
+        var prop = type.GetProperty(p[0]);
+        object value = prop.PropertyType.IsEnum ? Enum.Parse(prop.PropertyType, p[1]) : Convert.ChangeType(p[1], prop.PropertyType, CultureInfo.InvariantCulture);
+        if (prop.CanWrite) prop.SetValue(current, value);
+        else type.GetMethod(p[0])?.Invoke(current, null);
+        Frames(1);
+    }
+
+    /// <summary>Prints the open menus and the texts and buttons that are active.</summary>
+    public static void Screen()
+    {
+        var manager = UnityEngine.Object.FindObjectOfType<Ixreria.MenuSystem.MenuManager>();
+        var stack = manager != null ? manager.stack : new List<Ixreria.MenuSystem.Menu>();
+        Console.WriteLine("menus: " + string.Join(" > ", stack.Where(m => m != null).Select(m => m.ID)));
+        foreach (var root in SceneManager.GetActiveScene().GetRootGameObjects())
+            foreach (var c in root.GetComponentsInChildren<Component>())
+            {
+                var text = c.GetType().GetProperty("text", typeof(string));
+                if (text != null && !(c is TextAsset)) Console.WriteLine($"  {PathOf(c.transform)}: \"{text.GetValue(c)}\"");
+                else if (c is UnityEngine.UI.Selectable s) Console.WriteLine($"  [{c.GetType().Name}{(s.interactable ? "" : ", off")}] {PathOf(c.transform)}");
+            }
+    }
+}

@@ -1,0 +1,16 @@
+// The scenes of the host: each builder creates only the root objects with their components and the few values a job needs.
+using Ixreria.Examples;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+public static class Scenes
+{
+    /// <summary>The game's first scene.</summary>
+    public const string First = "Splash";
+
+    public static void Register()
+    {
+        // The FSM example, which no scene of the game loads.
+        SceneManager.Register("SampleFSM", () => new GameObject("SampleFSM").AddComponent<SampleFSM>());
+    }
+}

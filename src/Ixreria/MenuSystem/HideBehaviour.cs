@@ -1,0 +1,8 @@
+namespace Ixreria.MenuSystem
+{
+    public enum HideBehaviour
+    {
+        DestroyGameObject,
+        DisableGameObject
+    }
+}
