@@ -1,0 +1,106 @@
+// Stand-in for Unity's UnityEngine.EventSystems: pointer handler interfaces and an EventSystem whose
+// static Click(GameObject) is how the host delivers a pointer click (down, up, click) to a UI object.
+using System;
+
+namespace UnityEngine.EventSystems
+{
+    public interface IEventSystemHandler { }
+    public interface IPointerDownHandler : IEventSystemHandler { void OnPointerDown(PointerEventData eventData); }
+    public interface IPointerUpHandler : IEventSystemHandler { void OnPointerUp(PointerEventData eventData); }
+    public interface IPointerClickHandler : IEventSystemHandler { void OnPointerClick(PointerEventData eventData); }
+
+    public class BaseEventData
+    {
+        public BaseEventData(EventSystem eventSystem) { }
+    }
+
+    public class PointerEventData : BaseEventData
+    {
+        public PointerEventData(EventSystem eventSystem) : base(eventSystem) { }
+    }
+
+    /// <summary>Base of the UI components: Unity's messages as protected virtual methods.</summary>
+    public abstract class UIBehaviour : MonoBehaviour
+    {
+        protected virtual void Awake() { }
+        protected virtual void OnEnable() { }
+        protected virtual void Start() { }
+        protected virtual void OnDisable() { }
+
+        public virtual bool IsActive() => enabled && gameObject.activeInHierarchy;
+    }
+
+    public class EventSystem : UIBehaviour
+    {
+        static EventSystem s_Current;
+        static GameObject s_LastClicked;
+        static int s_LastClickFrame = int.MinValue;
+
+        static EventSystem()
+        {
+            Engine.OnReset += () => { s_Current = null; s_LastClicked = null; s_LastClickFrame = int.MinValue; };
+        }
+
+        /// <summary>The enabled EventSystem; one is made when the scene has none, so this is never null.</summary>
+        public static EventSystem current
+        {
+            get
+            {
+                if (s_Current == null)
+                    s_Current = new GameObject("EventSystem").AddComponent<EventSystem>();
+                return s_Current;
+            }
+            set => s_Current = value;
+        }
+
+        protected override void OnEnable() => s_Current = this;
+
+        /// <summary>True in the frame of a click on a UI object and the frame after, for any pointer.</summary>
+        public bool IsPointerOverGameObject() => IsPointerOverGameObject(-1);
+
+        public bool IsPointerOverGameObject(int pointerId) =>
+            s_LastClicked != null && Time.frameCount <= s_LastClickFrame + 1;
+
+        /// <summary>
+        /// Clicks a UI object as a tap would: when it is active in hierarchy and no parent CanvasGroup
+        /// blocks raycasts, sends pointer down, up and click, each to the first object from the target
+        /// up its parents that has an enabled component handling it (all such components there).
+        /// Returns whether any handler ran.
+        /// </summary>
+        public static bool Click(GameObject target)
+        {
+            if (target == null || !target.activeInHierarchy) return false;
+            for (Transform t = target.transform; t != null; t = t.parent)
+            {
+                CanvasGroup group = t.GetComponent<CanvasGroup>();
+                if (group != null && group.enabled && !group.blocksRaycasts) return false;
+            }
+
+            s_LastClicked = target;
+            s_LastClickFrame = Time.frameCount;
+            var data = new PointerEventData(current);
+            bool down = Execute<IPointerDownHandler>(target, h => h.OnPointerDown(data));
+            bool up = Execute<IPointerUpHandler>(target, h => h.OnPointerUp(data));
+            bool click = Execute<IPointerClickHandler>(target, h => h.OnPointerClick(data));
+            return down || up || click;
+        }
+
+        static bool Execute<T>(GameObject target, Action<T> call) where T : class, IEventSystemHandler
+        {
+            for (Transform t = target.transform; t != null; t = t.parent)
+            {
+                bool handled = false;
+                foreach (Component c in t.gameObject.GetComponents<Component>())
+                {
+                    if (!(c is T handler) || (c is Behaviour b && !(b.enabled && b.gameObject.activeInHierarchy)))
+                        continue;
+                    handled = true;
+                    try { call(handler); }
+                    catch (Exception e) { Debug.LogException(e); }
+                }
+                if (handled) return true;
+            }
+            return false;
+        }
+    }
+}

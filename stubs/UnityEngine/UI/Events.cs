@@ -1,0 +1,39 @@
+// Stand-in for Unity's UnityEngine.Events: UnityEvent and UnityAction with runtime listeners only.
+using System.Collections.Generic;
+
+namespace UnityEngine.Events
+{
+    public delegate void UnityAction();
+    public delegate void UnityAction<T0>(T0 arg0);
+
+    [System.Serializable]
+    public class UnityEvent
+    {
+        readonly List<UnityAction> calls = new List<UnityAction>();
+
+        public void AddListener(UnityAction call) => calls.Add(call);
+        public void RemoveListener(UnityAction call) => calls.RemoveAll(c => c == call);
+        public void RemoveAllListeners() => calls.Clear();
+
+        // Listeners added or removed while invoking take effect from the next Invoke.
+        public void Invoke()
+        {
+            foreach (var call in calls.ToArray()) call();
+        }
+    }
+
+    [System.Serializable]
+    public class UnityEvent<T0>
+    {
+        readonly List<UnityAction<T0>> calls = new List<UnityAction<T0>>();
+
+        public void AddListener(UnityAction<T0> call) => calls.Add(call);
+        public void RemoveListener(UnityAction<T0> call) => calls.RemoveAll(c => c == call);
+        public void RemoveAllListeners() => calls.Clear();
+
+        public void Invoke(T0 arg0)
+        {
+            foreach (var call in calls.ToArray()) call(arg0);
+        }
+    }
+}
