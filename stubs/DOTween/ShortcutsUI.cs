@@ -1,0 +1,22 @@
+// Stand-in for DOTween (DG.Tweening): shortcut tweens on UI components (Image, CanvasGroup, TextMeshProUGUI).
+using TMPro;
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace DG.Tweening
+{
+    public static class DOTweenModuleUI
+    {
+        static Tweener Float(Object target, System.Func<float> get, System.Action<float> set, float end, float duration)
+            => DOTween.Add(new ValueTweener<float>(target, get, set, end, duration, DOTween.Lerp));
+
+        public static Tweener DOFillAmount(this Image target, float endValue, float duration)
+            => Float(target, () => target.fillAmount, v => target.fillAmount = v, System.Math.Clamp(endValue, 0f, 1f), duration);
+
+        public static Tweener DOFade(this CanvasGroup target, float endValue, float duration)
+            => Float(target, () => target.alpha, v => target.alpha = v, endValue, duration);
+
+        public static Tweener DOFade(this TextMeshProUGUI target, float endValue, float duration)
+            => Float(target, () => target.color.a, a => { Color c = target.color; c.a = a; target.color = c; }, endValue, duration);
+    }
+}
