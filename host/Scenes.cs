@@ -3,7 +3,7 @@ using Ixreria.Examples;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 
-public static class Scenes
+public static partial class Scenes
 {
     /// <summary>The game's first scene.</summary>
     public const string First = "Splash";
