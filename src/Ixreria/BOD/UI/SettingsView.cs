@@ -2,6 +2,7 @@
  * Settings screen view that shows the app identifier and version and binds the music and sound
  * toggles. It turns a tap on the close button into a button sound plus an OnClosed notification.
  */
+using System;
 using UnityEngine;
 using UnityEngine.UI;
 using TMPro;
