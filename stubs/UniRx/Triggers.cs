@@ -29,9 +29,6 @@ namespace UniRx.Triggers
         public IObservable<Unit> OnDisableAsObservable() => onDisable ??= new RxSubject();
 
         void OnDisable() => onDisable?.OnNext(Unit.Default);
-
-        // A destroyed object counts as disabled even if it was inactive.
-        void OnDestroy() => onDisable?.OnNext(Unit.Default);
     }
 
     public class ObservableTrigger2DTrigger : MonoBehaviour
