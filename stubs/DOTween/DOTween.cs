@@ -13,7 +13,8 @@ namespace DG.Tweening
     using DG.Tweening.Core;
 
     /// <summary>Creates tweens and runs them: each frame every playing tween advances by the scaled
-    /// (or, with SetUpdate(true), unscaled) frame time; complete or killed tweens are removed.</summary>
+    /// (or, with SetUpdate(true), unscaled) frame time; complete or killed tweens are removed, and so is a
+    /// tween whose target was destroyed or that throws (logged, as DOTween's safe mode does).</summary>
     public static class DOTween
     {
         static readonly List<Tween> active = new List<Tween>();
@@ -43,7 +44,8 @@ namespace DG.Tweening
             {
                 if (tween.killed || tween.inSequence) continue;
                 if (tween.TargetDestroyed()) { tween.KillTween(); continue; }
-                tween.Advance(tween.unscaled ? Time.unscaledDeltaTime : Time.deltaTime);
+                try { tween.Advance(tween.unscaled ? Time.unscaledDeltaTime : Time.deltaTime); }
+                catch (System.Exception ex) { Debug.LogException(ex); tween.KillTween(); }
                 if (tween.completed) tween.KillTween();
             }
             active.RemoveAll(t => t.killed || t.inSequence);

@@ -1,5 +1,4 @@
-// Stand-in for DOTween (DG.Tweening): shortcut tweens on UI components (Image, CanvasGroup, TextMeshProUGUI).
-using TMPro;
+// Stand-in for DOTween (DG.Tweening): shortcut tweens on UI components (Image, CanvasGroup, Graphic such as TextMeshProUGUI).
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -16,7 +15,7 @@ namespace DG.Tweening
         public static Tweener DOFade(this CanvasGroup target, float endValue, float duration)
             => Float(target, () => target.alpha, v => target.alpha = v, endValue, duration);
 
-        public static Tweener DOFade(this TextMeshProUGUI target, float endValue, float duration)
+        public static Tweener DOFade(this Graphic target, float endValue, float duration)
             => Float(target, () => target.color.a, a => { Color c = target.color; c.a = a; target.color = c; }, endValue, duration);
     }
 }
