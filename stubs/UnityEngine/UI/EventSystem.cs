@@ -27,7 +27,7 @@ namespace UnityEngine.EventSystems
         protected virtual void Start() { }
         protected virtual void OnDisable() { }
 
-        public virtual bool IsActive() => enabled && gameObject.activeInHierarchy;
+        public virtual bool IsActive() => isActiveAndEnabled;
     }
 
     public class EventSystem : UIBehaviour
@@ -92,7 +92,7 @@ namespace UnityEngine.EventSystems
                 bool handled = false;
                 foreach (Component c in t.gameObject.GetComponents<Component>())
                 {
-                    if (!(c is T handler) || (c is Behaviour b && !(b.enabled && b.gameObject.activeInHierarchy)))
+                    if (!(c is T handler) || (c is Behaviour b && !b.isActiveAndEnabled))
                         continue;
                     handled = true;
                     try { call(handler); }
