@@ -73,9 +73,9 @@ namespace Spine.Unity
             }
         }
 
-        void Awake() => Initialize();
-        void OnEnable() => Engine.FrameTick += Tick;
-        void OnDisable() => Engine.FrameTick -= Tick;
+        protected override void Awake() => Initialize();
+        protected override void OnEnable() => Engine.FrameTick += Tick;
+        protected override void OnDisable() => Engine.FrameTick -= Tick;
 
         private void Initialize()
         {
