@@ -12,7 +12,6 @@ public static class ES3
     {
         TypeNameHandling = TypeNameHandling.None,
         ObjectCreationHandling = ObjectCreationHandling.Replace,
-        Converters = { new ES3ReactivePropertyConverter() },
     });
 
     private static string FilePath => Path.Combine(Application.persistentDataPath, DefaultFile);
