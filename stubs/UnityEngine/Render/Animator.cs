@@ -1,8 +1,7 @@
-// Stand-in for UnityEngine.Animator: states read from a placeholder JSON controller; state lengths, chaining and animation events, no drawing.
+// Stand-in for UnityEngine.Animator: states read from a placeholder JSON controller (lengths, chaining, animation events); nothing is drawn.
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using Newtonsoft.Json;
 
 namespace UnityEngine
@@ -112,30 +111,7 @@ namespace UnityEngine
             }
         }
 
-        // Calls the event's function on the object's MonoBehaviours, converting the string argument to the parameter's type.
-        void Raise(Event e)
-        {
-            foreach (var mb in GetComponents<MonoBehaviour>())
-            {
-                for (var t = mb.GetType(); t != null && t != typeof(MonoBehaviour); t = t.BaseType)
-                {
-                    var m = t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
-                             .FirstOrDefault(x => x.Name == e.function && x.GetParameters().Length <= 1);
-                    if (m == null) continue;
-                    var ps = m.GetParameters();
-                    object[] args = ps.Length == 0 ? null : new[] { Convert(e.arg, ps[0].ParameterType) };
-                    m.Invoke(mb, args);
-                    break;
-                }
-            }
-        }
-
-        static object Convert(string arg, Type type)
-        {
-            if (arg == null) return type.IsValueType ? Activator.CreateInstance(type) : null;
-            if (type == typeof(string)) return arg;
-            if (type.IsEnum) return Enum.Parse(type, arg);
-            return System.Convert.ChangeType(arg, type, System.Globalization.CultureInfo.InvariantCulture);
-        }
+        // The core's SendMessage converts the string argument to the receiver's parameter type (an enum by name).
+        void Raise(Event e) => gameObject.SendMessage(e.function, e.arg, SendMessageOptions.DontRequireReceiver);
     }
 }
