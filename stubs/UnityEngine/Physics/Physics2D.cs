@@ -124,14 +124,20 @@ namespace UnityEngine
         static bool Overlaps(Vector2 amin, Vector2 amax, Vector2 bmin, Vector2 bmax) =>
             amin.x < bmax.x && bmin.x < amax.x && amin.y < bmax.y && bmin.y < amax.y;
 
-        // Moves a dynamic body out of a solid box along the axis of least penetration and drops its velocity into it.
+        // Moves a dynamic body out of a solid box and drops its velocity into it: vertically if the body was above or
+        // below the box before this step (so it rolls over seams between ground boxes), else sideways if it was beside
+        // it, else along the axis of least penetration.
         static void PushOut(Rigidbody2D body, Vector2 min, Vector2 max, Vector2 omin, Vector2 omax)
         {
             float px = Mathf.Min(max.x - omin.x, omax.x - min.x);
             float py = Mathf.Min(max.y - omin.y, omax.y - min.y);
+            const float e = 1e-3f;
+            Vector2 pmin = min - body.step, pmax = max - body.step;
+            bool wasApartY = pmin.y >= omax.y - e || pmax.y <= omin.y + e;
+            bool wasApartX = pmin.x >= omax.x - e || pmax.x <= omin.x + e;
             Vector2 normal;
             float depth;
-            if (px < py) { normal = new Vector2(min.x + max.x < omin.x + omax.x ? -1f : 1f, 0f); depth = px; }
+            if (!wasApartY && (wasApartX || px < py)) { normal = new Vector2(min.x + max.x < omin.x + omax.x ? -1f : 1f, 0f); depth = px; }
             else { normal = new Vector2(0f, min.y + max.y < omin.y + omax.y ? -1f : 1f); depth = py; }
             if (body.Frozen(normal.x != 0f ? RigidbodyConstraints2D.FreezePositionX : RigidbodyConstraints2D.FreezePositionY)) return;
             body.transform.position += (Vector3)(normal * depth);

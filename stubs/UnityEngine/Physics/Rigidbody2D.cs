@@ -20,6 +20,7 @@ namespace UnityEngine
         public RigidbodyConstraints2D constraints;
 
         Vector2 force;
+        internal Vector2 step;   // how far the last fixed step moved the body
 
         void Awake() { Physics2D.Register(this); }
 
@@ -31,6 +32,7 @@ namespace UnityEngine
         // One fixed step: gravity and forces change a dynamic body's velocity, then velocity moves the transform.
         internal void Integrate(float dt)
         {
+            step = Vector2.zero;
             if (bodyType == RigidbodyType2D.Static) { velocity = Vector2.zero; angularVelocity = 0f; force = Vector2.zero; return; }
             if (IsDynamic)
                 velocity += (Physics2D.gravity * gravityScale + force / (mass > 0f ? mass : 1f)) * dt;
@@ -38,7 +40,8 @@ namespace UnityEngine
             if (Frozen(RigidbodyConstraints2D.FreezePositionX)) velocity.x = 0f;
             if (Frozen(RigidbodyConstraints2D.FreezePositionY)) velocity.y = 0f;
             if (Frozen(RigidbodyConstraints2D.FreezeRotation)) angularVelocity = 0f;
-            if (velocity != Vector2.zero) transform.position += (Vector3)(velocity * dt);
+            step = velocity * dt;
+            if (velocity != Vector2.zero) transform.position += (Vector3)step;
             if (angularVelocity != 0f) transform.rotation *= Quaternion.Euler(new Vector3(0f, 0f, angularVelocity * dt));
         }
     }
