@@ -46,11 +46,14 @@ namespace UnityEngine
 
         public static void Reset()
         {
+            // The last run's objects go as on quitting (OnDisable, OnDestroy), so static events lose their subscribers.
+            foreach (var g in Roots()) DestroyNow(g);
             OnReset?.Invoke();
             foreach (var g in objects) g.destroyed = true;
             objects.Clear();
             coroutines.Clear();
             invokes.Clear();
+            keptNull.Clear();
             destroyQueue.Clear();
             fixedAccumulator = 0;
             quitRequested = false;
@@ -313,12 +316,24 @@ namespace UnityEngine
                 if (!c.destroyed && c.go.activeInHierarchy && (!(c is Behaviour b) || b.enabled)) Send(c, message, null);
         }
 
-        /// <summary>Runs one frame: scene loads, fixed steps, Start, Update, coroutines, LateUpdate, end of frame.</summary>
+        static void StartPending()
+        {
+            foreach (var c in Behaviours())
+            {
+                if (c.started || c.destroyed) continue;
+                c.started = true;
+                Send(c, "Start", null);
+            }
+        }
+
+        /// <summary>Runs one frame: scene loads, Start, fixed steps, Start, Update, coroutines, LateUpdate, end of frame.</summary>
         public static void Step()
         {
             Time.BeginFrame();
             SceneManagement.SceneManager.ProcessPending();
 
+            // Objects made since the last frame start before their first FixedUpdate, as in Unity.
+            StartPending();
             fixedAccumulator += Time.deltaTime;
             float step = Time.fixedDeltaTime;
             while (step > 0 && fixedAccumulator >= step)
@@ -330,12 +345,7 @@ namespace UnityEngine
                 Time.inFixedStep = false;
             }
 
-            foreach (var c in Behaviours())
-            {
-                if (c.started || c.destroyed) continue;
-                c.started = true;
-                Send(c, "Start", null);
-            }
+            StartPending();
             Call("Update");
             RunInvokes();
             RunCoroutines(false);

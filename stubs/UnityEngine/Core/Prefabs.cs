@@ -12,7 +12,8 @@ namespace UnityEngine
     /// <summary>
     /// Prefab file: {"name": "X", "active": true, "tag": "...", "layer": 0, "position": [x,y,z], "scale": [x,y,z],
     /// "components": ["TypeName", {"type": "TypeName", "enabled": true, "fields": {"field": value}}], "children": [ ... ]}.
-    /// A field that holds an object takes a path inside the prefab ("" is the root, "A/B" a child), or "res:Path" for a resource.
+    /// A field that holds an object takes a path inside the prefab ("" is the root, "A/B" a child), or "res:Path" for a resource;
+    /// null keeps it empty.
     /// </summary>
     public static class Prefabs
     {
@@ -97,6 +98,7 @@ namespace UnityEngine
                 var f = Engine.SerializedFields(target.GetType()).FirstOrDefault(x => x.Name == p.Name)
                     ?? target.GetType().GetField(p.Name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic);
                 if (f == null) throw new MissingFieldException(target.GetType().Name, p.Name);
+                if (p.Value.Type == JTokenType.Null) Engine.keptNull.Add((target, f.Name));
                 f.SetValue(target, Value(p.Value, f.FieldType, root, f.GetValue(target)));
             }
         }

@@ -136,6 +136,9 @@ namespace UnityEngine
 
         // ---------- completion of unset fields ----------
 
+        /// <summary>Fields a prefab sets to null: completion leaves them empty, as the saved prefab has them.</summary>
+        internal static readonly HashSet<(object, string)> keptNull = new HashSet<(object, string)>();
+
         /// <summary>
         /// Fills each serialized field still null the way a saved scene or prefab has it: a [Serializable]
         /// class a new instance, an array or List an empty one, a string "", an art asset a blank
@@ -154,6 +157,7 @@ namespace UnityEngine
                         CompleteFields(v, owner, scope, depth + 1);
                     continue;
                 }
+                if (keptNull.Contains((target, f.Name))) continue;
                 object value = null;
                 if (ft == typeof(string)) value = "";
                 else if (ft.IsArray) value = Array.CreateInstance(ft.GetElementType(), 0);

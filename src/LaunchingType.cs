@@ -1,0 +1,9 @@
+/// <summary>
+/// The launch modes, in the order of the menu's buttons: LaunchingManager casts a button's index to it.
+/// </summary>
+public enum LaunchingType
+{
+    POWERMETER,
+    ANGLES,
+    POWERANGLE
+}
