@@ -28,7 +28,7 @@ namespace UnityEngine
 
         public static bool quitRequested;
 
-        internal static void Register(GameObject go) { if (!building || true) objects.Add(go); }
+        internal static void Register(GameObject go) { objects.Add(go); }
 
         /// <summary>Live scene objects, prefab assets and destroyed ones left out.</summary>
         internal static IEnumerable<GameObject> Live() { return objects.Where(g => !g.destroyed && !g.isAsset).ToList(); }
