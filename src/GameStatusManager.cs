@@ -1,8 +1,8 @@
 /*
  * Owns the running copy of the main game scene. It builds one at start, and on every OnEnd it
  * destroys the current copy and instantiates a fresh one from the prefab, whose terrain chunks then
- * spawn their obstacles. Upgrade data is reset
- * only once, at start, so it carries over between restarts.
+ * spawn their obstacles. Upgrade data is reset only once, at start, so it carries over between
+ * restarts.
  */
 using UnityEngine;
 
@@ -49,8 +49,8 @@ public class GameStatusManager : Singleton<GameStatusManager>
         }
         currentScene = Instantiate(mainGameScenePrefab);
 
-        // each terrain chunk of the new run spawns its obstacles from the spawn table of its index,
-        // and the last one is the milestone with the big wall
+        // Each terrain chunk of the new run spawns its obstacles from the spawn table of its index,
+        // and the last one is the milestone with the big wall.
         ObstacleManager[] chunks = currentScene.GetComponentsInChildren<ObstacleManager>();
         for (int i = 0; i < chunks.Length; i++)
         {
