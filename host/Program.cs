@@ -87,6 +87,8 @@ public static class Program
                 Console.WriteLine($"scene {SceneManager.GetActiveScene().name}: " + string.Join(", ", SceneManager.GetActiveScene().GetRootGameObjects().Select(g => g.activeSelf ? g.name : g.name + " (inactive)")));
                 break;
             case "quit":
+                // As on a phone, the app goes to the background before it is closed.
+                Engine.ApplicationPause(true);
                 return false;
             default:
                 Console.WriteLine("unknown command " + parts[0]);

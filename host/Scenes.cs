@@ -10,6 +10,8 @@ public static partial class Scenes
 
     public static void Register()
     {
+        // The first scene registered is build index 0.
+        RegisterSplash();
         // The FSM example, which no scene of the game loads.
         SceneManager.Register("SampleFSM", () => new GameObject("SampleFSM").AddComponent<SampleFSM>());
     }

@@ -28,7 +28,7 @@ namespace Ixreria.BOD
 
         public override void Save()
         {
-            Persistence.Save(this, ID);
+            Persistence.Save<LootboxGiverState>(this, ID);
         }
 
         /// <summary>

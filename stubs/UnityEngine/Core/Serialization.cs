@@ -221,3 +221,10 @@ namespace UnityEngine
         }
     }
 }
+
+namespace UnityEngine.Serialization
+{
+    /// <summary>Keeps a renamed field's saved value; nothing to do here.</summary>
+    [AttributeUsage(AttributeTargets.Field, AllowMultiple = true)]
+    public sealed class FormerlySerializedAsAttribute : Attribute { public FormerlySerializedAsAttribute(string oldName) { } }
+}

@@ -1,0 +1,33 @@
+// The game's first scene: the app core (AppInstaller with its components), which loads the tables and the save and outlives scene loads.
+using Ixreria.BOD;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+public static partial class Scenes
+{
+    static void RegisterSplash()
+    {
+        SceneManager.Register(First, Splash);
+    }
+
+    static void Splash()
+    {
+        var app = new GameObject("AppInstaller");
+        app.AddComponent<HardwareConfiguration>();
+        app.AddComponent<Configurations>();
+        app.AddComponent<AppState>();
+        app.AddComponent<Blackboard>();
+        app.AddComponent<AppStateSaver>();
+        app.AddComponent<InventoryStateTracker>();
+        app.AddComponent<UnderpantsCollectionStateTracker>();
+        app.AddComponent<LootboxStateTracker>();
+        app.AddComponent<LootboxGiverStateTracker>();
+        app.AddComponent<SettingsStateTracker>();
+        app.AddComponent<PlayerProgressStateTracker>();
+        app.AddComponent<AudioPlayer>();
+        app.AddComponent<AdsManager>();
+        app.AddComponent<GameUnlockablesTracker>();
+        app.AddComponent<AppTracker>();
+        app.AddComponent<AppInstaller>();
+    }
+}

@@ -1,0 +1,12 @@
+namespace Ixreria.BOD
+{
+    /// <summary>
+    /// How a video ad ended.
+    /// </summary>
+    public enum AdsCompletedState
+    {
+        Completed,
+        Skipped,
+        Failed
+    }
+}

@@ -1,0 +1,10 @@
+namespace Ixreria.BOD
+{
+    /// <summary>
+    /// The kind of an AttributeConfig row.
+    /// </summary>
+    public enum AttributeType
+    {
+        None
+    }
+}

@@ -1,0 +1,8 @@
+namespace Ixreria.BOD
+{
+    public enum Currency
+    {
+        Coins,
+        Gems
+    }
+}

@@ -1,0 +1,8 @@
+namespace Ixreria.BOD
+{
+    public enum DamageSource
+    {
+        Player,
+        Wall
+    }
+}

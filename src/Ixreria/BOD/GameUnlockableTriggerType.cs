@@ -1,0 +1,14 @@
+namespace Ixreria.BOD
+{
+    /// <summary>
+    /// What makes an unlock happen.
+    /// </summary>
+    public enum GameUnlockableTriggerType
+    {
+        BeatDateX,
+        CompleteTutorial,
+        CompleteTitleLoading,
+        GameplayResultScreen,
+        GameplayHitWall
+    }
+}

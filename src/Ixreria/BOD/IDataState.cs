@@ -1,0 +1,12 @@
+namespace Ixreria.BOD
+{
+    /// <summary>
+    /// A saved state; Persistence.Load calls Initialize on a new instance when nothing is stored.
+    /// </summary>
+    public interface IDataState
+    {
+        string ID { get; }
+        void Initialize(string id);
+        void Save();
+    }
+}

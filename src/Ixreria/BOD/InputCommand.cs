@@ -1,0 +1,7 @@
+namespace Ixreria.BOD
+{
+    public enum InputCommand
+    {
+        Action
+    }
+}

@@ -1,0 +1,9 @@
+namespace Ixreria.BOD
+{
+    public enum LootboxRewardType
+    {
+        None,
+        Coins,
+        Booster
+    }
+}
