@@ -1,4 +1,5 @@
-// The game's first scene: the app core (AppInstaller with its components), which loads the tables and the save and outlives scene loads.
+// The game's first scene: the app core (AppInstaller with its components, the consent and analytics managers), which loads the tables and
+// the save and outlives scene loads; the splash and title menus (SplashInstaller, MenuManager, EventSystem).
 using Ixreria.BOD;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -29,5 +30,13 @@ public static partial class Scenes
         app.AddComponent<GameUnlockablesTracker>();
         app.AddComponent<AppTracker>();
         app.AddComponent<AppInstaller>();
+        new GameObject("CrossPromoteManager").AddComponent<CrossPromoteManager>().transform.SetParent(app.transform);
+        var analytics = new GameObject("Analytics");
+        analytics.transform.SetParent(app.transform);
+        analytics.AddComponent<GameAnalyticsManager>();
+        analytics.AddComponent<UnityAnalyticsManager>();
+
+        new GameObject("SplashInstaller").AddComponent<SplashInstaller>();
+        Menus();
     }
 }
