@@ -46,6 +46,9 @@ namespace UnityEngine
 
         public static void Reset()
         {
+            // The previous run ends as an application quits: its objects are disabled and destroyed, so they leave static events.
+            foreach (var g in objects.ToList())
+                if (!g.destroyed && !g.isAsset && g.transform.parent_ == null) DestroyNow(g);
             OnReset?.Invoke();
             foreach (var g in objects) g.destroyed = true;
             objects.Clear();

@@ -22,7 +22,7 @@ namespace UnityEngine
         {
             if (types.TryGetValue(name, out var t)) return t;
             t = AppDomain.CurrentDomain.GetAssemblies().SelectMany(a => { try { return a.GetTypes(); } catch { return new Type[0]; } })
-                .Where(x => x.FullName == name || x.Name == name).OrderBy(x => x.FullName == name ? 0 : 1).FirstOrDefault();
+                .Where(x => x.FullName == name || x.Name == name).OrderBy(x => x.FullName == name ? 0 : typeof(Object).IsAssignableFrom(x) ? 1 : 2).FirstOrDefault();
             if (t == null) throw new TypeLoadException("No type named " + name);
             return types[name] = t;
         }
