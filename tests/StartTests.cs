@@ -38,6 +38,7 @@ public class StartTests
             run.Script("click continueButton", "wait 1");
             Assert.Equal(new[] { "TitleScreenMenu" }, Menus());
             Assert.True(TitleScreenMenu.Instance.view.tapToNext.gameObject.activeSelf);
+            Assert.Equal("Splash", SceneManager.GetActiveScene().name);
 
             run.Script("click clickableArea", "wait 1");
             Assert.Equal("Tutorial", SceneManager.GetActiveScene().name);
