@@ -13,6 +13,7 @@ namespace Ixreria.BOD
         {
             var configs = Configurations.Get<AttributeConfig>();
             items = new Dictionary<string, AttributeData>();
+            GlobalConstants.attrModifier = this;
 
             foreach (AttributeConfig config in configs.Values)
             {

@@ -28,6 +28,10 @@ namespace Ixreria.BOD {
         private Dictionary<string, GameUnlockableConfig> unlockables;
         [ShowInInspector]
         private Dictionary<string, TutorialConfig> tutorials;
+        [ShowInInspector]
+        private Dictionary<string, UpgradeConfig> upgrade;
+        [ShowInInspector]
+        private Dictionary<string, AttributeConfig> attribute;
         #endregion
         #region Aggregated Values
     [TitleAttribute("Aggregated Values")]
@@ -53,6 +57,8 @@ namespace Ixreria.BOD {
             underpantsModifier = Load<UnderpantsModifierConfig>();
             lootbox = Load<LootboxRollItemConfig>();
             castleMeta = Load<CastleMetaConfig>();
+            upgrade = Load<UpgradeConfig>();
+            attribute = Load<AttributeConfig>();
         }
 
         private void LoadFromScriptableObjects() {
@@ -118,6 +124,12 @@ namespace Ixreria.BOD {
             }
             else if (type == typeof(CastleMetaConfig)) {
                 ret = Instance.castleMeta as Dictionary<string, T>;
+            }
+            else if (type == typeof(UpgradeConfig)) {
+                ret = Instance.upgrade as Dictionary<string, T>;
+            }
+            else if (type == typeof(AttributeConfig)) {
+                ret = Instance.attribute as Dictionary<string, T>;
             }
             else if (type == typeof(GameUnlockableConfig)) {
                 ret = Instance.unlockables as Dictionary<string, T>;

@@ -13,11 +13,11 @@ namespace Ixreria.BOD
         public const string EMPTY_ID        = "Empty";
         public const string NORMAL_ID       = "Normal";
 
-        public AttributeConstructor attrModifier;
+        public static AttributeConstructor attrModifier;
 
         public static AttributeData GetAttributeData(string id)
         {
-            return null;
+            return attrModifier.items[id];
         }
 
         public class Gameplay {

@@ -5,6 +5,8 @@ namespace Ixreria.BOD
     /// </summary>
     public enum UpgradeType
     {
-        None
+        Launch,
+        Roll,
+        Coins
     }
 }
