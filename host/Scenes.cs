@@ -12,6 +12,7 @@ public static partial class Scenes
     {
         // The first scene registered is build index 0.
         RegisterSplash();
+        RegisterGameplay();
         // The FSM example, which no scene of the game loads.
         SceneManager.Register("SampleFSM", () => new GameObject("SampleFSM").AddComponent<SampleFSM>());
     }

@@ -1,9 +1,12 @@
+using UniRx;
+using UniRx.Triggers;
 using UnityEngine;
 
 namespace Ixreria.BOD
 {
     /// <summary>
-    /// A critter: the config and modifiers apply to the player that hits it.
+    /// A critter: the config and modifiers apply to the player that hits it. Once initialized it runs
+    /// at the player; a hit by the player or a wall sends it back to the pool.
     /// </summary>
     public class Enemy : MonoBehaviour, IEntity
     {
@@ -16,12 +19,18 @@ namespace Ixreria.BOD
         public EnemyConfig config;
         public PlayerModifiers modifiers;
         public Movement movement;
+        public Collider2D enemyCollider;
+        public float runSpeed;
 
         protected Player player;
         protected MilestoneConfig milestone;
 
         void OnEnable()
         {
+            // Its own trigger reports the walls it runs into.
+            enemyCollider.OnTriggerEnter2DAsObservable()
+                .TakeUntilDisable(this)
+                .Subscribe(target => CollisionResolver.Resolve(enemyCollider, target));
             onGameObjectActiveChangedE?.Invoke(true);
         }
 
@@ -38,17 +47,19 @@ namespace Ixreria.BOD
         public void Initialize(MilestoneConfig milestone)
         {
             this.milestone = milestone;
+            movement.Velocity = new Vector2(-runSpeed, movement.Velocity.y);
         }
 
         /// <summary>
-        /// The lootbox carrier reports its catch.
+        /// The lootbox carrier reports its catch by the player.
         /// </summary>
         public void Damage(EnemyDamageResult result)
         {
-            if (config.isLootboxCarrier)
+            if (config.isLootboxCarrier && result.source == DamageSource.Player)
             {
                 GameEvents.OnHitLootbox();
             }
+            ObjectPoolController.Destroy(gameObject);
         }
     }
 }

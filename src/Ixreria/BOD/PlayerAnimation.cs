@@ -28,7 +28,7 @@ namespace Ixreria.BOD
         bool isBouncing = false;
         float offset = 0;
 
-        public void Set(PlayerAnimationName animName, bool isLooping, bool doReset = true)
+        public void Set(PlayerAnimationName animName, bool isLooping = false, bool doReset = true)
         {
             if(doReset)
             {

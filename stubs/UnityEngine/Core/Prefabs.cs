@@ -12,7 +12,8 @@ namespace UnityEngine
     /// <summary>
     /// Prefab file: {"name": "X", "active": true, "tag": "...", "layer": 0, "position": [x,y,z], "scale": [x,y,z],
     /// "components": ["TypeName", {"type": "TypeName", "enabled": true, "fields": {"field": value}}], "children": [ ... ]}.
-    /// A field that holds an object takes a path inside the prefab ("" is the root, "A/B" a child), or "res:Path" for a resource.
+    /// A field that holds an object takes a path inside the prefab ("" is the root, "A/B" a child), or "res:Path" for a resource;
+    /// null leaves it empty (None), so it is not completed.
     /// </summary>
     public static class Prefabs
     {
@@ -22,7 +23,7 @@ namespace UnityEngine
         {
             if (types.TryGetValue(name, out var t)) return t;
             t = AppDomain.CurrentDomain.GetAssemblies().SelectMany(a => { try { return a.GetTypes(); } catch { return new Type[0]; } })
-                .Where(x => x.FullName == name || x.Name == name).OrderBy(x => x.FullName == name ? 0 : 1).FirstOrDefault();
+                .Where(x => x.FullName == name || x.Name == name).OrderBy(x => x.FullName == name ? 0 : typeof(Object).IsAssignableFrom(x) ? 1 : 2).FirstOrDefault();
             if (t == null) throw new TypeLoadException("No type named " + name);
             return types[name] = t;
         }
@@ -98,6 +99,7 @@ namespace UnityEngine
                     ?? target.GetType().GetField(p.Name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic);
                 if (f == null) throw new MissingFieldException(target.GetType().Name, p.Name);
                 f.SetValue(target, Value(p.Value, f.FieldType, root, f.GetValue(target)));
+                if (p.Value.Type == JTokenType.Null) Engine.MarkNone(target, f);
             }
         }
 
@@ -121,7 +123,7 @@ namespace UnityEngine
             }
             if (token is JObject o && !type.IsPrimitive && type != typeof(string) && type.GetCustomAttributes(typeof(SerializableAttribute), false).Length > 0)
             {
-                var obj = existing ?? Activator.CreateInstance(type, true);
+                var obj = existing ?? Engine.NewSerializable(type);
                 Assign(obj, o, root);
                 return obj;
             }

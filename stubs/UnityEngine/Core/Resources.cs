@@ -135,8 +135,22 @@ namespace UnityEngine
             ContractResolver = new FieldResolver(),
             ObjectCreationHandling = ObjectCreationHandling.Replace,
             ReferenceLoopHandling = ReferenceLoopHandling.Ignore,
-            Converters = { new Newtonsoft.Json.Converters.StringEnumConverter() },
+            Converters = { new Newtonsoft.Json.Converters.StringEnumConverter(), new AssetReferenceConverter() },
         };
+
+        /// <summary>An asset reference in a data file (a ScriptableObject's field naming a prefab) is its Resources path, "res:Path".</summary>
+        class AssetReferenceConverter : JsonConverter
+        {
+            public override bool CanConvert(Type objectType) { return typeof(Object).IsAssignableFrom(objectType); }
+            public override bool CanWrite { get { return false; } }
+            public override object ReadJson(JsonReader reader, Type objectType, object existingValue, JsonSerializer serializer)
+            {
+                var path = reader.Value as string;
+                if (string.IsNullOrEmpty(path)) return null;
+                return Resources.Load(path.StartsWith("res:") ? path.Substring(4) : path, objectType);
+            }
+            public override void WriteJson(JsonWriter writer, object value, JsonSerializer serializer) { throw new NotSupportedException(); }
+        }
 
         public static string ToJson(object obj) { return ToJson(obj, false); }
 
@@ -145,10 +159,16 @@ namespace UnityEngine
             return JsonConvert.SerializeObject(obj, prettyPrint ? Formatting.Indented : Formatting.None, Settings);
         }
 
-        public static T FromJson<T>(string json) { return JsonConvert.DeserializeObject<T>(json, Settings); }
+        public static T FromJson<T>(string json) { var obj = JsonConvert.DeserializeObject<T>(json, Settings); Deserialized(obj); return obj; }
 
-        public static object FromJson(string json, Type type) { return JsonConvert.DeserializeObject(json, type, Settings); }
+        public static object FromJson(string json, Type type) { return Deserialized(JsonConvert.DeserializeObject(json, type, Settings)); }
 
-        public static void FromJsonOverwrite(string json, object objectToOverwrite) { JsonConvert.PopulateObject(json, objectToOverwrite, Settings); }
+        public static void FromJsonOverwrite(string json, object objectToOverwrite) { JsonConvert.PopulateObject(json, objectToOverwrite, Settings); Deserialized(objectToOverwrite); }
+
+        static object Deserialized(object obj)
+        {
+            (obj as ISerializationCallbackReceiver)?.OnAfterDeserialize();
+            return obj;
+        }
     }
 }

@@ -243,4 +243,13 @@ namespace UnityEngine
     }
     [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
     public sealed class RequireComponent : Attribute { public RequireComponent(Type type) { } }
+    /// <summary>Base of the attributes that mark a field for a custom inspector drawer; no drawer here.</summary>
+    [AttributeUsage(AttributeTargets.Field, Inherited = true)]
+    public abstract class PropertyAttribute : Attribute { }
+    /// <summary>An object told when it has been read from its data (JsonUtility, Resources), to rebuild what the serializer cannot hold.</summary>
+    public interface ISerializationCallbackReceiver
+    {
+        void OnBeforeSerialize();
+        void OnAfterDeserialize();
+    }
 }

@@ -37,6 +37,13 @@ namespace UnityEngine
             return t.IsValueType || t.GetCustomAttribute<SerializableAttribute>() != null;
         }
 
+        /// <summary>A new instance of a [Serializable] class; as Unity's serializer, one without a parameterless constructor is made without running one.</summary>
+        internal static object NewSerializable(Type t)
+        {
+            return t.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null
+                ? Activator.CreateInstance(t, true) : System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(t);
+        }
+
         static bool IsOwn(Type t) { return t.Assembly != stubAssembly && !t.Assembly.FullName.StartsWith("System"); }
 
         // ---------- Instantiate ----------
@@ -107,8 +114,18 @@ namespace UnityEngine
         static void CopyFields(object src, object dst, Dictionary<Object, Object> map)
         {
             foreach (var f in SerializedFields(src.GetType()))
+            {
                 f.SetValue(dst, CopyValue(f.GetValue(src), f.FieldType, map));
+                if (IsNone(src, f)) MarkNone(dst, f);
+            }
         }
+
+        // Fields a prefab file left empty on purpose (None); completion leaves them empty.
+        static readonly System.Runtime.CompilerServices.ConditionalWeakTable<object, HashSet<FieldInfo>> none = new System.Runtime.CompilerServices.ConditionalWeakTable<object, HashSet<FieldInfo>>();
+
+        internal static void MarkNone(object target, FieldInfo f) { none.GetOrCreateValue(target).Add(f); }
+
+        static bool IsNone(object target, FieldInfo f) { return none.TryGetValue(target, out var set) && set.Contains(f); }
 
         static object CopyValue(object v, Type type, Dictionary<Object, Object> map)
         {
@@ -129,7 +146,7 @@ namespace UnityEngine
                 return copy;
             }
             if (!IsSerializable(t)) return v;
-            var clone = t.IsValueType ? v : Activator.CreateInstance(t, true);
+            var clone = t.IsValueType ? v : NewSerializable(t);
             CopyFields(v, clone, map);
             return clone;
         }
@@ -148,6 +165,7 @@ namespace UnityEngine
             {
                 var v = f.GetValue(target);
                 var ft = f.FieldType;
+                if (IsNone(target, f)) continue;
                 if (v is Object uo ? uo != null : v != null)
                 {
                     if (!(v is Object) && !ft.IsValueType && !(v is string) && !(v is IList) && IsSerializable(ft) && ft.GetCustomAttribute<SerializableAttribute>() != null)
@@ -164,7 +182,7 @@ namespace UnityEngine
                 else if (typeof(Object).IsAssignableFrom(ft)) value = ft.IsAbstract ? null : Resources.Placeholder(f.Name, ft);
                 else if (!ft.IsValueType && !ft.IsAbstract && ft.GetCustomAttribute<SerializableAttribute>() != null)
                 {
-                    try { value = Activator.CreateInstance(ft, true); } catch (MissingMethodException) { }
+                    value = NewSerializable(ft);
                     if (value != null) CompleteFields(value, owner, scope, depth + 1);
                 }
                 if (value != null) f.SetValue(target, value);

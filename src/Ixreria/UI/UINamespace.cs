@@ -1,0 +1,2 @@
+// The namespace Ixreria.UI, which BaseDefaultVehicleControlState.cs names; nothing in it is used.
+namespace Ixreria.UI { }
