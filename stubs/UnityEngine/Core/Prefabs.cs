@@ -13,7 +13,7 @@ namespace UnityEngine
     /// Prefab file: {"name": "X", "active": true, "tag": "...", "layer": 0, "position": [x,y,z], "scale": [x,y,z],
     /// "components": ["TypeName", {"type": "TypeName", "enabled": true, "fields": {"field": value}}], "children": [ ... ]}.
     /// A field that holds an object takes a path inside the prefab ("" is the root, "A/B" a child), or "res:Path" for a resource;
-    /// null leaves it empty (None), so it is not completed.
+    /// null keeps it empty.
     /// </summary>
     public static class Prefabs
     {
@@ -98,8 +98,8 @@ namespace UnityEngine
                 var f = Engine.SerializedFields(target.GetType()).FirstOrDefault(x => x.Name == p.Name)
                     ?? target.GetType().GetField(p.Name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic);
                 if (f == null) throw new MissingFieldException(target.GetType().Name, p.Name);
+                if (p.Value.Type == JTokenType.Null) Engine.keptNull.Add((target, f.Name));
                 f.SetValue(target, Value(p.Value, f.FieldType, root, f.GetValue(target)));
-                if (p.Value.Type == JTokenType.Null) Engine.MarkNone(target, f);
             }
         }
 

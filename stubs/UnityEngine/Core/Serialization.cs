@@ -116,16 +116,10 @@ namespace UnityEngine
             foreach (var f in SerializedFields(src.GetType()))
             {
                 f.SetValue(dst, CopyValue(f.GetValue(src), f.FieldType, map));
-                if (IsNone(src, f)) MarkNone(dst, f);
+                if (keptNull.Contains((src, f.Name))) keptNull.Add((dst, f.Name));
             }
         }
 
-        // Fields a prefab file left empty on purpose (None); completion leaves them empty.
-        static readonly System.Runtime.CompilerServices.ConditionalWeakTable<object, HashSet<FieldInfo>> none = new System.Runtime.CompilerServices.ConditionalWeakTable<object, HashSet<FieldInfo>>();
-
-        internal static void MarkNone(object target, FieldInfo f) { none.GetOrCreateValue(target).Add(f); }
-
-        static bool IsNone(object target, FieldInfo f) { return none.TryGetValue(target, out var set) && set.Contains(f); }
 
         static object CopyValue(object v, Type type, Dictionary<Object, Object> map)
         {
@@ -153,6 +147,9 @@ namespace UnityEngine
 
         // ---------- completion of unset fields ----------
 
+        /// <summary>Fields a prefab sets to null: completion leaves them empty, as the saved prefab has them.</summary>
+        internal static readonly HashSet<(object, string)> keptNull = new HashSet<(object, string)>();
+
         /// <summary>
         /// Fills each serialized field still null the way a saved scene or prefab has it: a [Serializable]
         /// class a new instance, an array or List an empty one, a string "", an art asset a blank
@@ -165,13 +162,13 @@ namespace UnityEngine
             {
                 var v = f.GetValue(target);
                 var ft = f.FieldType;
-                if (IsNone(target, f)) continue;
                 if (v is Object uo ? uo != null : v != null)
                 {
                     if (!(v is Object) && !ft.IsValueType && !(v is string) && !(v is IList) && IsSerializable(ft) && ft.GetCustomAttribute<SerializableAttribute>() != null)
                         CompleteFields(v, owner, scope, depth + 1);
                     continue;
                 }
+                if (keptNull.Contains((target, f.Name))) continue;
                 object value = null;
                 if (ft == typeof(string)) value = "";
                 else if (ft.IsArray) value = Array.CreateInstance(ft.GetElementType(), 0);
