@@ -47,7 +47,8 @@ namespace UnityEngine
         public static void Reset()
         {
             OnReset?.Invoke();
-            foreach (var g in objects) g.destroyed = true;
+            // A restart leaves nothing alive: the objects and their components count as destroyed.
+            foreach (var g in objects) { g.destroyed = true; foreach (var c in g.components) c.destroyed = true; }
             objects.Clear();
             coroutines.Clear();
             invokes.Clear();
