@@ -14,5 +14,6 @@ public static partial class Scenes
         RegisterSplash();
         // The FSM example, which no scene of the game loads.
         SceneManager.Register("SampleFSM", () => new GameObject("SampleFSM").AddComponent<SampleFSM>());
+        RegisterPrototype();
     }
 }
