@@ -28,9 +28,10 @@ public class BootTests
         Blackboard.Inventory.Add(Currency.Coins, 120);
         Blackboard.Instance.underpants[1].modifiers[0].IncrementLevel();
         Blackboard.Instance.settings.ToggleSFX();
+        Blackboard.Tutorial.Complete("DummyTutorial");
         first.Script("quit");
         var keys = Save(first).Properties().Select(p => p.Name).ToList();
-        foreach (var key in new[] { "InventoryState", "UnderpantsState/Underpants_Classic", "UnderpantsState/Underpants_Hearts", "LootboxGiverState", "SettingsState", "PlayerProgressState" })
+        foreach (var key in new[] { "InventoryState", "UnderpantsState/Underpants_Classic", "UnderpantsState/Underpants_Hearts", "LootboxGiverState", "SettingsState", "PlayerProgressState", "TutorialProgressState" })
             Assert.Contains(key, keys);
         Assert.Equal(1, (int)State(first, "PlayerProgressState")["sessionCount"]["value"]);
 
@@ -39,6 +40,7 @@ public class BootTests
         Assert.True(second.Logged("AudioController: category sfx_game volume 0.0001"));
         Assert.Equal(120f, Blackboard.Inventory.coins.Value);
         Assert.Equal(1, Blackboard.Instance.underpants[1].state.modifierLevels[0].Value);
+        Assert.Equal(new[] { "DummyTutorial" }, Blackboard.Tutorial.state.completedTutorials);
         Assert.Equal(1, Blackboard.Player.sessionCount.Value);
         second.Script("quit");
 

@@ -5,8 +5,6 @@ namespace Ixreria.BOD
     /// </summary>
     public interface IDataState
     {
-        string ID { get; }
         void Initialize(string id);
-        void Save();
     }
 }

@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.Linq;
 using UniRx;
 using UnityEngine;
@@ -16,8 +15,6 @@ namespace Ixreria.BOD
 		public TutorialProgressState state;
 		private GameUnlockables unlockables;
 
-		public List<string> completedTutorials { get => state.completedTutorials; }
-
 		public TutorialProgress(GameUnlockables unlockables, TutorialProgressState state)
 		{
 			this.unlockables = unlockables;
@@ -30,9 +27,9 @@ namespace Ixreria.BOD
 			unlockables.OnTutorialUnlocked().Subscribe(StartTutorial);
 		}
 
-		public bool IsCompleted(string tutorialID) => state.completedTutorials.Contains(tutorialID);
+		private bool IsCompleted(string tutorialID) => state.completedTutorials.Contains(tutorialID);
 
-		public void StartTutorial(string tutorialID)
+		private void StartTutorial(string tutorialID)
 		{
 			if (IsCompleted(tutorialID)) return;
 
