@@ -135,8 +135,8 @@ namespace UnityEngine
             ContractResolver = new FieldResolver(),
             ObjectCreationHandling = ObjectCreationHandling.Replace,
             ReferenceLoopHandling = ReferenceLoopHandling.Ignore,
-            Converters = { new Newtonsoft.Json.Converters.StringEnumConverter() },
         };
+        // Enums are written as numbers, as Unity writes them; data files may give them by name or number.
 
         public static string ToJson(object obj) { return ToJson(obj, false); }
 
