@@ -156,7 +156,7 @@ public static class Program
             {
                 var text = c.GetType().GetProperty("text", typeof(string));
                 if (text != null && !(c is TextAsset)) Console.WriteLine($"  {PathOf(c.transform)}: \"{text.GetValue(c)}\"");
-                else if (c is UnityEngine.UI.Selectable s) Console.WriteLine($"  [{c.GetType().Name}{(s.interactable ? "" : ", off")}] {PathOf(c.transform)}");
+                else if (c is UnityEngine.UI.Selectable s) Console.WriteLine($"  [{c.GetType().Name}{(c is UnityEngine.UI.Slider slider ? " " + slider.value.ToString("0.##", CultureInfo.InvariantCulture) : "")}{(s.interactable ? "" : ", off")}] {PathOf(c.transform)}");
             }
     }
 }
