@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -15,6 +17,11 @@ public sealed class HostRun : IDisposable
     public HostRun(string scene = null, string data = null)
     {
         if (data != null) Data = data;
+        // One test process plays many games: the game's static events start empty for each, as in a new process.
+        foreach (var f in typeof(Ixreria.BOD.GameEvents).Assembly.GetTypes().Where(t => !t.ContainsGenericParameters)
+                     .SelectMany(t => t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+                     .Where(f => typeof(Delegate).IsAssignableFrom(f.FieldType) && !f.IsInitOnly))
+            f.SetValue(null, null);
         Debug.Logged += Log.Add;
         Program.Start(scene, Data, 0);
     }
