@@ -266,11 +266,18 @@ public class RunTests
         // A shorter run than the best: the best stays and there is no new record.
         tracker.distance.Value = 50;
         tracker.coins.Value = 7;
+        // Catching the lootbox carrier puts its offer before the result.
+        Hit(SpawnEnemy(EntityType.AerialEnemy, "AerialEnemy_LootboxCarrier"));
+        Assert.True(tracker.isLootboxCarrierCaught);
         GameEvents.OnPlayerDead();
         run.Script("wait 0.5");
+        Assert.NotNull(LootboxOfferMenu.Instance);
+        Assert.Null(ResultMenu.Instance);
+        run.Script("click closeButton");
         Assert.NotNull(ResultMenu.Instance);
         Assert.Null(ThankYouMenu.Instance);
-        Assert.Equal(17, Blackboard.Inventory.coins.Value);
+        // The catch is a hit too: 7 + 1 coins banked.
+        Assert.Equal(18, Blackboard.Inventory.coins.Value);
         Assert.Equal(60, progress.maxDistance.Value);
         Assert.False(tracker.isNewRecord);
         }
