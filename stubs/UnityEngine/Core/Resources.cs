@@ -135,8 +135,9 @@ namespace UnityEngine
             ContractResolver = new FieldResolver(),
             ObjectCreationHandling = ObjectCreationHandling.Replace,
             ReferenceLoopHandling = ReferenceLoopHandling.Ignore,
-            Converters = { new Newtonsoft.Json.Converters.StringEnumConverter(), new AssetReferenceConverter() },
+            Converters = { new AssetReferenceConverter() },
         };
+        // Enums are written as numbers, as Unity writes them; data files may give them by name or number.
 
         /// <summary>An asset reference in a data file (a ScriptableObject's field naming a prefab) is its Resources path, "res:Path".</summary>
         class AssetReferenceConverter : JsonConverter
