@@ -5,6 +5,8 @@ using Ixreria.BOD;
 using Ixreria.BOD.UI;
 using Ixreria.MenuSystem;
 using Newtonsoft.Json.Linq;
+using UnityEngine;
+using UnityEngine.SceneManagement;
 using Xunit;
 
 public class LootboxTests
@@ -32,6 +34,26 @@ public class LootboxTests
     /// <summary>The main menu, reached from the title with a tap.</summary>
     static HostRun ToMainMenu(string data) => new HostRun(null, data).Script("wait 5", "click clickableArea", "wait 1");
 
+    /// <summary>Opens each box of the lootbox menu over the given menus and adds up the cards as shown: coins (a coin card's amount), then one count per booster (its sprite).</summary>
+    static float[] OpenBoxes(HostRun run, int boxes, params string[] below)
+    {
+        var items = Blackboard.Instance.lootbox.config.items;
+        var shown = new float[4];
+        for (int box = 0; box < boxes; box++)
+        {
+            Assert.Equal(below.Append("LootboxMenu"), Menus());
+            run.Script("click openLootboxButton", "wait 3");
+            foreach (var card in LootboxMenu.Instance.view.bigCards)
+            {
+                if (card.details.gameObject.activeSelf) shown[0] += float.Parse(card.details.text);
+                else shown[1 + items.Single(i => i.G2U_ID == card.image.sprite.name).amount]++;
+            }
+            run.Script("click tapToContinueButton");
+        }
+        run.Script("wait 0.1");
+        return shown;
+    }
+
     [Theory]
     [InlineData("openWithAdsButton", 3)]
     [InlineData("openNormalButton", 1)]
@@ -50,21 +72,7 @@ public class LootboxTests
             run.Script("wait 1");
         }
 
-        // The cards as shown: a coin card its amount, a booster card the booster's sprite.
-        var items = Blackboard.Instance.lootbox.config.items;
-        var shown = new float[4];
-        for (int box = 0; box < boxes; box++)
-        {
-            Assert.Equal(new[] { "MainMenu", "LootboxMenu" }, Menus());
-            run.Script("click openLootboxButton", "wait 3");
-            foreach (var card in LootboxMenu.Instance.view.bigCards)
-            {
-                if (card.details.gameObject.activeSelf) shown[0] += float.Parse(card.details.text);
-                else shown[1 + items.Single(i => i.G2U_ID == card.image.sprite.name).amount]++;
-            }
-            run.Script("click tapToContinueButton");
-        }
-        run.Script("wait 0.1");
+        var shown = OpenBoxes(run, boxes, "MainMenu");
 
         Assert.Equal(new[] { "MainMenu" }, Menus());
         Assert.Equal(before.Zip(shown, (a, b) => a + b).ToArray(), Held());
@@ -112,5 +120,40 @@ public class LootboxTests
         Assert.Equal(pool.OrderBy(x => x), rolled.Skip(2 + pool.Length).Concat(left).OrderBy(x => x));
         var coins = items.Where(i => i.rewardType == LootboxRewardType.Coins).ToDictionary(i => i.G2U_ID, i => i.amount);
         Assert.Equal(before[0] + rolled.Sum(id => coins.GetValueOrDefault(id)), Held()[0]);
+    }
+
+    /// <summary>
+    /// A caught carrier starts its cooldown and puts its offer before the result: a failed video leaves the offer open,
+    /// a watched one opens a box, then the result follows.
+    /// </summary>
+    [Fact]
+    public void CaughtCarrierOffersABoxForAVideoBeforeTheResult()
+    {
+        var data = Save(true);
+        using var run = new HostRun(null, data).Script("wait 1");
+        SceneManager.LoadNow("TestSpawning");
+        Object.FindObjectOfType<Spawner>().canSpawn = false;
+        run.Script("wait 0.1");
+        Assert.True(Blackboard.LootboxGiver.IsLootboxCarrierReady);
+        var hero = Object.FindObjectOfType<Player>();
+        Object.FindObjectOfType<EntitySpawner>().SpawnEntity(new SpawnElement(EntityType.AerialEnemy, "AerialEnemy_LootboxCarrier", Vector3.zero), hero.transform.position);
+        CollisionResolver.Resolve(hero.playerCollider.gameObject, Object.FindObjectsOfType<Enemy>().Last().enemyCollider.gameObject);
+        Assert.False(Blackboard.LootboxGiver.IsLootboxCarrierReady);
+
+        GameEvents.OnPlayerDead();
+        run.Script("wait 0.5");
+        Assert.Equal(new[] { "GameplayHUDMenu", "LootboxOfferMenu" }, Menus());
+        var before = Held();
+        PlayerPrefs.SetString("BOD_ADS", "unavailable");
+        run.Script("click openButton", "wait 1");
+        Assert.Equal(new[] { "GameplayHUDMenu", "LootboxOfferMenu", "NotificationMenu" }, Menus());
+        run.Script("click okButton");
+        Assert.Equal(before, Held());
+
+        PlayerPrefs.SetString("BOD_ADS", "");
+        run.Script("click openButton", "wait 1");
+        var shown = OpenBoxes(run, 1, "GameplayHUDMenu", "LootboxOfferMenu");
+        Assert.Equal(before.Zip(shown, (a, b) => a + b).ToArray(), Held());
+        Assert.Equal(new[] { "GameplayHUDMenu", "ResultMenu" }, Menus());
     }
 }
