@@ -66,6 +66,8 @@ public class LootboxTests
         run.Script("click openAirdropButton");
         if (offer != null)
         {
+            // Back is ignored: only one of the two offers leaves it.
+            run.Script("key Escape");
             Assert.Equal(new[] { "MainMenu", "AirdropOfferMenu" }, Menus());
             run.Script("click " + offer);
             if (boxes == 3) Assert.Equal(new[] { "MainMenu", "BlockerMenu" }, Menus());
@@ -78,6 +80,7 @@ public class LootboxTests
         Assert.Equal(before.Zip(shown, (a, b) => a + b).ToArray(), Held());
         Assert.Equal(Held()[0], (float)Saved(data, "InventoryState")["coins"]["value"]);
         Assert.False(MainMenu.Instance.airdropView.openAirdropButton.interactable);
+        Assert.StartsWith(offer == null ? "00:02:" : "01:59:", MainMenu.Instance.airdropView.timeLeft.text);
         var giver = Saved(data, "LootboxGiverState");
         Assert.NotEqual(0L, (long)giver["lastAirdropOpenTime"]["value"]);
         Assert.Equal(offer == null, (bool)giver["useTutorialAirdropTime"]);
