@@ -12,5 +12,6 @@ public static partial class Scenes
     {
         // The FSM example, which no scene of the game loads.
         SceneManager.Register("SampleFSM", () => new GameObject("SampleFSM").AddComponent<SampleFSM>());
+        RegisterDemos();
     }
 }
