@@ -52,6 +52,8 @@ namespace Evmevan.BRIDATEC
             {
                 m_instance = this;
                 DontDestroyOnLoad(gameObject);
+                deepLinkData = Application.absoluteURL;
+                Application.deepLinkActivated += OnDeepLinkActivated;
             }
             else if (m_instance != this)
                 Destroy(gameObject);
@@ -144,8 +146,16 @@ namespace Evmevan.BRIDATEC
             Log("setCustomUserId " + customUserId);
         }
 
-        /// <summary>The deep link that opened the app; none here, so empty until the platform hands one over.</summary>
+        /// <summary>The deep link that opened the app, kept until removed; empty until the platform hands one over.</summary>
         public string getDeepLinkData() => deepLinkData;
+
+        void OnDeepLinkActivated(string url)
+        {
+            deepLinkData = url;
+            Log("deep link received " + url);
+        }
+
+        void OnDestroy() => Application.deepLinkActivated -= OnDeepLinkActivated;
 
         public void removeDeepLinkData()
         {

@@ -47,7 +47,11 @@ namespace UnityEngine
         public static void Reset()
         {
             OnReset?.Invoke();
-            foreach (var g in objects) g.destroyed = true;
+            foreach (var g in objects)
+            {
+                g.destroyed = true;
+                foreach (var c in g.components) c.destroyed = true;
+            }
             objects.Clear();
             coroutines.Clear();
             invokes.Clear();

@@ -77,7 +77,26 @@ namespace UnityEngine
             Engine.quitRequested = true;
         }
 
-        public static void OpenURL(string url) { Debug.Log("Application.OpenURL: " + url); }
+        /// <summary>The deep link that last opened the application; "" when none did.</summary>
+        public static string absoluteURL { get; private set; } = "";
+        public static event Action<string> deepLinkActivated;
+
+        static Application()
+        {
+            Engine.OnReset += () => { absoluteURL = ""; deepLinkActivated = null; };
+        }
+
+        /// <summary>
+        /// A web page opens in a browser (logged). No other app is installed here, so a link of any other scheme
+        /// (e.g. "testapp://host/page1") comes back to this application as a deep link.
+        /// </summary>
+        public static void OpenURL(string url)
+        {
+            Debug.Log("Application.OpenURL: " + url);
+            if (url.StartsWith("http://", StringComparison.OrdinalIgnoreCase) || url.StartsWith("https://", StringComparison.OrdinalIgnoreCase)) return;
+            absoluteURL = url;
+            deepLinkActivated?.Invoke(url);
+        }
     }
 
     public static class SleepTimeout
