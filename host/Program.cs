@@ -131,16 +131,37 @@ public static class Program
         Frames(1);
     }
 
+    /// <summary>
+    /// Sets an option as the debug panel would, or presses an action (a method); an action's value first picks the
+    /// option it reads (the enum option that has a member of that name), e.g. `option UnlockFeature AirdropAdsOffer`.
+    /// </summary>
     static void Option(string rest)
     {
         var p = rest.Split(' ', 2);
         var type = Prefabs.FindType("SROptions");
         var current = type.GetProperty("Current").GetValue(null);
         var prop = type.GetProperty(p[0]);
-        object value = prop.PropertyType.IsEnum ? Enum.Parse(prop.PropertyType, p[1]) : Convert.ChangeType(p[1], prop.PropertyType, CultureInfo.InvariantCulture);
-        if (prop.CanWrite) prop.SetValue(current, value);
-        else type.GetMethod(p[0])?.Invoke(current, null);
+        var action = prop == null ? type.GetMethod(p[0], Type.EmptyTypes) : null;
+        if (prop == null && action == null) { Console.WriteLine("no option " + p[0]); return; }
+        try
+        {
+            if (prop != null)
+                prop.SetValue(current, OptionValue(prop, p[1]));
+            else
+            {
+                if (p.Length > 1)
+                    foreach (var picked in type.GetProperties().Where(x => x.CanWrite && x.PropertyType.IsEnum && Enum.IsDefined(x.PropertyType, p[1])))
+                        picked.SetValue(current, OptionValue(picked, p[1]));
+                action.Invoke(current, null);
+            }
+        }
+        catch (System.Reflection.TargetInvocationException e) { Debug.LogException(e.InnerException); }
         Frames(1);
+    }
+
+    static object OptionValue(System.Reflection.PropertyInfo prop, string text)
+    {
+        return prop.PropertyType.IsEnum ? Enum.Parse(prop.PropertyType, text) : Convert.ChangeType(text, prop.PropertyType, CultureInfo.InvariantCulture);
     }
 
     /// <summary>Prints the open menus and the texts and buttons that are active.</summary>
