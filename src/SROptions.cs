@@ -4,6 +4,7 @@ using Ixreria.BOD;
 using I2.Loc;
 using UniRx;
 using UnityEngine;
+using Attribute = System.Attribute;
 
 public class SROptions
 {
@@ -37,22 +38,22 @@ public class SROptions
     {
         // The booster enum value is used as the list index, so enum order must match the boosters
         // list order.
-        get => Blackboard.Inventory.boosters[(int) Boosters.ExtraJump].Value;
-        set => Blackboard.Inventory.boosters[(int) Boosters.ExtraJump].Value = value;
+        get => Blackboard.Inventory.boosters[(int) BoosterType.ExtraJump].Value;
+        set => Blackboard.Inventory.boosters[(int) BoosterType.ExtraJump].Value = value;
     }
 
     [Category("Inventory")]
     public int Revive
     {
-        get => Blackboard.Inventory.boosters[(int) Boosters.Revive].Value;
-        set => Blackboard.Inventory.boosters[(int) Boosters.Revive].Value = value;
+        get => Blackboard.Inventory.boosters[(int) BoosterType.Revive].Value;
+        set => Blackboard.Inventory.boosters[(int) BoosterType.Revive].Value = value;
     }
 
     [Category("Inventory")]
     public int PerfectLaunch
     {
-        get => Blackboard.Inventory.boosters[(int) Boosters.PerfectLaunch].Value;
-        set => Blackboard.Inventory.boosters[(int) Boosters.PerfectLaunch].Value = value;
+        get => Blackboard.Inventory.boosters[(int) BoosterType.PerfectLaunch].Value;
+        set => Blackboard.Inventory.boosters[(int) BoosterType.PerfectLaunch].Value = value;
     }
 
     [Category("Inventory")]
