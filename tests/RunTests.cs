@@ -32,12 +32,12 @@ public class RunTests
     static JObject Saved(HostRun run, string key) => JObject.Parse((string)JObject.Parse(File.ReadAllText(Path.Combine(run.Data, "SaveFile.es3")))[key]);
 
     /// <summary>
-    /// The gameplay scene loaded after the boot, no critters spawning; launched, the hero rolls on the default vehicle on the
+    /// The gameplay scene loaded after the boot (with the given save), no critters spawning; launched, the hero rolls on the default vehicle on the
     /// first (flat) terrain, else he waits in the launcher.
     /// </summary>
-    static HostRun Rolling(bool launch = true)
+    static HostRun Rolling(bool launch = true, string save = null)
     {
-        var run = new HostRun(null, Save());
+        var run = new HostRun(null, save ?? Save());
         run.Script("wait 1");
         SceneManager.LoadNow("TestSpawning");
         UnityEngine.Object.FindObjectOfType<Spawner>().canSpawn = false;
@@ -192,6 +192,31 @@ public class RunTests
         // A hit critter goes back to the pool.
         run.Script("wait 0.1");
         Assert.Empty(UnityEngine.Object.FindObjectsOfType<Enemy>());
+    }
+
+    [Fact]
+    public void BoostersAddJumpsAfterTheLaunchAndReviveTheHeroOnce()
+    {
+        using var run = Rolling(launch: false, save: Save(extraJump: 1, revive: 1));
+        run.Script("tap", "wait 3");
+        // The extra jump (booster charge 2) is spent after the launch, with time stopped while its clip plays.
+        Assert.Equal(5, Hero.jump.MaxCharge);
+        Assert.Equal(5, Hero.jump.charge.Value);
+        Assert.False(Blackboard.Inventory.HasBooster(BoosterType.ExtraJump));
+        Assert.Equal(1, Time.timeScale);
+        Assert.True(run.Logged("extraJump"));
+        // Stopped on the ground, the hero waits 1.5 s and the revive throws him again.
+        Hero.transform.position = new Vector3(10, 0.5f);
+        Control.Velocity = Vector2.zero;
+        run.Script("wait 2.5");
+        Assert.False(Blackboard.Inventory.HasBooster(BoosterType.Revive));
+        Assert.True(run.Logged("bomb"));
+        Assert.Null(ResultMenu.Instance);
+        Assert.True(Control.Velocity.x > 5);
+        // The second stop ends the run.
+        Control.Velocity = Vector2.zero;
+        run.Script("wait 3");
+        Assert.NotNull(ResultMenu.Instance);
     }
 
     [Fact]
