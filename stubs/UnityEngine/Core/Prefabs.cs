@@ -22,10 +22,23 @@ namespace UnityEngine
         public static Type FindType(string name)
         {
             if (types.TryGetValue(name, out var t)) return t;
-            t = AppDomain.CurrentDomain.GetAssemblies().SelectMany(a => { try { return a.GetTypes(); } catch { return new Type[0]; } })
-                .Where(x => x.FullName == name || x.Name == name).OrderBy(x => x.FullName == name ? 0 : typeof(Object).IsAssignableFrom(x) ? 1 : 2).FirstOrDefault();
+            t = Search(name);
+            if (t == null)
+            {
+                // The game's assembly may not be loaded yet when a data file is read before any of its types is used.
+                foreach (var a in AppDomain.CurrentDomain.GetAssemblies().ToList())
+                    foreach (var r in a.GetReferencedAssemblies())
+                        try { System.Reflection.Assembly.Load(r); } catch { }
+                t = Search(name);
+            }
             if (t == null) throw new TypeLoadException("No type named " + name);
             return types[name] = t;
+        }
+
+        static Type Search(string name)
+        {
+            return AppDomain.CurrentDomain.GetAssemblies().SelectMany(a => { try { return a.GetTypes(); } catch { return new Type[0]; } })
+                .Where(x => x.FullName == name || x.Name == name).OrderBy(x => x.FullName == name ? 0 : typeof(Object).IsAssignableFrom(x) ? 1 : 2).FirstOrDefault();
         }
 
         internal static GameObject Load(string file, string name)
