@@ -145,7 +145,7 @@ public static class Program
         Frames(1);
     }
 
-    /// <summary>Prints the open menus and the texts and buttons that are active.</summary>
+    /// <summary>Prints the open menus and the texts, buttons and images with a sprite set (not the serializer's blank one) that are active.</summary>
     public static void Screen()
     {
         var manager = UnityEngine.Object.FindObjectOfType<Ixreria.MenuSystem.MenuManager>();
@@ -157,6 +157,7 @@ public static class Program
                 var text = c.GetType().GetProperty("text", typeof(string));
                 if (text != null && !(c is TextAsset)) Console.WriteLine($"  {PathOf(c.transform)}: \"{text.GetValue(c)}\"");
                 else if (c is UnityEngine.UI.Selectable s) Console.WriteLine($"  [{c.GetType().Name}{(s.interactable ? "" : ", off")}] {PathOf(c.transform)}");
+                else if (c is UnityEngine.UI.Image i && i.sprite != null && i.sprite.name != "m_Sprite") Console.WriteLine($"  [Image {i.sprite.name}] {PathOf(c.transform)}");
             }
     }
 }
