@@ -49,7 +49,8 @@ namespace UnityEngine
             // The last run's objects go as on quitting (OnDisable, OnDestroy), so static events lose their subscribers.
             foreach (var g in Roots()) DestroyNow(g);
             OnReset?.Invoke();
-            foreach (var g in objects) g.destroyed = true;
+            // A restart leaves nothing alive: the objects and their components count as destroyed.
+            foreach (var g in objects) { g.destroyed = true; foreach (var c in g.components) c.destroyed = true; }
             objects.Clear();
             coroutines.Clear();
             invokes.Clear();
