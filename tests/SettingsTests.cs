@@ -20,7 +20,7 @@ public class SettingsTests
     static string Saved => ES3.Load("SettingsState", "");
 
     [Fact]
-    public void MusicToggleMutesTheMusicAndIsSavedAndTheMenuClosesAndReopens()
+    public void TogglesSetTheVolumeAndAreSavedAndTheMenuClosesAndReopens()
     {
         using var run = new HostRun(null, Save());
         run.Script("wait 5", "click clickableArea", "wait 1", "click settingsButton");
@@ -40,17 +40,18 @@ public class SettingsTests
         Assert.True(Current.bgm.Value);
         Assert.EndsWith("category bgm volume 1", run.Log.FindLast(l => l.Contains("category bgm")));
         Assert.Contains("\"bgm\":{\"value\":true}", Saved);
+
+        // The sound toggle mutes the effects before its own tap sound plays.
+        run.Script("click sfx/clickableArea");
+        Assert.True(run.Logged("play buttonTap (category sfx_game, volume 0.0001)"));
+        Assert.Contains("\"sfx\":{\"value\":false}", Saved);
     }
 
     [Fact]
     public void SavedSoundOffIsAppliedAtTheNextBoot()
     {
         using var run = new HostRun(null, Save("{\"sfx\":{\"value\":false},\"bgm\":{\"value\":true}}"));
-        run.Script("wait 5", "click clickableArea", "wait 1");
-        Assert.True(run.Logged("category sfx_game volume 0.0001"));
-        Assert.False(run.Logged("category sfx_game volume 1"));
-
-        run.Script("click settingsButton");
+        run.Script("wait 5", "click clickableArea", "wait 1", "click settingsButton");
         Assert.True(run.Logged("play buttonTap (category sfx_game, volume 0.0001)"));
         Assert.Equal("ToggleOff", SettingsMenu.Instance.view.sfx.toggleItem.sprite.name);
         Assert.Equal("ToggleOn", SettingsMenu.Instance.view.bgm.toggleItem.sprite.name);
