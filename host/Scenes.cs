@@ -15,6 +15,7 @@ public static partial class Scenes
         RegisterMenu();
         // The FSM example, which no scene of the game loads.
         SceneManager.Register("SampleFSM", () => new GameObject("SampleFSM").AddComponent<SampleFSM>());
+        RegisterDemos();
         RegisterPrototype();
         RegisterUpgrades();
     }
