@@ -123,7 +123,7 @@ namespace UnityEngine
             }
             if (token is JObject o && !type.IsPrimitive && type != typeof(string) && type.GetCustomAttributes(typeof(SerializableAttribute), false).Length > 0)
             {
-                var obj = existing ?? Activator.CreateInstance(type, true);
+                var obj = existing ?? Engine.NewSerializable(type);
                 Assign(obj, o, root);
                 return obj;
             }

@@ -37,6 +37,13 @@ namespace UnityEngine
             return t.IsValueType || t.GetCustomAttribute<SerializableAttribute>() != null;
         }
 
+        /// <summary>A new instance of a [Serializable] class; as Unity's serializer, one without a parameterless constructor is made without running one.</summary>
+        internal static object NewSerializable(Type t)
+        {
+            return t.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null
+                ? Activator.CreateInstance(t, true) : System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(t);
+        }
+
         static bool IsOwn(Type t) { return t.Assembly != stubAssembly && !t.Assembly.FullName.StartsWith("System"); }
 
         // ---------- Instantiate ----------
@@ -107,8 +114,12 @@ namespace UnityEngine
         static void CopyFields(object src, object dst, Dictionary<Object, Object> map)
         {
             foreach (var f in SerializedFields(src.GetType()))
+            {
                 f.SetValue(dst, CopyValue(f.GetValue(src), f.FieldType, map));
+                if (keptNull.Contains((src, f.Name))) keptNull.Add((dst, f.Name));
+            }
         }
+
 
         static object CopyValue(object v, Type type, Dictionary<Object, Object> map)
         {
@@ -129,7 +140,7 @@ namespace UnityEngine
                 return copy;
             }
             if (!IsSerializable(t)) return v;
-            var clone = t.IsValueType ? v : Activator.CreateInstance(t, true);
+            var clone = t.IsValueType ? v : NewSerializable(t);
             CopyFields(v, clone, map);
             return clone;
         }
@@ -168,7 +179,7 @@ namespace UnityEngine
                 else if (typeof(Object).IsAssignableFrom(ft)) value = ft.IsAbstract ? null : Resources.Placeholder(f.Name, ft);
                 else if (!ft.IsValueType && !ft.IsAbstract && ft.GetCustomAttribute<SerializableAttribute>() != null)
                 {
-                    try { value = Activator.CreateInstance(ft, true); } catch (MissingMethodException) { }
+                    value = NewSerializable(ft);
                     if (value != null) CompleteFields(value, owner, scope, depth + 1);
                 }
                 if (value != null) f.SetValue(target, value);
