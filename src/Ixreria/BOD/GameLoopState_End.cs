@@ -19,6 +19,7 @@ namespace Ixreria.BOD
 
         public override void OnEnter()
         {
+            GameEvents.OnDisablePause();
             // Read before Finish, which may move to the next castle and change the stored boss
             // health.
             var isDefeatBoss = Blackboard.GameplayProgress.bossHealth.Value <= 0;
