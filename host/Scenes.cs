@@ -16,6 +16,7 @@ public static partial class Scenes
         RegisterGameplay();
         // The FSM example, which no scene of the game loads.
         SceneManager.Register("SampleFSM", () => new GameObject("SampleFSM").AddComponent<SampleFSM>());
+        RegisterDemos();
         RegisterPrototype();
         RegisterUpgrades();
     }
