@@ -159,6 +159,7 @@ namespace UniRx
         public static IObservable<T> Where<T>(this IObservable<T> source, Func<T, bool> predicate) => Rx.Where(source, predicate);
         public static IObservable<T> Do<T>(this IObservable<T> source, Action<T> onNext) => Rx.Do(source, onNext);
         public static IObservable<T> Delay<T>(this IObservable<T> source, TimeSpan dueTime) => Rx.Delay(source, dueTime, FrameLoop.Scaled);
+        public static IObservable<T> First<T>(this IObservable<T> source) => Rx.Take(source, 1);
 
         // The unused optional parameter makes System.ObservableExtensions' identical overloads win in files that
         // import both System and UniRx, so the call is not ambiguous there.
