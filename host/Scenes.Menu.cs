@@ -10,8 +10,6 @@ public static partial class Scenes
     static void RegisterMenu()
     {
         SceneManager.Register("TestUI", MainMenu);
-        // The tutorial run's scene: only the menu layers so far.
-        SceneManager.Register("Tutorial", Menus);
     }
 
     /// <summary>MenuManager with a PARENTS/&lt;PlacementType&gt; child per layer, and the EventSystem.</summary>

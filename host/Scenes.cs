@@ -14,6 +14,7 @@ public static partial class Scenes
         RegisterSplash();
         RegisterMenu();
         RegisterGameplay();
+        RegisterTutorial();
         // The FSM example, which no scene of the game loads.
         SceneManager.Register("SampleFSM", () => new GameObject("SampleFSM").AddComponent<SampleFSM>());
         RegisterPrototype();
