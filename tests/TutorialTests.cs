@@ -1,0 +1,102 @@
+using System.IO;
+using System.Linq;
+using Ixreria.BOD;
+using Ixreria.BOD.UI;
+using Ixreria.MenuSystem;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+public class TutorialTests
+{
+    static string[] Menus() => MenuManager.Instance.stack.Select(m => m.ID).ToArray();
+
+    static string Top() => Menus().Last();
+
+    /// <summary>A data folder whose save holds these unlocks.</summary>
+    static string SaveWith(params string[] unlocks)
+    {
+        var dir = Path.Combine(Path.GetTempPath(), "bod-test-" + System.Guid.NewGuid().ToString("N"));
+        Directory.CreateDirectory(dir);
+        var items = string.Join(",", unlocks.Select(u => $"\\\"{u}\\\""));
+        File.WriteAllText(Path.Combine(dir, "SaveFile.es3"), $"{{ \"GameUnlockablesState\": \"{{\\\"unlockedItems\\\":[{items}]}}\" }}");
+        return dir;
+    }
+
+    [Fact]
+    public void FirstTimePathRunsTheTutorialRunAndLandsInTheMainMenu()
+    {
+        using var run = new HostRun();
+        run.Script("wait 5", "click continueButton", "wait 1", "click clickableArea", "wait 3");
+        Assert.Equal("Tutorial", SceneManager.GetActiveScene().name);
+        // The launch tutorial holds the game at the critical segment; its button launches there.
+        Assert.Equal(new[] { "GameplayHUDMenu", "TutorialGameplayMenu" }, Menus());
+        Assert.Equal(0f, Time.timeScale);
+        run.Script("click actionButton", "wait 0.1");
+        Assert.True(run.Logged("PLAY SFX launch_03"));
+        Assert.Equal(1f, Time.timeScale);
+
+        // The first critter's tutorial jumps on its button, the spring boots one only closes.
+        run.Script("wait 6");
+        Assert.Equal("TutorialJumpChargeMenu", Top());
+        run.Script("click actionButton", "wait 0.1");
+        Assert.True(run.Logged("PLAY SFX jump"));
+        run.Script("wait 6");
+        Assert.Equal("TutorialSpringBootsMenu", Top());
+        run.Script("click close", "wait 20");
+        Assert.Equal("ResultMenu", Top());
+
+        // Title loading, the wall and the result screen unlocked what the data ties to them.
+        Assert.Equal(new[] { "GameFeature_Gameplay", "Enemy_AerialEnemy_LootboxCarrier", "Tutorial_AirdropTutorial", "GameFeature_MainMenu" },
+            Blackboard.Unlockables.unlockedItems);
+        Assert.Contains("GameFeature_MainMenu", File.ReadAllText(Path.Combine(run.Data, "SaveFile.es3")));
+
+        run.Script("click home", "wait 5");
+        Assert.Equal("TestUI", SceneManager.GetActiveScene().name);
+        Assert.Equal(new[] { "MainMenu", "TutorialAirdropMenu" }, Menus());
+    }
+
+    [Fact]
+    public void AirdropTutorialEndsOnTheAirdropTapAndIsNotStartedAgain()
+    {
+        string data;
+        using (var run = new HostRun(null, SaveWith("GameFeature_Gameplay", "GameFeature_MainMenu", "Tutorial_AirdropTutorial")))
+        {
+            data = run.Data;
+            run.Script("wait 5", "click clickableArea", "wait 3");
+            Assert.Equal(new[] { "MainMenu", "TutorialAirdropMenu" }, Menus());
+            Assert.True(TutorialAirdropMenu.Instance.view.handItem.gameObject.activeSelf);
+
+            // The tap opens the tutorial airdrop and completes the tutorial, which unlocks the offer.
+            run.Script("click openAirdropButton", "wait 1");
+            Assert.Equal(new[] { "MainMenu", "LootboxMenu" }, Menus());
+            Assert.True(run.Logged("tutorial_complete AirdropTutorial"));
+            Assert.True(Blackboard.Unlockables.HasFeature(GameFeature.AirdropAdsOffer));
+            run.Script("quit");
+        }
+        using (var again = new HostRun(null, data))
+        {
+            again.Script("wait 5", "click clickableArea", "wait 3");
+            Assert.Equal(new[] { "MainMenu" }, Menus());
+            Assert.Null(Object.FindObjectOfType<AirdropTutorial>());
+            // The title's trigger fired again without adding its unlock twice.
+            Assert.Equal(Blackboard.Unlockables.unlockedItems.Distinct(), Blackboard.Unlockables.unlockedItems);
+        }
+    }
+
+    [Fact]
+    public void DummyTutorialCompletesWithoutUnlockingAnotherTutorialsReward()
+    {
+        using var run = new HostRun(null, SaveWith("GameFeature_Gameplay", "GameFeature_MainMenu"));
+        run.Script("wait 5");
+        Blackboard.Unlockables.UnlockTutorial("DummyTutorial");
+        run.Script("click clickableArea", "wait 3");
+        Assert.Equal(new[] { "MainMenu", "TutorialDummyMenu" }, Menus());
+
+        run.Script("click dummyButton", "wait 1");
+        Assert.Equal(new[] { "MainMenu" }, Menus());
+        Assert.Equal(new[] { "DummyTutorial" }, Blackboard.Tutorial.state.completedTutorials);
+        // The offer's trigger waits for the airdrop tutorial only.
+        Assert.False(Blackboard.Unlockables.HasFeature(GameFeature.AirdropAdsOffer));
+    }
+}
