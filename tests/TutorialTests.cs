@@ -76,12 +76,35 @@ public class TutorialTests
         }
         using (var again = new HostRun(null, data))
         {
+            // The wardrobe tutorial, which the airdrop tutorial's end unlocked, shows in its place.
             again.Script("wait 5", "click clickableArea", "wait 3");
-            Assert.Equal(new[] { "MainMenu" }, Menus());
+            Assert.Equal(new[] { "MainMenu", "TutorialWardrobeMenu" }, Menus());
             Assert.Null(Object.FindObjectOfType<AirdropTutorial>());
             // The title's trigger fired again without adding its unlock twice.
             Assert.Equal(Blackboard.Unlockables.unlockedItems.Distinct(), Blackboard.Unlockables.unlockedItems);
         }
+    }
+
+    [Fact]
+    public void WardrobeTutorialLeadsThroughTheWardrobeToTheFirstUpgrade()
+    {
+        using var run = new HostRun(null, SaveWith("GameFeature_Gameplay", "GameFeature_MainMenu", "Tutorial_WardrobeTutorial"));
+        run.Script("wait 5");
+        Blackboard.Inventory.Add(Currency.Coins, 500);
+        run.Script("click clickableArea", "wait 3");
+        Assert.Equal(new[] { "MainMenu", "TutorialWardrobeMenu" }, Menus());
+
+        run.Script("click wardrobeButton", "wait 3");
+        Assert.Equal(new[] { "WardrobeMenu", "TutorialWardrobeInfoMenu" }, Menus());
+        run.Script("click continueBtn", "wait 3");
+        Assert.Equal(new[] { "WardrobeMenu", "TutorialWardrobeUpgradeMenu" }, Menus());
+        var row = WardrobeMenu.Instance.upgradeView.items[0];
+        Assert.Equal(row.upgradeButton.transform.position, TutorialWardrobeUpgradeMenu.Instance.view.handItem.position);
+
+        run.Script("click item0/upgradeButton", "wait 1");
+        Assert.Equal(new[] { "WardrobeMenu" }, Menus());
+        Assert.Equal(1, Blackboard.Instance.underpants[0].modifiers[0].level.Value);
+        Assert.Equal(new[] { "WardrobeTutorial" }, Blackboard.Tutorial.state.completedTutorials);
     }
 
     [Fact]

@@ -178,8 +178,9 @@ namespace UnityEngine
             if (obj == null) return;
             if (obj is GameObject go)
             {
-                foreach (var child in go.transform.children.ToList()) DestroyNow(child.go);
+                // As in Unity, OnDisable still finds the children, which go after.
                 if (go.activeInHierarchy) foreach (var c in go.components.ToList()) Disable(c);
+                foreach (var child in go.transform.children.ToList()) DestroyNow(child.go);
                 foreach (var c in go.components.ToList()) KillComponent(c);
                 go.transform.parent_?.children.Remove(go.transform);
                 go.destroyed = true;
