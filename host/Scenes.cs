@@ -17,6 +17,7 @@ public static partial class Scenes
         RegisterTutorial();
         // The FSM example, which no scene of the game loads.
         SceneManager.Register("SampleFSM", () => new GameObject("SampleFSM").AddComponent<SampleFSM>());
+        RegisterDemos();
         RegisterPrototype();
         RegisterUpgrades();
     }
