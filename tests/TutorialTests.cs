@@ -29,6 +29,7 @@ public class TutorialTests
         using var run = new HostRun();
         run.Script("wait 5", "click continueButton", "wait 1", "click clickableArea", "wait 3");
         Assert.Equal("Tutorial", SceneManager.GetActiveScene().name);
+        Assert.False(GameplayHUDMenu.Instance.hudView.pause.gameObject.activeSelf);
         // The launch tutorial holds the game at the critical segment; its button launches there.
         Assert.Equal(new[] { "GameplayHUDMenu", "TutorialGameplayMenu" }, Menus());
         Assert.Equal(0f, Time.timeScale);
