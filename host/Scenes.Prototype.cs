@@ -13,6 +13,7 @@ public static partial class Scenes
             var game = new GameObject("Game");
             game.AddComponent<CurrencyManager>();
             game.AddComponent<GameStatusManager>().mainGameScenePrefab = Resources.Load<GameObject>("Prototype/MainGameScene");
+            game.AddComponent<TestBGM>().bgmName = "bgm_game";
             Object.Instantiate(Resources.Load<GameObject>("Prototype/Shop")).name = "Shop";
             var inspector = new GameObject("BallStates");
             inspector.AddComponent<Text>();
