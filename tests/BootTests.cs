@@ -4,14 +4,13 @@ using System.Linq;
 using Ixreria.BOD;
 using Newtonsoft.Json.Linq;
 using Xunit;
+using static HostRun;
 
 public class BootTests
 {
     static string SaveFile(HostRun run) { return Path.Combine(run.Data, "SaveFile.es3"); }
 
     static JObject Save(HostRun run) { return JObject.Parse(File.ReadAllText(SaveFile(run))); }
-
-    static JObject State(HostRun run, string key) { return JObject.Parse((string)Save(run)[key]); }
 
     static void EditSave(HostRun run, Action<JObject> edit)
     {
@@ -33,7 +32,7 @@ public class BootTests
         var keys = Save(first).Properties().Select(p => p.Name).ToList();
         foreach (var key in new[] { "InventoryState", "UnderpantsState/Underpants_Classic", "UnderpantsState/Underpants_Hearts", "LootboxGiverState", "SettingsState", "PlayerProgressState", "TutorialProgressState" })
             Assert.Contains(key, keys);
-        Assert.Equal(1, (int)State(first, "PlayerProgressState")["sessionCount"]["value"]);
+        Assert.Equal(1, (int)Saved(first.Data, "PlayerProgressState")["sessionCount"]["value"]);
 
         // Within 30 minutes of the last focus loss: the same session, the values read back.
         using var second = new HostRun(data: first.Data).Script("wait 2");
@@ -52,7 +51,7 @@ public class BootTests
             save["PlayerProgressState"] = player.ToString();
         });
         using var third = new HostRun(data: first.Data).Script("wait 2", "quit");
-        Assert.Equal(2, (int)State(third, "PlayerProgressState")["sessionCount"]["value"]);
+        Assert.Equal(2, (int)Saved(third.Data, "PlayerProgressState")["sessionCount"]["value"]);
     }
 
     [Fact]

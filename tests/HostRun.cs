@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using Ixreria.MenuSystem;
+using Newtonsoft.Json.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -35,4 +37,40 @@ public sealed class HostRun : IDisposable
     public bool Logged(string text) { return Log.Exists(l => l.Contains(text)); }
 
     public void Dispose() { Debug.Logged -= Log.Add; }
+
+    /// <summary>The ids of the open menus, bottom first.</summary>
+    public static string[] Menus() => MenuManager.Instance.stack.Select(m => m.ID).ToArray();
+
+    /// <summary>The text of the label at the path: TextMesh Pro or Unity UI.</summary>
+    public static string Text(string path) { var o = Program.Find(path); return o.GetComponent<TMPro.TMP_Text>()?.text ?? o.GetComponent<UnityEngine.UI.Text>().text; }
+
+    /// <summary>A state of the save in the data folder, parsed.</summary>
+    public static JObject Saved(string data, string key) => JObject.Parse((string)JObject.Parse(File.ReadAllText(Path.Combine(data, "SaveFile.es3")))[key]);
+
+    /// <summary>A new, empty data folder.</summary>
+    public static string Folder() { var dir = Path.Combine(Path.GetTempPath(), "bod-test-" + Guid.NewGuid().ToString("N")); Directory.CreateDirectory(dir); return dir; }
+
+    /// <summary>A new data folder whose save holds the main menu unlocked and these states (key, JSON; a null one is left out, a given GameUnlockablesState replaces the unlock).</summary>
+    public static string SaveFolder(params (string key, string json)[] states)
+    {
+        var dir = Folder();
+        var save = new JObject { ["GameUnlockablesState"] = Unlocks() };
+        foreach (var (key, json) in states) if (json != null) save[key] = json;
+        File.WriteAllText(Path.Combine(dir, "SaveFile.es3"), save.ToString());
+        return dir;
+    }
+
+    /// <summary>The data folder, with these player prefs (JSON) if any.</summary>
+    public static string Prefs(string dir, string json)
+    {
+        if (json != null) File.WriteAllText(Path.Combine(dir, "PlayerPrefs.json"), json);
+        return dir;
+    }
+
+    /// <summary>A GameUnlockablesState: gameplay, the main menu and these.</summary>
+    public static string Unlocks(params string[] more) => new JObject { ["unlockedItems"] = new JArray(new[] { "GameFeature_Gameplay", "GameFeature_MainMenu" }.Concat(more)) }.ToString();
+
+    /// <summary>An InventoryState: coins, gems and the boosters (ExtraJump, PerfectLaunch, Revive).</summary>
+    public static string Inventory(float coins, float gems, params int[] boosters) =>
+        new JObject { ["coins"] = new JObject { ["value"] = coins }, ["gems"] = new JObject { ["value"] = gems }, ["boosters"] = new JArray(boosters.Select(b => new JObject { ["value"] = b })) }.ToString();
 }

@@ -1,33 +1,17 @@
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using Ixreria.BOD;
 using Ixreria.BOD.UI;
-using Ixreria.MenuSystem;
-using Newtonsoft.Json.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
+using static HostRun;
 
 public class LootboxTests
 {
-    static string[] Menus() => MenuManager.Instance.stack.Select(m => m.ID).ToArray();
-
-    /// <summary>A data folder whose save has the main menu (and the airdrop offer, if asked) unlocked, coins and boosters, and the given keys.</summary>
-    static string Save(bool offerUnlocked, string extraKeys = "", string prefs = null)
-    {
-        var dir = Path.Combine(Path.GetTempPath(), "bod-test-" + System.Guid.NewGuid().ToString("N"));
-        Directory.CreateDirectory(dir);
-        var offer = offerUnlocked ? @",\""GameFeature_AirdropAdsOffer\""" : "";
-        File.WriteAllText(Path.Combine(dir, "SaveFile.es3"), @"{
-  ""InventoryState"": ""{\""coins\"":{\""value\"":1250.0},\""gems\"":{\""value\"":30.0},\""boosters\"":[{\""value\"":2},{\""value\"":1},{\""value\"":3}]}"",
-  ""GameUnlockablesState"": ""{\""unlockedItems\"":[\""GameFeature_Gameplay\"",\""GameFeature_MainMenu\""" + offer + @"]}""" + extraKeys + @"
-}");
-        if (prefs != null) File.WriteAllText(Path.Combine(dir, "PlayerPrefs.json"), prefs);
-        return dir;
-    }
-
-    static JObject Saved(string data, string key) => JObject.Parse((string)JObject.Parse(File.ReadAllText(Path.Combine(data, "SaveFile.es3")))[key]);
+    /// <summary>A data folder whose save has the main menu (and the airdrop offer, if asked) unlocked, coins and boosters, and the lootbox queue if given.</summary>
+    static string Save(bool offerUnlocked, string queue = null, string prefs = null) => Prefs(SaveFolder(("InventoryState", Inventory(1250, 30, 2, 1, 3)),
+        ("GameUnlockablesState", offerUnlocked ? Unlocks("GameFeature_AirdropAdsOffer") : null), ("LootboxState", queue)), prefs);
 
     static float[] Held() => new[] { Blackboard.Inventory.coins.Value }.Concat(Blackboard.Inventory.boosters.Select(b => (float)b.Value)).ToArray();
 
@@ -107,8 +91,7 @@ public class LootboxTests
     [Fact]
     public void RollDrawsTheSavedQueueThenRefillsItByWeightShuffled()
     {
-        var data = Save(true, @",
-  ""LootboxState"": ""{\""queue\"":[{\""ID\"":\""Coins_Big\"",\""rewardType\"":\""Coins\"",\""amount\"":500},{\""ID\"":\""Booster_Revive\"",\""rewardType\"":\""Booster\"",\""amount\"":2}]}""");
+        var data = Save(true, @"{""queue"":[{""ID"":""Coins_Big"",""rewardType"":""Coins"",""amount"":500},{""ID"":""Booster_Revive"",""rewardType"":""Booster"",""amount"":2}]}");
         using var run = new HostRun(null, data).Script("wait 1");
         var items = Blackboard.Instance.lootbox.config.items;
         var pool = items.SelectMany(i => Enumerable.Repeat(i.G2U_ID, (int)i.weight)).ToArray();

@@ -1,30 +1,16 @@
-using System.IO;
-using System.Linq;
 using Ixreria.BOD;
 using Ixreria.BOD.UI;
-using Ixreria.MenuSystem;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
+using static HostRun;
 
 public class PauseTests
 {
-    static string[] Menus() => MenuManager.Instance.stack.Select(m => m.ID).ToArray();
-
-    /// <summary>A data folder whose save has the main menu unlocked.</summary>
-    static string UnlockedSave()
-    {
-        var dir = Path.Combine(Path.GetTempPath(), "bod-test-" + System.Guid.NewGuid().ToString("N"));
-        Directory.CreateDirectory(dir);
-        File.WriteAllText(Path.Combine(dir, "SaveFile.es3"),
-            @"{ ""GameUnlockablesState"": ""{\""unlockedItems\"":[\""GameFeature_Gameplay\"",\""GameFeature_MainMenu\""]}"" }");
-        return dir;
-    }
-
     [Fact]
     public void BackOnTheMainMenuAsksToExitContinueOrBackClosesExitQuits()
     {
-        using var run = new HostRun(null, UnlockedSave());
+        using var run = new HostRun(null, SaveFolder());
         run.Script("wait 5", "click clickableArea", "wait 1", "key Escape");
         Assert.Equal(new[] { "MainMenu", "ExitGameMenu" }, Menus());
 
@@ -41,7 +27,7 @@ public class PauseTests
     /// <summary>From the main menu's Play to a launched hero rolling, the HUD's pause button shown again.</summary>
     static HostRun Rolling()
     {
-        var run = new HostRun(null, UnlockedSave());
+        var run = new HostRun(null, SaveFolder());
         run.Script("wait 5", "click clickableArea", "wait 1", "click playButton", "wait 3", "tap", "wait 2");
         return run;
     }

@@ -1,12 +1,12 @@
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static HostRun;
 
 public class PrototypeTests
 {
     static BallManager Ball => Singleton<BallManager>.Instance;
     static float Coins => Singleton<CurrencyManager>.Instance.coin;
-    static string Text(string path) => Program.Find(path).GetComponent<Text>().text;
 
     [Fact]
     public void ALaunchRunsUntilTheBallStopsAndTheRunIsRebuilt()

@@ -1,35 +1,20 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using Ixreria;
 using Ixreria.BOD;
 using Ixreria.BOD.UI;
-using Newtonsoft.Json.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
+using static HostRun;
 
 /// <summary>A run: from the main menu's Play button through the launch, the roll and its hits to the result, and the rules it rests on.</summary>
 public class RunTests
 {
     /// <summary>A save in which the main menu is unlocked, with coins and boosters (ExtraJump, PerfectLaunch, Revive).</summary>
-    static string Save(float coins = 10, int extraJump = 0, int revive = 0)
-    {
-        var dir = Path.Combine(Path.GetTempPath(), "bod-test-" + Guid.NewGuid().ToString("N"));
-        Directory.CreateDirectory(dir);
-        var save = new JObject
-        {
-            ["GameUnlockablesState"] = new JObject { ["unlockedItems"] = new JArray("GameFeature_Gameplay", "GameFeature_MainMenu"), ["dataID"] = "" }.ToString(),
-            ["InventoryState"] = new JObject { ["coins"] = new JObject { ["value"] = coins }, ["gems"] = new JObject { ["value"] = 0 },
-                ["boosters"] = new JArray(new JObject { ["value"] = extraJump }, new JObject { ["value"] = 0 }, new JObject { ["value"] = revive }), ["dataID"] = "" }.ToString(),
-        };
-        File.WriteAllText(Path.Combine(dir, "SaveFile.es3"), save.ToString());
-        File.WriteAllText(Path.Combine(dir, "PlayerPrefs.json"), "{\"BRIDATEC_CONSENT\": 1}");
-        return dir;
-    }
-
-    static JObject Saved(HostRun run, string key) => JObject.Parse((string)JObject.Parse(File.ReadAllText(Path.Combine(run.Data, "SaveFile.es3")))[key]);
+    static string Save(float coins = 10, int extraJump = 0, int revive = 0) =>
+        Prefs(SaveFolder(("InventoryState", Inventory(coins, 0, extraJump, 0, revive))), "{\"BRIDATEC_CONSENT\": 1}");
 
     /// <summary>
     /// The gameplay scene loaded after the boot (with the given save), no critters spawning; launched, the hero rolls on the default vehicle on the
@@ -79,8 +64,8 @@ public class RunTests
         float coins = tracker.coins.Value, distance = tracker.distance.Value;
         Assert.True(coins > 0 && distance > 40);
         Assert.Equal(10 + coins, Blackboard.Inventory.coins.Value);
-        Assert.Equal(10 + coins, (float)Saved(run, "InventoryState")["coins"]["value"]);
-        Assert.Equal(distance, (float)Saved(run, "GameplayProgressState")["maxDistance"]["value"]);
+        Assert.Equal(10 + coins, (float)Saved(run.Data, "InventoryState")["coins"]["value"]);
+        Assert.Equal(distance, (float)Saved(run.Data, "GameplayProgressState")["maxDistance"]["value"]);
         run.Script("click home", "wait 2");
         Assert.Equal("TestUI", SceneManager.GetActiveScene().name);
     }

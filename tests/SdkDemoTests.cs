@@ -2,11 +2,10 @@ using System;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static HostRun;
 
 public class SdkDemoTests
 {
-    static string Text(string path) { return Program.Find(path).GetComponent<Text>().text; }
-
     [Fact]
     public void IronSourceDemoShowsAVideoAndHandsBackItsReward()
     {

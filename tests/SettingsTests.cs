@@ -1,19 +1,12 @@
-using System.IO;
 using Ixreria.BOD;
 using Ixreria.BOD.UI;
 using Xunit;
+using static HostRun;
 
 public class SettingsTests
 {
     /// <summary>A data folder whose save has the main menu unlocked, and the given settings if any.</summary>
-    static string Save(string settings = null)
-    {
-        var dir = Path.Combine(Path.GetTempPath(), "bod-test-" + System.Guid.NewGuid().ToString("N"));
-        Directory.CreateDirectory(dir);
-        File.WriteAllText(Path.Combine(dir, "SaveFile.es3"), "{\"GameUnlockablesState\": \"{\\\"unlockedItems\\\":[\\\"GameFeature_Gameplay\\\",\\\"GameFeature_MainMenu\\\"]}\""
-            + (settings == null ? "" : ", \"SettingsState\": \"" + settings.Replace("\"", "\\\"") + "\"") + "}");
-        return dir;
-    }
+    static string Save(string settings = null) => SaveFolder(("SettingsState", settings));
 
     static Settings Current => Blackboard.Instance.settings;
 

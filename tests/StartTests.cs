@@ -1,4 +1,3 @@
-using System.IO;
 using System.Linq;
 using Ixreria.BOD.UI;
 using Ixreria.MenuSystem;
@@ -6,22 +5,12 @@ using TMPro;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
+using static HostRun;
 
 public class StartTests
 {
-    static string[] Menus() => MenuManager.Instance.stack.Select(m => m.ID).ToArray();
-
     /// <summary>A data folder whose save has the main menu unlocked, some coins, gems and boosters.</summary>
-    static string UnlockedSave()
-    {
-        var dir = Path.Combine(Path.GetTempPath(), "bod-test-" + System.Guid.NewGuid().ToString("N"));
-        Directory.CreateDirectory(dir);
-        File.WriteAllText(Path.Combine(dir, "SaveFile.es3"), @"{
-  ""InventoryState"": ""{\""coins\"":{\""value\"":1250.0},\""gems\"":{\""value\"":30.0},\""boosters\"":[{\""value\"":2},{\""value\"":1},{\""value\"":3}]}"",
-  ""GameUnlockablesState"": ""{\""unlockedItems\"":[\""GameFeature_Gameplay\"",\""GameFeature_MainMenu\""]}""
-}");
-        return dir;
-    }
+    static string UnlockedSave() => SaveFolder(("InventoryState", Inventory(1250, 30, 2, 1, 3)));
 
     [Fact]
     public void FirstStartAsksConsentShowsDisclaimerOnceAndTapLoadsTheTutorial()
@@ -55,10 +44,7 @@ public class StartTests
     [Fact]
     public void DeniedConsentQuits()
     {
-        var data = Path.Combine(Path.GetTempPath(), "bod-test-" + System.Guid.NewGuid().ToString("N"));
-        Directory.CreateDirectory(data);
-        File.WriteAllText(Path.Combine(data, "PlayerPrefs.json"), "{\"BOD_CONSENT\": \"deny\"}");
-        using var run = new HostRun(null, data);
+        using var run = new HostRun(null, Prefs(Folder(), "{\"BOD_CONSENT\": \"deny\"}"));
         run.Script("wait 5");
         Assert.True(run.Logged("Application.Quit"));
         Assert.False(run.Logged("screen_visit Ixreria.BOD.UI.DisclaimerMenu"));

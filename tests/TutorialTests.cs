@@ -2,26 +2,17 @@ using System.IO;
 using System.Linq;
 using Ixreria.BOD;
 using Ixreria.BOD.UI;
-using Ixreria.MenuSystem;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
+using static HostRun;
 
 public class TutorialTests
 {
-    static string[] Menus() => MenuManager.Instance.stack.Select(m => m.ID).ToArray();
-
     static string Top() => Menus().Last();
 
-    /// <summary>A data folder whose save holds these unlocks.</summary>
-    static string SaveWith(params string[] unlocks)
-    {
-        var dir = Path.Combine(Path.GetTempPath(), "bod-test-" + System.Guid.NewGuid().ToString("N"));
-        Directory.CreateDirectory(dir);
-        var items = string.Join(",", unlocks.Select(u => $"\\\"{u}\\\""));
-        File.WriteAllText(Path.Combine(dir, "SaveFile.es3"), $"{{ \"GameUnlockablesState\": \"{{\\\"unlockedItems\\\":[{items}]}}\" }}");
-        return dir;
-    }
+    /// <summary>A data folder whose save has the main menu and these unlocked.</summary>
+    static string SaveWith(params string[] unlocks) => SaveFolder(("GameUnlockablesState", Unlocks(unlocks)));
 
     [Fact]
     public void FirstTimePathRunsTheTutorialRunAndLandsInTheMainMenu()
@@ -61,7 +52,7 @@ public class TutorialTests
     public void AirdropTutorialEndsOnTheAirdropTapAndIsNotStartedAgain()
     {
         string data;
-        using (var run = new HostRun(null, SaveWith("GameFeature_Gameplay", "GameFeature_MainMenu", "Tutorial_AirdropTutorial")))
+        using (var run = new HostRun(null, SaveWith("Tutorial_AirdropTutorial")))
         {
             data = run.Data;
             run.Script("wait 5", "click clickableArea", "wait 3");
@@ -89,7 +80,7 @@ public class TutorialTests
     [Fact]
     public void WardrobeTutorialLeadsThroughTheWardrobeToTheFirstUpgrade()
     {
-        using var run = new HostRun(null, SaveWith("GameFeature_Gameplay", "GameFeature_MainMenu", "Tutorial_WardrobeTutorial"));
+        using var run = new HostRun(null, SaveWith("Tutorial_WardrobeTutorial"));
         run.Script("wait 5");
         Blackboard.Inventory.Add(Currency.Coins, 500);
         run.Script("click clickableArea", "wait 3");
@@ -111,7 +102,7 @@ public class TutorialTests
     [Fact]
     public void DummyTutorialCompletesWithoutUnlockingAnotherTutorialsReward()
     {
-        using var run = new HostRun(null, SaveWith("GameFeature_Gameplay", "GameFeature_MainMenu"));
+        using var run = new HostRun(null, SaveWith());
         run.Script("wait 5");
         Blackboard.Unlockables.UnlockTutorial("DummyTutorial");
         run.Script("click clickableArea", "wait 3");

@@ -3,10 +3,10 @@ using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static HostRun;
 
 public class UpgradesTests
 {
-    static string Text(string name) => Program.Find(name).GetComponent<TextMeshProUGUI>().text;
     static Color Tab(string name) => Program.Find("Tabs/" + name).GetComponent<Image>().color;
 
     [Fact]

@@ -1,8 +1,8 @@
-using System.IO;
 using Ixreria.BOD;
 using Ixreria.BOD.UI;
 using UnityEngine;
 using Xunit;
+using static HostRun;
 
 public class WardrobeTests
 {
@@ -12,15 +12,9 @@ public class WardrobeTests
     /// </summary>
     static string Save(float coins, string levels = "0,0,0,0")
     {
-        var dir = Path.Combine(Path.GetTempPath(), "bod-test-" + System.Guid.NewGuid().ToString("N"));
-        Directory.CreateDirectory(dir);
-        var mods = string.Join(",", System.Array.ConvertAll(levels.Split(','), l => $"{{\\\"value\\\":{l}}}"));
-        File.WriteAllText(Path.Combine(dir, "SaveFile.es3"), $@"{{
-  ""InventoryState"": ""{{\""coins\"":{{\""value\"":{coins}}},\""gems\"":{{\""value\"":0}},\""boosters\"":[{{\""value\"":0}},{{\""value\"":0}},{{\""value\"":0}}]}}"",
-  ""GameUnlockablesState"": ""{{\""unlockedItems\"":[\""GameFeature_Gameplay\"",\""GameFeature_MainMenu\""]}}"",
-  ""UnderpantsState/Underpants_Classic"": ""{{\""isUnlocked\"":{{\""value\"":true}},\""modifierLevels\"":[{mods}],\""dataID\"":\""Underpants_Classic\""}}""
-}}");
-        return dir;
+        var mods = string.Join(",", System.Array.ConvertAll(levels.Split(','), l => $"{{\"value\":{l}}}"));
+        return SaveFolder(("InventoryState", Inventory(coins, 0, 0, 0, 0)),
+            ("UnderpantsState/Underpants_Classic", $"{{\"isUnlocked\":{{\"value\":true}},\"modifierLevels\":[{mods}],\"dataID\":\"Underpants_Classic\"}}"));
     }
 
     /// <summary>Starts the game on the save and opens the wardrobe from the main menu.</summary>
@@ -28,8 +22,6 @@ public class WardrobeTests
     {
         return new HostRun(null, data).Script("wait 5", "click clickableArea", "wait 1", "click wardrobeButton", "wait 0.5");
     }
-
-    static string Text(string path) => Program.Find(path).GetComponent<TMPro.TMP_Text>().text;
 
     [Fact]
     public void BrowseReadAndBuyTwoLevelsThatAreSaved()
