@@ -1,8 +1,7 @@
 /*
  * Owns the running copy of the main game scene. It builds one at start, and on every OnEnd it
- * destroys the current copy and instantiates a fresh one from the prefab, whose terrain chunks then
- * spawn their obstacles. Upgrade data is reset only once, at start, so it carries over between
- * restarts.
+ * destroys the current copy and instantiates a fresh one from the prefab. Upgrade data is reset
+ * only once, at start, so it carries over between restarts.
  */
 using UnityEngine;
 
@@ -48,7 +47,6 @@ public class GameStatusManager : Singleton<GameStatusManager>
             }
         }
         currentScene = Instantiate(mainGameScenePrefab);
-
         // Each terrain chunk of the new run spawns its obstacles from the spawn table of its index,
         // and the last one is the milestone with the big wall.
         ObstacleManager[] chunks = currentScene.GetComponentsInChildren<ObstacleManager>();

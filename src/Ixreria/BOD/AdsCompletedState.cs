@@ -1,12 +1,9 @@
 namespace Ixreria.BOD
 {
     /// <summary>
-    /// How a video ad ended.
+    /// How a video ad ended; no outcome is named yet.
     /// </summary>
     public enum AdsCompletedState
     {
-        Completed,
-        Skipped,
-        Failed
     }
 }

@@ -7,13 +7,10 @@ namespace Ixreria.BOD
     /// </summary>
     public class Boss : MonoBehaviour
     {
-        protected Player player;
-
         public bool IsDefeated => Blackboard.GameplayProgress.bossHealth.Value <= 0;
 
         public void Construct(Player player)
         {
-            this.player = player;
         }
 
         public void Damaged()

@@ -22,9 +22,6 @@ namespace Ixreria.BOD
         public Collider2D enemyCollider;
         public float runSpeed;
 
-        protected Player player;
-        protected MilestoneConfig milestone;
-
         void OnEnable()
         {
             // Its own trigger reports the walls it runs into.
@@ -41,12 +38,10 @@ namespace Ixreria.BOD
 
         public void Construct(Player player)
         {
-            this.player = player;
         }
 
         public void Initialize(MilestoneConfig milestone)
         {
-            this.milestone = milestone;
             movement.Velocity = new Vector2(-runSpeed, movement.Velocity.y);
         }
 

@@ -3,19 +3,15 @@ using UnityEngine;
 namespace Ixreria.BOD
 {
     /// <summary>
-    /// A hit on an enemy: what hit it, where, and whether the player took its vehicle.
+    /// A hit on an enemy; of what the resolver reports, only what hit it is kept.
     /// </summary>
     public class EnemyDamageResult
     {
         public DamageSource source;
-        public Vector3 position;
-        public bool isEnemyCaptured;
 
         public EnemyDamageResult(DamageSource source, Vector3 position, bool isEnemyCaptured)
         {
             this.source = source;
-            this.position = position;
-            this.isEnemyCaptured = isEnemyCaptured;
         }
     }
 }

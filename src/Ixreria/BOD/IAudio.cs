@@ -1,14 +1,10 @@
 namespace Ixreria.BOD
 {
     /// <summary>
-    /// What an audio backend does for the game: one BGM track at a time and sound effects by name.
+    /// An audio backend, implemented by RealAudioPlayer; nothing calls through it, so it names no
+    /// member.
     /// </summary>
     public interface IAudio
     {
-        void OnPlayBGM(Bgm name);
-        void OnStopBGM();
-        void OnPlaySFX(string name);
-        void OnStopCurrentSFX();
-        void OnStopSFX(string name);
     }
 }

@@ -1,8 +1,8 @@
 namespace Ixreria.BOD
 {
     /// <summary>
-    /// A charging segment of the launcher. The name is its animation and sound; the value n gives
-    /// the launch animation, sound and shake "launch_0n".
+    /// A charging segment of the launcher. The name is its charging animation and sound; the value
+    /// n gives the launch animation and sound "launch_0n", and the shake launchShake followed by n.
     /// </summary>
     [System.Serializable]
     public enum LauncherType
