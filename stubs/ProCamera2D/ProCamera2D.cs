@@ -25,7 +25,6 @@ namespace Com.LuisPedroFonseca.ProCamera2D
         }
 
         public bool FollowHorizontal = true;
-        public bool FollowVertical = true;
         private readonly List<CameraTarget> targets = new List<CameraTarget>();
 
         /// <summary>When set, the camera goes to this position instead of following its targets.</summary>
@@ -70,7 +69,7 @@ namespace Com.LuisPedroFonseca.ProCamera2D
                 weightV += target.TargetInfluenceV;
             }
             if (FollowHorizontal && weightH > 0) position.x = x / weightH;
-            if (FollowVertical && weightV > 0) position.y = y / weightV;
+            if (weightV > 0) position.y = y / weightV;
             transform.position = position;
         }
     }

@@ -48,8 +48,6 @@ namespace Spine.Unity
     public class SkeletonGraphic : MaskableGraphic
     {
         public string dataPath = "";
-        public string startingAnimation = "";
-        public bool startingLoop;
         public bool freeze;
 
         private AnimationState state;
@@ -82,7 +80,6 @@ namespace Spine.Unity
             if (state != null) return;
             state = new AnimationState(new SkeletonData(dataPath));
             skeleton = new Skeleton();
-            if (!string.IsNullOrEmpty(startingAnimation)) state.SetAnimation(0, startingAnimation, startingLoop);
         }
 
         private void Tick()

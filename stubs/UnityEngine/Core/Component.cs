@@ -20,14 +20,6 @@ namespace UnityEngine
 
         public T GetComponent<T>() { return go.GetComponent<T>(); }
 
-        public Component GetComponent(Type type) { return go.GetComponent(type); }
-
-        public T[] GetComponents<T>() { return go.GetComponents<T>(); }
-
-        public bool TryGetComponent<T>(out T component) { return go.TryGetComponent(out component); }
-
-        public T GetComponentInChildren<T>(bool includeInactive = false) { return go.GetComponentInChildren<T>(includeInactive); }
-
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) { return go.GetComponentsInChildren<T>(includeInactive); }
 
         public T GetComponentInParent<T>() { return go.GetComponentInParent<T>(); }
@@ -70,33 +62,10 @@ namespace UnityEngine
 
     public partial class MonoBehaviour : Behaviour
     {
-        public bool useGUILayout;
-
         public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartCoroutine(this, routine); }
-
-        public Coroutine StartCoroutine(string methodName)
-        {
-            var m = Engine.FindMessage(GetType(), methodName);
-            return StartCoroutine((IEnumerator)m.Invoke(this, null));
-        }
 
         public void StopCoroutine(Coroutine routine) { if (routine != null) routine.done = true; }
 
-        public void StopCoroutine(IEnumerator routine) { Engine.StopCoroutine(this, routine); }
-
-        public void StopAllCoroutines() { Engine.StopCoroutines(this); }
-
-        public void Invoke(string methodName, float time) { Engine.Invoke(this, methodName, time, -1f); }
-
-        public void InvokeRepeating(string methodName, float time, float repeatRate) { Engine.Invoke(this, methodName, time, repeatRate); }
-
-        public void CancelInvoke() { Engine.CancelInvoke(this, null); }
-
-        public void CancelInvoke(string methodName) { Engine.CancelInvoke(this, methodName); }
-
-        public bool IsInvoking(string methodName) { return Engine.IsInvoking(this, methodName); }
-
-        public static void print(object message) { Debug.Log(message); }
     }
 
     public partial class ScriptableObject : Object

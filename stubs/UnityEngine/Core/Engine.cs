@@ -1,4 +1,4 @@
-// Stand-in for Unity's player loop: the frame loop the host steps, messages by reflection, coroutines, Invoke, Destroy, scenes.
+// Stand-in for Unity's player loop: the frame loop the host steps, messages by reflection, coroutines, Destroy, scenes.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -20,7 +20,6 @@ namespace UnityEngine
 
         static readonly List<GameObject> objects = new List<GameObject>();
         static readonly List<Coroutine> coroutines = new List<Coroutine>();
-        static readonly List<(MonoBehaviour mb, string method, float at, float repeat)> invokes = new List<(MonoBehaviour, string, float, float)>();
         static readonly List<(Object obj, float at)> destroyQueue = new List<(Object, float)>();
         static readonly Dictionary<(Type, string), MethodInfo> messageCache = new Dictionary<(Type, string), MethodInfo>();
         static float fixedAccumulator;
@@ -53,7 +52,6 @@ namespace UnityEngine
             foreach (var g in objects) { g.destroyed = true; foreach (var c in g.components) c.destroyed = true; }
             objects.Clear();
             coroutines.Clear();
-            invokes.Clear();
             keptNull.Clear();
             destroyQueue.Clear();
             fixedAccumulator = 0;
@@ -202,10 +200,9 @@ namespace UnityEngine
             if (c.awoken) Send(c, "OnDestroy", null);
             c.destroyed = true;
             coroutines.RemoveAll(co => co.owner == c);
-            invokes.RemoveAll(i => i.mb == c);
         }
 
-        // ---------- coroutines and Invoke ----------
+        // ---------- coroutines ----------
 
         internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
         {
@@ -215,16 +212,6 @@ namespace UnityEngine
             Advance(co);
             if (!co.done) coroutines.Add(co);
             return co;
-        }
-
-        internal static void StopCoroutine(MonoBehaviour owner, IEnumerator routine)
-        {
-            foreach (var co in coroutines.Where(c => c.owner == owner && c.stack.Contains(routine))) co.done = true;
-        }
-
-        internal static void StopCoroutines(MonoBehaviour owner)
-        {
-            foreach (var co in coroutines.Where(c => c.owner == owner)) co.done = true;
         }
 
         /// <summary>Runs the coroutine until it yields something to wait on.</summary>
@@ -272,30 +259,6 @@ namespace UnityEngine
                 if (Ready(co, endOfFrame)) { co.waitingOn = null; Advance(co); }
             }
             coroutines.RemoveAll(c => c.done);
-        }
-
-        internal static void Invoke(MonoBehaviour mb, string method, float delay, float repeat)
-        {
-            invokes.Add((mb, method, Time.time + delay, repeat));
-        }
-
-        internal static void CancelInvoke(MonoBehaviour mb, string method)
-        {
-            invokes.RemoveAll(i => i.mb == mb && (method == null || i.method == method));
-        }
-
-        internal static bool IsInvoking(MonoBehaviour mb, string method) { return invokes.Any(i => i.mb == mb && i.method == method); }
-
-        static void RunInvokes()
-        {
-            foreach (var i in invokes.ToList())
-            {
-                if (i.at > Time.time || !invokes.Contains(i)) continue;
-                invokes.Remove(i);
-                if (i.mb == null) continue;
-                if (i.repeat >= 0) invokes.Add((i.mb, i.method, i.at + Math.Max(i.repeat, 0.0001f), i.repeat));
-                if (i.mb.isActiveAndEnabled || i.repeat < 0) Send(i.mb, i.method, null);
-            }
         }
 
         // ---------- the frame ----------
@@ -349,7 +312,6 @@ namespace UnityEngine
 
             StartPending();
             Call("Update");
-            RunInvokes();
             RunCoroutines(false);
             FrameTick?.Invoke();
             Call("LateUpdate");

@@ -51,25 +51,18 @@ namespace UnityEngine
 
         public static void Log(object message) { Write("", message); }
         public static void Log(object message, Object context) { Write("", message); }
-        public static void LogFormat(string format, params object[] args) { Write("", string.Format(format, args)); }
         public static void LogWarning(object message) { Write("Warning: ", message); }
         public static void LogWarning(object message, Object context) { Write("Warning: ", message); }
-        public static void LogWarningFormat(string format, params object[] args) { Write("Warning: ", string.Format(format, args)); }
         public static void LogError(object message) { Write("Error: ", message); }
         public static void LogErrorFormat(string format, params object[] args) { Write("Error: ", string.Format(format, args)); }
         public static void LogException(Exception exception) { Write("Exception: ", exception); }
     }
-
-    public enum RuntimePlatform { Android, IPhonePlayer, LinuxPlayer }
 
     public static class Application
     {
         public static string persistentDataPath { get; set; } = Path.GetFullPath("save");
         public static string identifier { get; set; } = "com.ixreria.bod";
         public static string version { get; set; } = "1.1.0";
-        public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
-        public static bool isEditor { get { return false; } }
-        public static int targetFrameRate { get; set; } = 60;
 
         /// <summary>Ends the host's run: the host stops stepping frames once this is set.</summary>
         public static void Quit()
@@ -108,8 +101,6 @@ namespace UnityEngine
 
     public static class Screen
     {
-        public static int width { get; set; } = 1080;
-        public static int height { get; set; } = 1920;
         public static int sleepTimeout { get; set; } = SleepTimeout.SystemSetting;
     }
 
@@ -144,23 +135,17 @@ namespace UnityEngine
         static void Set(string key, object value) { Values[key] = value; Save(); }
 
         public static void SetInt(string key, int value) { Set(key, value); }
-        public static void SetFloat(string key, float value) { Set(key, value); }
         public static void SetString(string key, string value) { Set(key, value); }
         public static int GetInt(string key, int defaultValue = 0) { return Values.TryGetValue(key, out var v) ? Convert.ToInt32(v) : defaultValue; }
-        public static float GetFloat(string key, float defaultValue = 0f) { return Values.TryGetValue(key, out var v) ? Convert.ToSingle(v) : defaultValue; }
         public static string GetString(string key, string defaultValue = "") { return Values.TryGetValue(key, out var v) ? Convert.ToString(v) : defaultValue; }
-        public static bool HasKey(string key) { return Values.ContainsKey(key); }
-        public static void DeleteKey(string key) { Values.Remove(key); Save(); }
-        public static void DeleteAll() { Values.Clear(); Save(); }
     }
 
-    public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+    public enum TouchPhase { Began, Moved, Stationary, Ended }
 
     public struct Touch
     {
         public int fingerId { get; set; }
         public Vector2 position { get; set; }
-        public Vector2 deltaPosition { get; set; }
         public TouchPhase phase { get; set; }
     }
 
@@ -191,7 +176,6 @@ namespace UnityEngine
         internal static void Clear() { down.Clear(); touch = null; held = false; }
 
         public static bool GetKeyDown(KeyCode key) { return down.Contains(key); }
-        public static bool GetKey(KeyCode key) { return down.Contains(key); }
         public static bool GetMouseButtonDown(int button) { return button == 0 && touch == TouchPhase.Began; }
         public static bool GetMouseButton(int button) { return button == 0 && held; }
         public static bool GetMouseButtonUp(int button) { return button == 0 && touch == TouchPhase.Ended; }
@@ -214,8 +198,6 @@ namespace UnityEngine
 
     public class WaitForEndOfFrame : YieldInstruction { }
 
-    public class WaitForFixedUpdate : YieldInstruction { }
-
     public abstract class CustomYieldInstruction : System.Collections.IEnumerator
     {
         public abstract bool keepWaiting { get; }
@@ -230,20 +212,6 @@ namespace UnityEngine
         readonly float until;
         public WaitForSecondsRealtime(float time) { waitTime = time; until = Time.unscaledTime + time; }
         public override bool keepWaiting { get { return Time.unscaledTime < until; } }
-    }
-
-    public sealed class WaitUntil : CustomYieldInstruction
-    {
-        readonly Func<bool> predicate;
-        public WaitUntil(Func<bool> predicate) { this.predicate = predicate; }
-        public override bool keepWaiting { get { return !predicate(); } }
-    }
-
-    public sealed class WaitWhile : CustomYieldInstruction
-    {
-        readonly Func<bool> predicate;
-        public WaitWhile(Func<bool> predicate) { this.predicate = predicate; }
-        public override bool keepWaiting { get { return predicate(); } }
     }
 
     public class MissingReferenceException : Exception

@@ -12,8 +12,7 @@ namespace UnityEngine
         public bool allowSceneActivation { get; set; } = true;
         public bool isDone { get; internal set; }
         public float progress { get; internal set; }
-        public event Action<AsyncOperation> completed;
-        internal void Complete() { isDone = true; progress = 1f; completed?.Invoke(this); }
+        internal void Complete() { isDone = true; progress = 1f; }
     }
 }
 
@@ -22,37 +21,21 @@ namespace UnityEngine.SceneManagement
     public struct Scene
     {
         public string name { get; internal set; }
-        public int buildIndex { get; internal set; }
-        public bool isLoaded { get { return name != null && SceneManager.GetActiveScene().name == name; } }
         public GameObject[] GetRootGameObjects() { return Engine.RootObjects(); }
     }
-
-    public enum LoadSceneMode { Single, Additive }
 
     public static class SceneManager
     {
         static readonly Dictionary<string, Action> builders = new Dictionary<string, Action>();
-        static readonly List<string> order = new List<string>();
         static Scene active;
-        static string pending;
         static readonly List<AsyncOperation> operations = new List<AsyncOperation>();
 
-        public static event Action<Scene, LoadSceneMode> sceneLoaded;
+        /// <summary>The host registers how each scene is built; the builder creates the root objects.</summary>
+        public static void Register(string name, Action builder) { builders[name] = builder; }
 
-        /// <summary>The host registers how each scene is built, in build order; the builder creates the root objects.</summary>
-        public static void Register(string name, Action builder)
-        {
-            builders[name] = builder;
-            if (!order.Contains(name)) order.Add(name);
-        }
-
-        internal static void ResetScenes() { pending = null; operations.Clear(); active = default(Scene); }
+        internal static void ResetScenes() { operations.Clear(); active = default(Scene); }
 
         public static Scene GetActiveScene() { return active; }
-
-        public static void LoadScene(string sceneName) { pending = sceneName; }
-
-        public static void LoadScene(int sceneBuildIndex) { pending = order[sceneBuildIndex]; }
 
         public static AsyncOperation LoadSceneAsync(string sceneName)
         {
@@ -67,21 +50,14 @@ namespace UnityEngine.SceneManagement
         {
             if (!builders.TryGetValue(name, out var builder)) throw new ArgumentException("Scene not registered: " + name);
             Engine.DestroySceneObjects();
-            active = new Scene { name = name, buildIndex = order.IndexOf(name) };
+            active = new Scene { name = name };
             var before = Engine.RootObjects().ToList();
             Engine.Build(builder, before);
             Debug.Log("Scene loaded: " + name);
-            sceneLoaded?.Invoke(active, LoadSceneMode.Single);
         }
 
         internal static void ProcessPending()
         {
-            if (pending != null)
-            {
-                var name = pending;
-                pending = null;
-                LoadNow(name);
-            }
             foreach (var op in operations.ToList())
             {
                 if (op.framesLeft > 0) { op.framesLeft--; op.progress = 0.9f * (2 - op.framesLeft) / 2f; continue; }

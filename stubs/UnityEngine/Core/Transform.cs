@@ -31,8 +31,6 @@ namespace UnityEngine
 
         public int childCount { get { return children.Count; } }
 
-        public Transform GetChild(int index) { return children[index]; }
-
         public IEnumerator GetEnumerator() { return children.ToList().GetEnumerator(); }
 
         public void SetParent(Transform p) { SetParent(p, true); }
@@ -101,22 +99,9 @@ namespace UnityEngine
 
         static Quaternion Inverse(Quaternion q) { return new Quaternion(-q.x, -q.y, -q.z, q.w); }
 
-        public void Translate(Vector3 translation) { position = position + translation; }
-
-        public void Rotate(Vector3 eulers) { localRotation = localRotation * Quaternion.Euler(eulers); }
-
         public void SetAsLastSibling() { if (parent_ != null) { parent_.children.Remove(this); parent_.children.Add(this); } }
 
         public void SetAsFirstSibling() { if (parent_ != null) { parent_.children.Remove(this); parent_.children.Insert(0, this); } }
-
-        public int GetSiblingIndex() { return parent_ == null ? 0 : parent_.children.IndexOf(this); }
-
-        public void SetSiblingIndex(int index)
-        {
-            if (parent_ == null) return;
-            parent_.children.Remove(this);
-            parent_.children.Insert(Math.Max(0, Math.Min(index, parent_.children.Count)), this);
-        }
 
         /// <summary>Finds a descendant by a slash-separated path of names, inactive ones included.</summary>
         public Transform Find(string path)
@@ -140,16 +125,6 @@ namespace UnityEngine
                 foreach (var d in c.SelfAndDescendants(includeInactive)) yield return d;
         }
 
-        public new T GetComponentInChildren<T>(bool includeInactive = false)
-        {
-            foreach (var t in SelfAndDescendants(includeInactive))
-            {
-                var c = t.go.GetComponent<T>();
-                if (c != null) return c;
-            }
-            return default(T);
-        }
-
         public new T[] GetComponentsInChildren<T>(bool includeInactive = false)
         {
             return SelfAndDescendants(includeInactive).SelectMany(t => t.go.GetComponents<T>()).ToArray();
@@ -169,8 +144,6 @@ namespace UnityEngine
     public partial class RectTransform : Transform
     {
         public Vector2 sizeDelta = new Vector2(100, 100);
-        public Vector2 anchorMin = new Vector2(0.5f, 0.5f);
-        public Vector2 anchorMax = new Vector2(0.5f, 0.5f);
         public Vector2 pivot = new Vector2(0.5f, 0.5f);
 
         public Vector2 anchoredPosition

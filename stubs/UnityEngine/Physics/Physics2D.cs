@@ -17,9 +17,7 @@ namespace UnityEngine
     public class Collision2D
     {
         public Collider2D collider { get; internal set; }
-        public Collider2D otherCollider { get; internal set; }
         public Rigidbody2D rigidbody { get; internal set; }
-        public Vector2 relativeVelocity { get; internal set; }
         public GameObject gameObject => rigidbody != null ? rigidbody.gameObject : collider.gameObject;
         public Transform transform => gameObject.transform;
     }
@@ -28,7 +26,6 @@ namespace UnityEngine
     {
         public const int DefaultRaycastLayers = ~(1 << 2);
         public static Vector2 gravity = new Vector2(0f, -9.81f);
-        public static bool queriesHitTriggers = true;
 
         static readonly List<Rigidbody2D> bodies = new List<Rigidbody2D>();
         static readonly List<Collider2D> colliders = new List<Collider2D>();
@@ -41,7 +38,6 @@ namespace UnityEngine
             public Collider2D a, b;
             public Rigidbody2D ra, rb;
             public bool trigger;
-            public Vector2 relative;
         }
         static List<Contact> contacts = new List<Contact>();
         static Dictionary<(int, int, bool), Contact> contactMap = new Dictionary<(int, int, bool), Contact>();
@@ -52,7 +48,7 @@ namespace UnityEngine
             Engine.OnReset += () =>
             {
                 bodies.Clear(); colliders.Clear(); ids.Clear(); contacts.Clear(); contactMap.Clear();
-                gravity = new Vector2(0f, -9.81f); queriesHitTriggers = true;
+                gravity = new Vector2(0f, -9.81f);
             };
         }
 
@@ -97,14 +93,13 @@ namespace UnityEngine
                     a.Box(out var amin, out var amax);
                     b.Box(out var bmin, out var bmax);
                     if (!Overlaps(amin, amax, bmin, bmax)) continue;
-                    var relative = (rb != null ? rb.velocity : Vector2.zero) - (ra != null ? ra.velocity : Vector2.zero);
                     if (!trigger)
                     {
                         if (dynA && !dynB) PushOut(ra, amin, amax, bmin, bmax);
                         else if (dynB && !dynA) PushOut(rb, bmin, bmax, amin, amax);
                     }
                     var key = (ids[a], ids[b], trigger);
-                    var contact = new Contact { a = a, b = b, ra = ra, rb = rb, trigger = trigger, relative = relative };
+                    var contact = new Contact { a = a, b = b, ra = ra, rb = rb, trigger = trigger };
                     found.Add(contact);
                     foundMap[key] = contact;
                 }
@@ -156,8 +151,8 @@ namespace UnityEngine
             }
             else
             {
-                Deliver(c.a, "OnCollision" + phase + "2D", new Collision2D { collider = c.b, otherCollider = c.a, rigidbody = c.rb, relativeVelocity = c.relative });
-                Deliver(c.b, "OnCollision" + phase + "2D", new Collision2D { collider = c.a, otherCollider = c.b, rigidbody = c.ra, relativeVelocity = -c.relative });
+                Deliver(c.a, "OnCollision" + phase + "2D", new Collision2D { collider = c.b, rigidbody = c.rb });
+                Deliver(c.b, "OnCollision" + phase + "2D", new Collision2D { collider = c.a, rigidbody = c.ra });
             }
         }
 
@@ -177,17 +172,8 @@ namespace UnityEngine
         public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction, float distance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers) =>
             First(Cast(origin, Vector2.zero, direction, distance, layerMask));
 
-        public static RaycastHit2D[] RaycastAll(Vector2 origin, Vector2 direction, float distance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers) =>
-            Cast(origin, Vector2.zero, direction, distance, layerMask).ToArray();
-
         public static RaycastHit2D BoxCast(Vector2 origin, Vector2 size, float angle, Vector2 direction, float distance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers) =>
             First(Cast(origin, size * 0.5f, direction, distance, layerMask));
-
-        public static RaycastHit2D[] BoxCastAll(Vector2 origin, Vector2 size, float angle, Vector2 direction, float distance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers) =>
-            Cast(origin, size * 0.5f, direction, distance, layerMask).ToArray();
-
-        public static RaycastHit2D CircleCast(Vector2 origin, float radius, Vector2 direction, float distance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers) =>
-            First(Cast(origin, new Vector2(radius, radius), direction, distance, layerMask));
 
         public static RaycastHit2D[] CircleCastAll(Vector2 origin, float radius, Vector2 direction, float distance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers) =>
             Cast(origin, new Vector2(radius, radius), direction, distance, layerMask).ToArray();
@@ -202,7 +188,6 @@ namespace UnityEngine
             foreach (var c in colliders)
             {
                 if (!Live(c) || (layerMask & (1 << c.gameObject.layer)) == 0) continue;
-                if (c.isTrigger && !queriesHitTriggers) continue;
                 c.Box(out var bmin, out var bmax);
                 Vector2 min = bmin - half, max = bmax + half;
                 if (Sweep(origin, dir, distance, min, max, out float t, out Vector2 normal))

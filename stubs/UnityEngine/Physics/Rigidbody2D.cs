@@ -6,7 +6,7 @@ namespace UnityEngine
     [System.Flags]
     public enum RigidbodyConstraints2D
     {
-        None = 0, FreezePositionX = 1, FreezePositionY = 2, FreezePosition = 3, FreezeRotation = 4, FreezeAll = 7
+        None = 0, FreezePositionX = 1, FreezePositionY = 2, FreezeRotation = 4, FreezeAll = 7
     }
 
     public class Rigidbody2D : Component

@@ -6,14 +6,12 @@ using Newtonsoft.Json;
 
 namespace UnityEngine
 {
-    public enum AnimatorUpdateMode { Normal = 0, AnimatePhysics = 1, UnscaledTime = 2 }
 
     public class Animator : Behaviour
     {
         // Resources path of a TextAsset: {"default": "State", "states": {"State": {"length": 1.0, "loop": false,
         // "next": "Other", "events": [{"time": 0.5, "function": "RaiseEvent", "arg": "WhiteScreen"}]}}}
         [SerializeField] string controllerPath = "";
-        public AnimatorUpdateMode updateMode;
 
         sealed class Controller
         {
@@ -91,7 +89,7 @@ namespace UnityEngine
                 started = true;
                 Enter(controller.initial);
             }
-            else time += updateMode == AnimatorUpdateMode.UnscaledTime ? Time.unscaledDeltaTime : Time.deltaTime;
+            else time += Time.deltaTime;
 
             for (int guard = 0; guard < 100 && state != null && this; guard++)
             {

@@ -1,15 +1,8 @@
 // Stand-in for UnityEngine's audio components: they record what plays; no sound is made.
 namespace UnityEngine
 {
-    public class AudioClip : Object
-    {
-        internal AudioClip() { }
-    }
-
     public class AudioSource : Behaviour
     {
-        public AudioClip clip;
-
         public bool isPlaying { get; private set; }
 
         public void Play() { isPlaying = true; }

@@ -32,8 +32,6 @@ namespace UnityEngine
 
         public MainModule main => new MainModule(this);
 
-        public bool isPlaying => playing;
-
         public void Play() => Play(true);
 
         public void Play(bool withChildren)

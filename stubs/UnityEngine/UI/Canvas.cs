@@ -10,12 +10,11 @@ namespace UnityEngine
         public int sortingOrder;
     }
 
-    /// <summary>alpha is faded by tweens; interactable and blocksRaycasts gate clicks below it.</summary>
+    /// <summary>alpha is faded by tweens; interactable gates clicks below it.</summary>
     public class CanvasGroup : Behaviour
     {
         public float alpha = 1f;
         public bool interactable = true;
-        public bool blocksRaycasts = true;
     }
 }
 

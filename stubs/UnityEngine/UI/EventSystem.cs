@@ -70,12 +70,6 @@ namespace UnityEngine.EventSystems
         public static bool Click(GameObject target)
         {
             if (target == null || !target.activeInHierarchy) return false;
-            for (Transform t = target.transform; t != null; t = t.parent)
-            {
-                CanvasGroup group = t.GetComponent<CanvasGroup>();
-                if (group != null && group.enabled && !group.blocksRaycasts) return false;
-            }
-
             s_LastClicked = target;
             s_LastClickFrame = Time.frameCount;
             var data = new PointerEventData(current);

@@ -23,7 +23,6 @@ namespace UnityEngine.Events
 
         public void AddListener(UnityAction call) => calls.Add(call);
         public void RemoveListener(UnityAction call) => calls.RemoveAll(c => c == call);
-        public void RemoveAllListeners() => calls.Clear();
 
         // Listeners added or removed while invoking take effect from the next Invoke.
         public void Invoke()
@@ -41,7 +40,6 @@ namespace UnityEngine.Events
 
         public void AddListener(UnityAction<T0> call) => calls.Add(call);
         public void RemoveListener(UnityAction<T0> call) => calls.RemoveAll(c => c == call);
-        public void RemoveAllListeners() => calls.Clear();
 
         public void Invoke(T0 arg0)
         {

@@ -34,7 +34,6 @@ namespace UnityEngine.UI.Extensions
             }
         }
 
-        public int CurrentPage() => page;
 
         public void NextScreen() => ChangePage(page + 1);
 

@@ -121,10 +121,7 @@ namespace UnityEngine.UI
         [SerializeField] float m_Value;
         public SliderEvent onValueChanged = new SliderEvent();
 
-        public float minValue { get => m_MinValue; set { m_MinValue = value; this.value = m_Value; } }
-        public float maxValue { get => m_MaxValue; set { m_MaxValue = value; this.value = m_Value; } }
-
-        /// <summary>Clamped to [minValue, maxValue]; a change raises onValueChanged.</summary>
+        /// <summary>Clamped to [m_MinValue, m_MaxValue]; a change raises onValueChanged.</summary>
         public float value
         {
             get => m_Value;
