@@ -5,7 +5,7 @@ namespace DG.Tweening
 {
     public static class ShortcutExtensions
     {
-        static Tweener Float(Object target, System.Func<float> get, System.Action<float> set, float end, float duration)
+        internal static Tweener Float(Object target, System.Func<float> get, System.Action<float> set, float end, float duration)
             => DOTween.Add(new ValueTweener<float>(target, get, set, end, duration, DOTween.Lerp));
 
         static Tweener Vector(Object target, System.Func<Vector3> get, System.Action<Vector3> set, Vector3 end, float duration)

@@ -6,16 +6,13 @@ namespace DG.Tweening
 {
     public static class DOTweenModuleUI
     {
-        static Tweener Float(Object target, System.Func<float> get, System.Action<float> set, float end, float duration)
-            => DOTween.Add(new ValueTweener<float>(target, get, set, end, duration, DOTween.Lerp));
-
         public static Tweener DOFillAmount(this Image target, float endValue, float duration)
-            => Float(target, () => target.fillAmount, v => target.fillAmount = v, System.Math.Clamp(endValue, 0f, 1f), duration);
+            => ShortcutExtensions.Float(target, () => target.fillAmount, v => target.fillAmount = v, System.Math.Clamp(endValue, 0f, 1f), duration);
 
         public static Tweener DOFade(this CanvasGroup target, float endValue, float duration)
-            => Float(target, () => target.alpha, v => target.alpha = v, endValue, duration);
+            => ShortcutExtensions.Float(target, () => target.alpha, v => target.alpha = v, endValue, duration);
 
         public static Tweener DOFade(this Graphic target, float endValue, float duration)
-            => Float(target, () => target.color.a, a => { Color c = target.color; c.a = a; target.color = c; }, endValue, duration);
+            => ShortcutExtensions.Float(target, () => target.color.a, a => { Color c = target.color; c.a = a; target.color = c; }, endValue, duration);
     }
 }

@@ -79,18 +79,13 @@ namespace Spine
         public bool Loop { get; set; }
         public float AnimationEnd { get; set; }
 
-        public event AnimationState.TrackEntryDelegate Complete;
-        public event AnimationState.TrackEntryDelegate End;
         public event AnimationState.TrackEntryEventDelegate Event;
 
-        internal void OnComplete() => Complete?.Invoke(this);
-        internal void OnEnd() => End?.Invoke(this);
         internal void OnEvent(Spine.Event e) => Event?.Invoke(this, e);
     }
 
     public class AnimationState
     {
-        public delegate void TrackEntryDelegate(TrackEntry trackEntry);
         public delegate void TrackEntryEventDelegate(TrackEntry trackEntry, Event e);
 
         private class Track
@@ -110,14 +105,12 @@ namespace Spine
             return track;
         }
 
-        /// <summary>Plays the animation now, ending the current one and dropping the queued ones.</summary>
+        /// <summary>Plays the animation now, replacing the current one and dropping the queued ones.</summary>
         public TrackEntry SetAnimation(int trackIndex, string animationName, bool loop)
         {
             Track track = GetTrack(trackIndex);
             track.queue.Clear();
-            TrackEntry old = track.current;
             track.current = new TrackEntry(data.Find(animationName), loop);
-            old?.OnEnd();
             return track.current;
         }
 
@@ -142,7 +135,7 @@ namespace Spine
 
         public TrackEntry GetCurrent(int trackIndex) => tracks.TryGetValue(trackIndex, out var track) ? track.current : null;
 
-        /// <summary>Advances every track by delta seconds, raising events, completions and queued animations.</summary>
+        /// <summary>Advances every track by delta seconds, raising events and starting queued animations.</summary>
         internal void Update(float delta)
         {
             foreach (var track in new List<Track>(tracks.Values))
@@ -167,23 +160,18 @@ namespace Spine
                 delta = target - switchAt;
                 track.queue.RemoveAt(0);
                 track.current = next;
-                entry.OnEnd();
             }
         }
 
         /// <summary>
         /// Moves the entry's time from before to after, raising the events in [before, after) and, at each loop end
-        /// crossed, the events set at the end and the completion.
+        /// crossed, the events set at the end.
         /// </summary>
         private static void Play(TrackEntry entry, float before, float after)
         {
             entry.time = after;
             float end = entry.AnimationEnd;
-            if (end <= 0)
-            {
-                if (before == 0 && after > 0) entry.OnComplete();
-                return;
-            }
+            if (end <= 0) return;
             int first = entry.Loop ? (int)(before / end) : 0, last = entry.Loop ? (int)(after / end) : 0;
             for (int loop = first; loop <= last; loop++)
             {
@@ -191,11 +179,8 @@ namespace Spine
                 foreach (var e in entry.Animation.events)
                     if (e.Time < end && start + e.Time >= before && start + e.Time < after) entry.OnEvent(e);
                 if (before < loopEnd && loopEnd <= after)
-                {
                     foreach (var e in entry.Animation.events)
                         if (e.Time >= end) entry.OnEvent(e);
-                    entry.OnComplete();
-                }
             }
         }
     }

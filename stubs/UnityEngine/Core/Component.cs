@@ -26,7 +26,6 @@ namespace UnityEngine
 
         public bool CompareTag(string tag) { return go.CompareTag(tag); }
 
-        public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) { go.SendMessage(methodName, value, options); }
     }
 
     public partial class Behaviour : Component

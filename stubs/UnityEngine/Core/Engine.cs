@@ -20,7 +20,7 @@ namespace UnityEngine
 
         static readonly List<GameObject> objects = new List<GameObject>();
         static readonly List<Coroutine> coroutines = new List<Coroutine>();
-        static readonly List<(Object obj, float at)> destroyQueue = new List<(Object, float)>();
+        static readonly List<Object> destroyQueue = new List<Object>();
         static readonly Dictionary<(Type, string), MethodInfo> messageCache = new Dictionary<(Type, string), MethodInfo>();
         static float fixedAccumulator;
         internal static bool building;
@@ -165,10 +165,10 @@ namespace UnityEngine
 
         // ---------- destroy ----------
 
-        internal static void Destroy(Object obj, float delay)
+        internal static void Destroy(Object obj)
         {
             if (obj == null) return;
-            destroyQueue.Add((obj, Time.time + delay));
+            destroyQueue.Add(obj);
         }
 
         internal static void DestroyNow(Object obj)
@@ -317,11 +317,10 @@ namespace UnityEngine
             Call("LateUpdate");
             RunCoroutines(true);
 
-            foreach (var d in destroyQueue.ToList())
+            foreach (var obj in destroyQueue.ToList())
             {
-                if (d.at > Time.time) continue;
-                destroyQueue.Remove(d);
-                DestroyNow(d.obj);
+                destroyQueue.Remove(obj);
+                DestroyNow(obj);
             }
             Input.EndFrame();
         }

@@ -41,15 +41,9 @@ namespace UnityEngine
 
         public static T Instantiate<T>(T original, Transform parent) where T : Object { return (T)Engine.Clone(original, parent, null, null); }
 
-        public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object { return (T)Engine.Clone(original, parent, null, null); }
-
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object { return (T)Engine.Clone(original, null, position, rotation); }
 
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object { return (T)Engine.Clone(original, parent, position, rotation); }
-
-        public static void Destroy(Object obj) { Engine.Destroy(obj, 0f); }
-
-        public static void Destroy(Object obj, float t) { Engine.Destroy(obj, t); }
+        public static void Destroy(Object obj) { Engine.Destroy(obj); }
 
         public static void DestroyImmediate(Object obj) { Engine.DestroyNow(obj); }
 
@@ -59,9 +53,7 @@ namespace UnityEngine
             if (go != null) go.transform.root.gameObject.keepOnLoad = true;
         }
 
-        public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }
-
-        public static Object FindObjectOfType(Type type) { return Engine.FindObjects(type, false).FirstOrDefault(); }
+        public static T FindObjectOfType<T>() where T : Object { return (T)Engine.FindObjects(typeof(T), false).FirstOrDefault(); }
 
         public static T[] FindObjectsOfType<T>() where T : Object { return Engine.FindObjects(typeof(T), false).Cast<T>().ToArray(); }
     }

@@ -15,8 +15,6 @@ namespace UnityEngine
         public string text { get; }
 
         public TextAsset(string text) { this.text = text; }
-
-        public byte[] bytes { get { return System.Text.Encoding.UTF8.GetBytes(text); } }
     }
 
     public static class Resources
@@ -153,16 +151,9 @@ namespace UnityEngine
             public override void WriteJson(JsonWriter writer, object value, JsonSerializer serializer) { throw new NotSupportedException(); }
         }
 
-        public static string ToJson(object obj) { return ToJson(obj, false); }
-
-        public static string ToJson(object obj, bool prettyPrint)
-        {
-            return JsonConvert.SerializeObject(obj, prettyPrint ? Formatting.Indented : Formatting.None, Settings);
-        }
+        public static string ToJson(object obj) { return JsonConvert.SerializeObject(obj, Formatting.None, Settings); }
 
         public static T FromJson<T>(string json) { var obj = JsonConvert.DeserializeObject<T>(json, Settings); Deserialized(obj); return obj; }
-
-        public static object FromJson(string json, Type type) { return Deserialized(JsonConvert.DeserializeObject(json, type, Settings)); }
 
         public static void FromJsonOverwrite(string json, object objectToOverwrite) { JsonConvert.PopulateObject(json, objectToOverwrite, Settings); Deserialized(objectToOverwrite); }
 

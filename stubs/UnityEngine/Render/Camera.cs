@@ -6,17 +6,6 @@ namespace UnityEngine
         public float orthographicSize = 5f;
         public float aspect = 9f / 16f;
 
-        // The first enabled camera tagged MainCamera, else the first camera.
-        public static Camera main
-        {
-            get
-            {
-                var all = FindObjectsOfType<Camera>();
-                foreach (var c in all) if (c.enabled && c.CompareTag("MainCamera")) return c;
-                return all.Length > 0 ? all[0] : null;
-            }
-        }
-
         public Vector3 WorldToViewportPoint(Vector3 position)
         {
             Vector3 p = transform.position;

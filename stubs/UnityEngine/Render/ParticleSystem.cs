@@ -26,7 +26,6 @@ namespace UnityEngine
             readonly ParticleSystem system;
             internal MainModule(ParticleSystem system) { this.system = system; }
 
-            public float duration { get => system.duration; set => system.duration = value; }
             public bool useUnscaledTime { get => system.useUnscaledTime; set => system.useUnscaledTime = value; }
         }
 
@@ -51,11 +50,9 @@ namespace UnityEngine
             foreach (var ps in Systems(withChildren)) ps.playing = false;
         }
 
-        public bool IsAlive() => IsAlive(true);
-
-        public bool IsAlive(bool withChildren)
+        public bool IsAlive()
         {
-            foreach (var ps in Systems(withChildren)) if (ps.playing) return true;
+            foreach (var ps in Systems(true)) if (ps.playing) return true;
             return false;
         }
 
