@@ -65,7 +65,7 @@ namespace UnityEngine
         // ---------- messages ----------
 
         /// <summary>The method of that name declared nearest the most-derived type, private ones included.</summary>
-        public static MethodInfo FindMessage(Type type, string name)
+        static MethodInfo FindMessage(Type type, string name)
         {
             if (messageCache.TryGetValue((type, name), out var m)) return m;
             for (var t = type; t != null && t != typeof(Object); t = t.BaseType)
