@@ -25,6 +25,15 @@ namespace UnityEngine
         static float fixedAccumulator;
         internal static bool building;
 
+        /// <summary>Runs make with building set, so the objects it creates stay asleep; then restores the flag.</summary>
+        internal static T Building<T>(Func<T> make)
+        {
+            var was = building;
+            building = true;
+            try { return make(); }
+            finally { building = was; }
+        }
+
         public static bool quitRequested;
 
         internal static void Register(GameObject go) { objects.Add(go); }

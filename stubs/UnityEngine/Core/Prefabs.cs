@@ -45,31 +45,25 @@ namespace UnityEngine
         {
             var json = JObject.Parse(File.ReadAllText(file));
             var fills = new List<(Component, JObject)>();
-            var wasBuilding = Engine.building;
-            Engine.building = true;
-            try
+            return Engine.Building(() =>
             {
                 var root = Build(json, null, fills);
                 root.name = name;
                 foreach (var (c, fields) in fills) Assign(c, fields, root);
                 Engine.CompleteHierarchy(new[] { root }, new[] { root });
                 return root;
-            }
-            finally { Engine.building = wasBuilding; }
+            });
         }
 
         internal static GameObject Blank(string name, Type type)
         {
-            var wasBuilding = Engine.building;
-            Engine.building = true;
-            try
+            return Engine.Building(() =>
             {
                 var go = new GameObject(name) { isAsset = true };
                 go.AddComponent(type);
                 Engine.CompleteHierarchy(new[] { go }, new[] { go });
                 return go;
-            }
-            finally { Engine.building = wasBuilding; }
+            });
         }
 
         static Vector3 Vec(JToken t, Vector3 fallback)

@@ -80,16 +80,13 @@ namespace UnityEngine
         /// <summary>Runs a scene builder: objects are created asleep, their unset fields completed, then they wake.</summary>
         internal static void Build(Action builder, List<GameObject> kept)
         {
-            var wasBuilding = building;
-            building = true;
-            List<GameObject> roots;
-            try
+            var roots = Building(() =>
             {
                 builder();
-                roots = Roots().Where(g => !kept.Contains(g)).ToList();
-                CompleteHierarchy(roots, null);
-            }
-            finally { building = wasBuilding; }
+                var made = Roots().Where(g => !kept.Contains(g)).ToList();
+                CompleteHierarchy(made, null);
+                return made;
+            });
             WakeAll(roots);
         }
     }

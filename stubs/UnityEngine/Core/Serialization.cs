@@ -60,20 +60,17 @@ namespace UnityEngine
             }
             var srcGo = original as GameObject ?? ((Component)original).gameObject;
             var map = new Dictionary<Object, Object>();
-            var wasBuilding = building;
-            building = true;
-            GameObject root;
-            try
+            var root = Building(() =>
             {
-                root = CloneHierarchy(srcGo, map);
+                var made = CloneHierarchy(srcGo, map);
                 foreach (var pair in map.ToList())
                     if (pair.Key is Component c && !(c is Transform)) CopyFields(c, pair.Value, map);
-                root.name = srcGo.name + "(Clone)";
-                if (parent != null) root.transform.SetParent(parent, false);
-                if (position.HasValue) root.transform.position = position.Value;
-                if (rotation.HasValue) root.transform.rotation = rotation.Value;
-            }
-            finally { building = wasBuilding; }
+                made.name = srcGo.name + "(Clone)";
+                if (parent != null) made.transform.SetParent(parent, false);
+                if (position.HasValue) made.transform.position = position.Value;
+                if (rotation.HasValue) made.transform.rotation = rotation.Value;
+                return made;
+            });
             if (!building) WakeAll(new[] { root });
             return original is GameObject ? (Object)root : map[original];
         }
