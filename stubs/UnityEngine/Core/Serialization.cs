@@ -112,13 +112,13 @@ namespace UnityEngine
         {
             foreach (var f in SerializedFields(src.GetType()))
             {
-                f.SetValue(dst, CopyValue(f.GetValue(src), f.FieldType, map));
+                f.SetValue(dst, CopyValue(f.GetValue(src), map));
                 if (keptNull.Contains((src, f.Name))) keptNull.Add((dst, f.Name));
             }
         }
 
 
-        static object CopyValue(object v, Type type, Dictionary<Object, Object> map)
+        static object CopyValue(object v, Dictionary<Object, Object> map)
         {
             if (v == null) return null;
             if (v is Object o) return map.TryGetValue(o, out var m) ? m : o;
@@ -127,13 +127,13 @@ namespace UnityEngine
             if (v is Array arr)
             {
                 var copy = Array.CreateInstance(t.GetElementType(), arr.Length);
-                for (int i = 0; i < arr.Length; i++) copy.SetValue(CopyValue(arr.GetValue(i), t.GetElementType(), map), i);
+                for (int i = 0; i < arr.Length; i++) copy.SetValue(CopyValue(arr.GetValue(i), map), i);
                 return copy;
             }
             if (v is IList list && t.IsGenericType)
             {
                 var copy = (IList)Activator.CreateInstance(t);
-                foreach (var item in list) copy.Add(CopyValue(item, t.GetGenericArguments()[0], map));
+                foreach (var item in list) copy.Add(CopyValue(item, map));
                 return copy;
             }
             if (!IsSerializable(t)) return v;

@@ -34,7 +34,6 @@ namespace UnityEngine
 
         Controller controller;
         bool started;
-        string stateName;
         State state;
         float time, firedUpTo;
 
@@ -67,7 +66,6 @@ namespace UnityEngine
         {
             if (name != null && !controller.states.ContainsKey(name))
                 Debug.LogWarning($"Animator on {gameObject.name}: state {name} could not be found");
-            stateName = name;
             state = name != null && controller.states.TryGetValue(name, out var s) ? s : null;
             time = 0f;
             firedUpTo = -1f;
