@@ -108,7 +108,7 @@ public static class Program
     /// <summary>An active object by name or path; the one on top (the last found) wins.</summary>
     public static GameObject Find(string nameOrPath)
     {
-        var all = SceneManager.GetActiveScene().GetRootGameObjects().Concat(UnityEngine.Object.FindObjectsOfType<Transform>().Select(t => t.root.gameObject)).Distinct()
+        var all = SceneManager.GetActiveScene().GetRootGameObjects()
             .SelectMany(r => r.GetComponentsInChildren<Transform>()).Select(t => t.gameObject).ToList();
         return all.LastOrDefault(g => PathOf(g.transform) == nameOrPath || PathOf(g.transform).EndsWith("/" + nameOrPath))
             ?? all.LastOrDefault(g => g.name == nameOrPath);
@@ -176,7 +176,7 @@ public static class Program
             foreach (var c in root.GetComponentsInChildren<Component>())
             {
                 var text = c.GetType().GetProperty("text", typeof(string));
-                if (text != null && !(c is TextAsset)) Console.WriteLine($"  {PathOf(c.transform)}: \"{text.GetValue(c)}\"");
+                if (text != null) Console.WriteLine($"  {PathOf(c.transform)}: \"{text.GetValue(c)}\"");
                 else if (c is UnityEngine.UI.Selectable s) Console.WriteLine($"  [{c.GetType().Name}{(c is UnityEngine.UI.Slider slider ? " " + slider.value.ToString("0.##", CultureInfo.InvariantCulture) : "")}{(s.interactable ? "" : ", off")}] {PathOf(c.transform)}");
                 else if (c is UnityEngine.UI.Image i && i.sprite != null && i.sprite.name != "m_Sprite") Console.WriteLine($"  [Image {i.sprite.name}] {PathOf(c.transform)}");
             }
