@@ -3,6 +3,7 @@
  * destroys the current copy and instantiates a fresh one from the prefab. Upgrade data is reset
  * only once, at start, so it carries over between restarts.
  */
+using System.Collections;
 using UnityEngine;
 
 /// <summary>
@@ -47,9 +48,17 @@ public class GameStatusManager : Singleton<GameStatusManager>
             }
         }
         currentScene = Instantiate(mainGameScenePrefab);
-        // Each terrain chunk of the new run spawns its obstacles from the spawn table of its index,
-        // and the last one is the milestone with the big wall.
-        ObstacleManager[] chunks = currentScene.GetComponentsInChildren<ObstacleManager>();
+        StartCoroutine(SpawnObstacles(currentScene));
+    }
+
+    /// <summary>
+    /// One frame later, once the old run's ball is gone, each terrain chunk of the new run spawns its
+    /// obstacles from the spawn table of its index, and the last one is the milestone with the big wall.
+    /// </summary>
+    private IEnumerator SpawnObstacles(GameObject scene)
+    {
+        yield return null;
+        ObstacleManager[] chunks = scene.GetComponentsInChildren<ObstacleManager>();
         for (int i = 0; i < chunks.Length; i++)
         {
             chunks[i].SpawnObstacles(i, i == chunks.Length - 1);

@@ -30,6 +30,24 @@ public class PrototypeTests
         Assert.Equal("0", Text("RunCoins"));
     }
 
+    [Fact]
+    public void ARebuiltRunsEagleCarriesThatRunsBall()
+    {
+        using var run = new HostRun("Prototype");
+        run.Script("wait 0.5");
+        // Every chunk's aerial is an eagle.
+        foreach (var table in Singleton<SpawnTablesManager>.Instance.spawnTables) table.aerialObjectSpawnsType[1].spawnRate = 0;
+        run.Script("click PowerMeterMode", "wait 1", "click Launch", "wait 20");
+        // The rebuilt run's chunks spawned their obstacles; its ball flies into an eagle.
+        var eagle = Object.FindObjectOfType<EagleSkill>();
+        Ball.transform.position = eagle.transform.position;
+        Ball.rigid.velocity = new Vector2(12, 0);
+        run.Script("wait 0.5");
+        Assert.True(Ball.isCarried);
+        Assert.Equal(eagle.transform.position.y - 5, Ball.transform.position.y, 3);
+        Assert.True(Ball.rigid.velocity.x > 15);
+    }
+
     // The ball rolls at a speed into a fresh obstacle three units ahead of it.
     static DestroyableEnvironment Hit(HostRun run, string prefab, float x, float speed, bool invincible = false)
     {
