@@ -25,6 +25,19 @@ public class SdkDemoTests
     }
 
     [Fact]
+    public void IronSourceDemoLoadsABannerOnceItsSizeAndPositionAreSet()
+    {
+        using var run = new HostRun("IronSourceDemo");
+        run.Script("wait 0.2", "click BannerSection/ShowBanner");
+        Assert.True(run.Logged("IronSource: init android-app-key [rewardedvideo, interstitial, banner]"));
+        Assert.Equal("Banner Size or Banner Position Not Set!", Text("IronSourceDemo/Message"));
+        run.Script("send BannerSizeDropDown set_value 1", "send BannerPositionDropDown set_value 2", "click BannerSection/ShowBanner", "click DeleteBanner");
+        Assert.Equal("show Banner", Text("IronSourceDemo/Message"));
+        Assert.True(run.Logged("loadBanner BANNER BOTTOM DefaultBanner"));
+        Assert.True(run.Logged("destroyBanner"));
+    }
+
+    [Fact]
     public void IronSourceDemoSaysSoWhenNoAdIsAvailable()
     {
         Environment.SetEnvironmentVariable("BOD_ADS", "unavailable");

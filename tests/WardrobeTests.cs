@@ -31,6 +31,8 @@ public class WardrobeTests
         {
             var selection = WardrobeMenu.Instance.selectionView;
             Assert.Equal("Classic Briefs", Text("underpantsName"));
+            // The main menu's button plays its tap though its click hides the main menu.
+            Assert.Single(run.Log, l => l.Contains("play buttonTap"));
 
             // The second pair is locked: a silhouette, its name, the unlock view; the centred slot is enlarged.
             run.Script("send carousel NextScreen", "wait 0.1");

@@ -1,6 +1,7 @@
 // Stand-in for Unity's UnityEngine.EventSystems: pointer handler interfaces and an EventSystem whose
 // static Click(GameObject) is how the host delivers a pointer click (down, up, click) to a UI object.
 using System;
+using System.Linq;
 
 namespace UnityEngine.EventSystems
 {
@@ -64,7 +65,8 @@ namespace UnityEngine.EventSystems
         /// <summary>
         /// Clicks a UI object as a tap would: when it is active in hierarchy and no parent CanvasGroup
         /// blocks raycasts, sends pointer down, up and click, each to the first object from the target
-        /// up its parents that has an enabled component handling it (all such components there).
+        /// up its parents that has an enabled component handling it (all such components there,
+        /// collected before any of them is called).
         /// Returns whether any handler ran.
         /// </summary>
         public static bool Click(GameObject target)
@@ -83,16 +85,16 @@ namespace UnityEngine.EventSystems
         {
             for (Transform t = target.transform; t != null; t = t.parent)
             {
-                bool handled = false;
-                foreach (Component c in t.gameObject.GetComponents<Component>())
+                // As in Unity, the handlers are collected first, so each is called even when an
+                // earlier one disables the object.
+                var handlers = t.gameObject.GetComponents<Component>()
+                    .Where(c => c is T && !(c is Behaviour b && !b.isActiveAndEnabled)).Cast<T>().ToList();
+                foreach (var handler in handlers)
                 {
-                    if (!(c is T handler) || (c is Behaviour b && !b.isActiveAndEnabled))
-                        continue;
-                    handled = true;
                     try { call(handler); }
                     catch (Exception e) { Debug.LogException(e); }
                 }
-                if (handled) return true;
+                if (handlers.Count > 0) return true;
             }
             return false;
         }
