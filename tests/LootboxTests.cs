@@ -109,21 +109,20 @@ public class LootboxTests
     }
 
     /// <summary>
-    /// A caught carrier starts its cooldown and puts its offer before the result: a failed video leaves the offer open,
-    /// a watched one opens a box, then the result follows.
+    /// An unlocked, ready carrier comes with the run's lootbox milestone; caught, it starts its cooldown and puts its offer
+    /// before the result: a failed video leaves the offer open, a watched one opens a box, then the result follows.
     /// </summary>
     [Fact]
     public void CaughtCarrierOffersABoxForAVideoBeforeTheResult()
     {
-        var data = Save(true);
+        var data = SaveFolder(("GameUnlockablesState", Unlocks("Enemy_AerialEnemy_LootboxCarrier")));
         using var run = new HostRun(null, data).Script("wait 1");
         SceneManager.LoadNow("TestSpawning");
-        Object.FindObjectOfType<Spawner>().canSpawn = false;
-        run.Script("wait 0.1");
+        run.Script("wait 1");
         Assert.True(Blackboard.LootboxGiver.IsLootboxCarrierReady);
         var hero = Object.FindObjectOfType<Player>();
-        Object.FindObjectOfType<EntitySpawner>().SpawnEntity(new SpawnElement(EntityType.AerialEnemy, "AerialEnemy_LootboxCarrier", Vector3.zero), hero.transform.position);
-        CollisionResolver.Resolve(hero.playerCollider.gameObject, Object.FindObjectsOfType<Enemy>().Last().enemyCollider.gameObject);
+        var carrier = Object.FindObjectsOfType<Enemy>().Single(e => e.config.isLootboxCarrier);
+        CollisionResolver.Resolve(hero.playerCollider.gameObject, carrier.enemyCollider.gameObject);
         Assert.False(Blackboard.LootboxGiver.IsLootboxCarrierReady);
 
         GameEvents.OnPlayerDead();

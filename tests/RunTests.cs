@@ -12,17 +12,20 @@ using static HostRun;
 /// <summary>A run: from the main menu's Play button through the launch, the roll and its hits to the result, and the rules it rests on.</summary>
 public class RunTests
 {
-    /// <summary>A save in which the main menu is unlocked, with coins and boosters (ExtraJump, PerfectLaunch, Revive).</summary>
-    static string Save(float coins = 10, int extraJump = 0, int revive = 0) =>
-        Prefs(SaveFolder(("InventoryState", Inventory(coins, 0, extraJump, 0, revive))), "{\"BRIDATEC_CONSENT\": 1}");
+    /// <summary>A save in which the main menu and these are unlocked, with coins and boosters (ExtraJump, PerfectLaunch, Revive).</summary>
+    static string Save(float coins = 10, int extraJump = 0, int revive = 0, params string[] unlocks) =>
+        Prefs(SaveFolder(("InventoryState", Inventory(coins, 0, extraJump, 0, revive)), ("GameUnlockablesState", Unlocks(unlocks))), "{\"BRIDATEC_CONSENT\": 1}");
+
+    /// <summary>The unlocks of the special critters and the lootbox carrier.</summary>
+    static readonly string[] Specials = { "Enemy_GroundEnemy_Runner", "Enemy_AerialEnemy_Bomb", "Enemy_GroundEnemy_SpringBoots", "Enemy_AerialEnemy_LootboxCarrier" };
 
     /// <summary>
-    /// The gameplay scene loaded after the boot (with the given save), no critters spawning; launched, the hero rolls on the default vehicle on the
+    /// The gameplay scene loaded after the boot (with the given save, else the specials unlocked), no critters spawning; launched, the hero rolls on the default vehicle on the
     /// first (flat) terrain, else he waits in the launcher.
     /// </summary>
     static HostRun Rolling(bool launch = true, string save = null)
     {
-        var run = new HostRun(null, save ?? Save());
+        var run = new HostRun(null, save ?? Save(unlocks: Specials));
         run.Script("wait 1");
         SceneManager.LoadNow("TestSpawning");
         UnityEngine.Object.FindObjectOfType<Spawner>().canSpawn = false;
@@ -44,6 +47,18 @@ public class RunTests
         var spawner = UnityEngine.Object.FindObjectOfType<EntitySpawner>();
         spawner.SpawnEntity(new SpawnElement(type, id, Vector3.zero), Hero.transform.position + new Vector3(0, 30));
         return UnityEngine.Object.FindObjectsOfType<Enemy>().Last();
+    }
+
+    /// <summary>
+    /// A critter of this ID as the spawner rolls it, from the spawn table of the castle's milestone under the save's unlocks (the carrier as in a
+    /// lootbox milestone), spawned above the hero.
+    /// </summary>
+    static Enemy Rolled(string id, int milestone = 0)
+    {
+        var table = Resources.Load<SpawnTable>("ScriptableObjects/SpawnTables/" + Blackboard.GameplayProgress.ActiveCastle.milestones[milestone].spawnTable);
+        var randomizer = new SpawnTableRandomizer(table, true);
+        var rolled = Enumerable.Range(0, 9).SelectMany(_ => randomizer.Roll().elements).First(e => e.ID == id);
+        return SpawnEnemy(rolled.type, rolled.ID);
     }
 
     static void Hit(Enemy enemy) => CollisionResolver.Resolve(Trigger, enemy.enemyCollider.gameObject);
@@ -114,7 +129,7 @@ public class RunTests
         Hit(SpawnEnemy(EntityType.GroundEnemy, "Normal"));
         Hit(SpawnEnemy(EntityType.GroundEnemy, "Normal"));
         Assert.Equal(2, jump.rechargePoints.Value);
-        Hit(SpawnEnemy(EntityType.AerialEnemy, "AerialEnemy_LootboxCarrier"));
+        Hit(Rolled("AerialEnemy_LootboxCarrier"));
         Assert.Equal(1, jump.charge.Value);
         Assert.Equal(0, jump.rechargePoints.Value);
     }
@@ -153,12 +168,8 @@ public class RunTests
     public void CrittersSlowBoostOrBlastTheHero()
     {
         using var run = Rolling();
-        // SlowDown 3: the speed drops by 3 and the hero is knocked up at 10.
-        Control.Velocity = new Vector2(20, 0);
-        Hit(SpawnEnemy(EntityType.GroundEnemy, "Normal"));
-        Assert.Equal(new Vector2(17, 10), Control.Velocity);
-        // Never below deadSpeedX.
-        Control.Velocity = new Vector2(2, 0);
+        // A hit takes the milestone's slow (1 here) but never below deadSpeedX.
+        Control.Velocity = new Vector2(0.5f, 0);
         Hit(SpawnEnemy(EntityType.GroundEnemy, "Normal"));
         Assert.Equal(0.1f, Control.Velocity.x, 3);
         // An armed meteor slam ignores the slow.
@@ -167,16 +178,31 @@ public class RunTests
         Hit(SpawnEnemy(EntityType.GroundEnemy, "Normal"));
         Assert.Equal(20, Control.Velocity.x);
         Control.meteorSlam.isReady.Value = false;
-        // VelocityX 6 adds speed; VelocityY 14 sets the vertical speed.
+        // After the slow, VelocityX 6 adds speed; VelocityY 14 sets the vertical speed.
         Control.Velocity = new Vector2(20, 0);
-        Hit(SpawnEnemy(EntityType.GroundEnemy, "GroundEnemy_Runner"));
-        Assert.Equal(26, Control.Velocity.x, 3);
-        Hit(SpawnEnemy(EntityType.AerialEnemy, "AerialEnemy_Bomb"));
-        Assert.Equal(new Vector2(26, 14), Control.Velocity);
+        Hit(Rolled("GroundEnemy_Runner"));
+        Assert.Equal(25, Control.Velocity.x, 3);
+        Hit(Rolled("AerialEnemy_Bomb"));
+        Assert.Equal(new Vector2(24, 14), Control.Velocity);
         Assert.True(run.Logged("mcOuch"));
         // A hit critter goes back to the pool.
         run.Script("wait 0.1");
         Assert.Empty(UnityEngine.Object.FindObjectsOfType<Enemy>());
+    }
+
+    [Fact]
+    public void ACrittersSlowIsItsMilestones()
+    {
+        using var run = Rolling();
+        var spawner = UnityEngine.Object.FindObjectOfType<EntitySpawner>();
+        // A critter spawned in a milestone takes that milestone's normalSlow off the hero's speed and knocks him up at 10.
+        foreach (var milestone in Blackboard.GameplayProgress.ActiveCastle.milestones)
+        {
+            spawner.Initialize(milestone);
+            Control.Velocity = new Vector2(20, 0);
+            Hit(SpawnEnemy(EntityType.GroundEnemy, "Normal"));
+            Assert.Equal(new Vector2(20 - milestone.normalSlow, 10), Control.Velocity);
+        }
     }
 
     [Fact]
@@ -215,7 +241,7 @@ public class RunTests
         try
         {
             // A critter carrying spring boots (priority 1) takes the hero off the default vehicle (0).
-            Hit(SpawnEnemy(EntityType.GroundEnemy, "GroundEnemy_SpringBoots"));
+            Hit(Rolled("GroundEnemy_SpringBoots", 1));
             Assert.Equal(VehicleType.SpringBoots, controller.activeVehicle.config.type);
             // The revive (priority 1) cannot displace it.
             Assert.False(controller.TrySwitchVehicle(new VehicleConfig(VehicleType.Revive)));
@@ -277,7 +303,7 @@ public class RunTests
         tracker.distance.Value = 50;
         tracker.coins.Value = 7;
         // Catching the lootbox carrier puts its offer before the result.
-        Hit(SpawnEnemy(EntityType.AerialEnemy, "AerialEnemy_LootboxCarrier"));
+        Hit(Rolled("AerialEnemy_LootboxCarrier"));
         Assert.True(tracker.isLootboxCarrierCaught);
         GameEvents.OnPlayerDead();
         run.Script("wait 0.5");

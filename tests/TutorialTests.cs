@@ -35,11 +35,11 @@ public class TutorialTests
         Assert.True(run.Logged("PLAY SFX jump"));
         run.Script("wait 6");
         Assert.Equal("TutorialSpringBootsMenu", Top());
-        run.Script("click close", "wait 20");
+        run.Script("click close", "wait 30");
         Assert.Equal("ResultMenu", Top());
 
         // Title loading, the wall and the result screen unlocked what the data ties to them.
-        Assert.Equal(new[] { "GameFeature_Gameplay", "Enemy_AerialEnemy_LootboxCarrier", "Tutorial_AirdropTutorial", "GameFeature_MainMenu" },
+        Assert.Equal(new[] { "GameFeature_Gameplay", "Enemy_AerialEnemy_LootboxCarrier", "Enemy_GroundEnemy_SpringBoots", "Tutorial_AirdropTutorial", "GameFeature_MainMenu" },
             Blackboard.Unlockables.unlockedItems);
         Assert.Contains("GameFeature_MainMenu", File.ReadAllText(Path.Combine(run.Data, "SaveFile.es3")));
 
@@ -102,10 +102,8 @@ public class TutorialTests
     [Fact]
     public void DummyTutorialCompletesWithoutUnlockingAnotherTutorialsReward()
     {
-        using var run = new HostRun(null, SaveWith());
-        run.Script("wait 5");
-        Blackboard.Unlockables.UnlockTutorial("DummyTutorial");
-        run.Script("click clickableArea", "wait 3");
+        using var run = new HostRun(null, SaveWith("Tutorial_DummyTutorial"));
+        run.Script("wait 5", "click clickableArea", "wait 3");
         Assert.Equal(new[] { "MainMenu", "TutorialDummyMenu" }, Menus());
 
         run.Script("click dummyButton", "wait 1");

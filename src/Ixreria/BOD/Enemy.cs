@@ -40,8 +40,12 @@ namespace Ixreria.BOD
         {
         }
 
+        /// <summary>
+        /// The milestone's critter slow joins the critter's own modifiers.
+        /// </summary>
         public void Initialize(MilestoneConfig milestone)
         {
+            modifiers.Add(PlayerModifierType.SlowDown, milestone.normalSlow);
             movement.Velocity = new Vector2(-runSpeed, movement.Velocity.y);
         }
 
