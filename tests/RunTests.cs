@@ -178,12 +178,12 @@ public class RunTests
         Hit(SpawnEnemy(EntityType.GroundEnemy, "Normal"));
         Assert.Equal(20, Control.Velocity.x);
         Control.meteorSlam.isReady.Value = false;
-        // After the slow, VelocityX 6 adds speed; VelocityY 14 sets the vertical speed.
+        // Specials do not slow: VelocityX 6 adds speed; VelocityY 14 sets the vertical speed.
         Control.Velocity = new Vector2(20, 0);
         Hit(Rolled("GroundEnemy_Runner"));
-        Assert.Equal(25, Control.Velocity.x, 3);
+        Assert.Equal(26, Control.Velocity.x, 3);
         Hit(Rolled("AerialEnemy_Bomb"));
-        Assert.Equal(new Vector2(24, 14), Control.Velocity);
+        Assert.Equal(new Vector2(26, 14), Control.Velocity);
         Assert.True(run.Logged("mcOuch"));
         // A hit critter goes back to the pool.
         run.Script("wait 0.1");

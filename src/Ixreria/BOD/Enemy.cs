@@ -41,11 +41,12 @@ namespace Ixreria.BOD
         }
 
         /// <summary>
-        /// The milestone's critter slow joins the critter's own modifiers.
+        /// A critter that slows the player slows by its milestone's normalSlow.
         /// </summary>
         public void Initialize(MilestoneConfig milestone)
         {
-            modifiers.Add(PlayerModifierType.SlowDown, milestone.normalSlow);
+            if (modifiers.GetValue(PlayerModifierType.SlowDown) != null)
+                modifiers.Add(PlayerModifierType.SlowDown, milestone.normalSlow);
             movement.Velocity = new Vector2(-runSpeed, movement.Velocity.y);
         }
 
