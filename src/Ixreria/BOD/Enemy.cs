@@ -40,8 +40,13 @@ namespace Ixreria.BOD
         {
         }
 
+        /// <summary>
+        /// A critter that slows the player slows by its milestone's normalSlow.
+        /// </summary>
         public void Initialize(MilestoneConfig milestone)
         {
+            if (modifiers.GetValue(PlayerModifierType.SlowDown) != null)
+                modifiers.Add(PlayerModifierType.SlowDown, milestone.normalSlow);
             movement.Velocity = new Vector2(-runSpeed, movement.Velocity.y);
         }
 
