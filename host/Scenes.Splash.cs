@@ -13,6 +13,14 @@ public static partial class Scenes
 
     static void Splash()
     {
+        AppCore();
+        new GameObject("SplashInstaller").AddComponent<SplashInstaller>();
+        Menus();
+    }
+
+    /// <summary>The app core: the tables, the save and the services, which outlive scene loads.</summary>
+    static void AppCore()
+    {
         var app = new GameObject("AppInstaller");
         app.AddComponent<HardwareConfiguration>();
         app.AddComponent<Configurations>();
@@ -35,8 +43,5 @@ public static partial class Scenes
         analytics.transform.SetParent(app.transform);
         analytics.AddComponent<GameAnalyticsManager>();
         analytics.AddComponent<UnityAnalyticsManager>();
-
-        new GameObject("SplashInstaller").AddComponent<SplashInstaller>();
-        Menus();
     }
 }

@@ -200,9 +200,8 @@ public class DestroyableEnvironment : MonoBehaviour
 
                 case ObstacleTypes.BIGWALL:
                     knockbackResistance = upgrade.armorPiercingKnockback;
-                    // Armour piercing lowers the stored hp of a big wall by the threshold on every
-                    // contact that reaches this case.
-                    hp -= upgrade.armorPiercingThreshold;
+                    // Armour piercing lowers the hp that this contact tests by the threshold.
+                    _hp -= upgrade.armorPiercingThreshold;
                     break;
             }
 

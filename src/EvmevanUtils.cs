@@ -183,7 +183,7 @@ public class EvmevanUtils
     public static string getMd5Hash(string input)
     {
         // Use input string to calculate MD5 hash
-        MD5 md5 = new MD5CryptoServiceProvider();
+        using MD5 md5 = new MD5CryptoServiceProvider();
         // Encoding.Default depends on the platform, so the same text may hash differently on
         // different runtimes.
         byte[] inputBytes = System.Text.Encoding.Default.GetBytes(input);

@@ -86,9 +86,9 @@ public class ObstacleManager : MonoBehaviour
                         float lastRate = rate;
                         rate += obstacleSpawns[obstacle].spawnRate;
 
-                        // Both bounds are inclusive, so a roll exactly on a boundary, such as 30
-                        // with rates 30 and 50, spawns both neighbouring entries.
-                        if(spawnChance >= lastRate && spawnChance <= rate)
+                        // The upper bound is exclusive, so a roll exactly on a boundary, such as 30
+                        // with rates 30 and 50, spawns only the second entry.
+                        if(spawnChance >= lastRate && spawnChance < rate)
                         {
                             var prefab = Array.Find(obstaclePrefabs, prefab => prefab.type == obstacleSpawns[obstacle].type);
                             // Only the x offset is random; y comes from the prefab asset's own
@@ -119,7 +119,7 @@ public class ObstacleManager : MonoBehaviour
                             var lastRate = rate;
                             rate += critterSpawns[critter].spawnRate;
 
-                            if(spawnChance >= lastRate && spawnChance <= rate)
+                            if(spawnChance >= lastRate && spawnChance < rate)
                             {
                                 var prefab = Array.Find(crittersPrefabs, prefab => prefab.type == critterSpawns[critter].type);
                                 Vector2 spawnPosition = new Vector2(critterXCoor, prefab.transform.position.y);
@@ -152,7 +152,7 @@ public class ObstacleManager : MonoBehaviour
                         float lastRate = rate;
                         rate += aerialSpawns[aerial].spawnRate;
 
-                        if (spawnChance >= lastRate && spawnChance <= rate)
+                        if (spawnChance >= lastRate && spawnChance < rate)
                         {
                             DestroyableEnvironment prefab = Array.Find(aerialPrefabs, prefab => prefab.type == aerialSpawns[aerial].type);
 

@@ -102,7 +102,7 @@ public class SSAgent : MonoBehaviour
 	
 	/// <summary>
 	/// Rewarded video is still shown for premium users. The game is paused and its time scale saved
-	/// before showing; it is restored only in prepareReturnVideoCallback.
+	/// before showing; it is restored in prepareReturnVideoCallback, or at once if the show throws.
 	/// </summary>
 	public bool showVideoAds(string _placement = null, Action<bool> _callback = null)
 	{
@@ -128,6 +128,8 @@ public class SSAgent : MonoBehaviour
 			catch (System.Exception e)
 			{
 				Debug.LogException(e);
+				AudioListener.pause = false;
+				Time.timeScale = m_timeScaleNow;
 				return false;
 			}
 			
@@ -160,8 +162,8 @@ public class SSAgent : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Returns true once the show is requested; the stored callback runs only when the close event
-	/// arrives.
+	/// Returns true once the show is requested; the stored callback runs when the close or show
+	/// failed event arrives.
 	/// </summary>
 	public bool showInterstitials(string _placement = null, Action _callback = null)
 	{
@@ -235,8 +237,8 @@ public class SSAgent : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Runs only when a callback was stored, so a video shown without a callback never unpauses
-	/// audio or time scale. The reward flag is passed before the state is reset.
+	/// Runs the stored callback, if any, with the reward flag, then resets the state and unpauses
+	/// audio and time scale.
 	/// </summary>
 	private void prepareReturnVideoCallback()
 	{
@@ -244,12 +246,12 @@ public class SSAgent : MonoBehaviour
 		{
 			m_videoAdsCallback(m_videoRewarding);
 			m_videoAdsCallback  = null;
-			m_videoRewarding	= false;
-			m_videoDone			= false;
+		}
+		m_videoRewarding	= false;
+		m_videoDone			= false;
 
-            AudioListener.pause = false;
-            Time.timeScale = m_timeScaleNow;
-        }
+		AudioListener.pause = false;
+		Time.timeScale = m_timeScaleNow;
     }
 
 	void SE_onRewardedVideoAvailabilityChangedEvent(bool available)
@@ -344,6 +346,11 @@ public class SSAgent : MonoBehaviour
 	{
 		if (SSSettings.isLogging) {
 			Debug.Log ("SE_onInterstitialShowFailedEvent=> " + error);
+		}
+		if (m_interstitialCallback != null)
+		{
+			m_interstitialCallback();
+			m_interstitialCallback = null;
 		}
 	}
 	void SE_onInterstitialReadyEvent()

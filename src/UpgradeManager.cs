@@ -11,6 +11,8 @@ public class UpgradeManager : MonoBehaviour
     public UpgradeData upgrade;
     public BallStates ballStates;
     UpgradeDatabase database;
+    SpriteRenderer sizedSprite;
+    Vector2 baseBallSize;
     [Header("Texts")]
     public Text powerText, critterBuildingKBText, maximumSpeedText, soldierKBText, jumpChargesText, jumpPowerText, extortionText,
     goldMinerText, eagleText, bombCarrierText, armorPiercingText, ballSizeText, slopeHillText;
@@ -90,8 +92,9 @@ public class UpgradeManager : MonoBehaviour
         // axis.
         var ballSizeMult = upgrade.ballSizeLevel * database.ballSizeScaleMultPerLevel;
         var ballSprite = Singleton<BallManager>.Instance.sprite;
-        // The size is added to the current size, so each call grows the sprite again.
-        ballSprite.size = new Vector2(ballSizeMult + ballSprite.size.x, ballSizeMult + ballSprite.size.y);
+        // The size is added to the ball's size before its first upgrade, so it matches the level.
+        if (ballSprite != sizedSprite) { sizedSprite = ballSprite; baseBallSize = ballSprite.size; }
+        ballSprite.size = new Vector2(ballSizeMult + baseBallSize.x, ballSizeMult + baseBallSize.y);
     }
 
     /// <summary>

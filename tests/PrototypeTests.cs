@@ -103,6 +103,10 @@ public class PrototypeTests
         Assert.Equal(13, Ball.rigid.velocity.x, 3);
         Assert.Equal(52, Coins);
         Assert.Equal("52", Text("RunCoins"));
+
+        // Armour piercing takes its threshold from the big wall's hp (45) on the contact itself.
+        upgrade.armorPiercingThreshold = 10;
+        Assert.True(Hit(run, "BigWall", -350, 38).crumbledObjects.activeSelf);
     }
 
     [Fact]
@@ -131,5 +135,12 @@ public class PrototypeTests
         Assert.Equal("MAX", Text("Shop/MaxSpeed/Cost"));
         Assert.Equal(15, Coins);
         Assert.Equal(55, states.maximumSpeed);
+
+        // The ball's size follows the level (0.1 a level), however often it is applied.
+        var sprite = Ball.sprite;
+        var size = sprite.size.x;
+        Singleton<CurrencyManager>.Instance.coin = 20;
+        run.Script("click BallSize", "click Apply", "click Apply");
+        Assert.Equal(size + 0.1f, sprite.size.x, 3);
     }
 }

@@ -22,6 +22,11 @@ public class SdkDemoTests
         Assert.False(AudioListener.pause);
         run.Script("click ShowInterstitials", "wait 0.5");
         Assert.Equal("Interstitial Done", Text("IronSourceDemo/Message"));
+        // A video shown without a callback unpauses the game as well.
+        SSAgent.Instance.showVideoAds();
+        run.Script("wait 1");
+        Assert.Equal(1f, Time.timeScale);
+        Assert.False(AudioListener.pause);
     }
 
     [Fact]

@@ -12,7 +12,7 @@ public class UpgradesTests
     [Fact]
     public void ATabAndAnItemShowTheUpgradeAndItsButtonRaisesTheLevel()
     {
-        using var run = new HostRun("Upgrades");
+        using var run = new HostRun("Upgrades", SaveFolder(("InventoryState", Inventory(1e7f, 0))));
         run.Script("wait 0.1");
         Assert.NotNull(Program.Find("Table/ThrowPower"));
         Assert.Null(Program.Find("Description/contents"));
@@ -37,18 +37,26 @@ public class UpgradesTests
     [Fact]
     public void PriceAndAttributeFollowFormulaUpToTheTopLevel()
     {
-        using var run = new HostRun("Upgrades");
+        using var run = new HostRun("Upgrades", SaveFolder(("InventoryState", Inventory(1e6f, 0))));
         run.Script("wait 0.1", "click Coins");
         // 500000 * 2.5^L * 0.9^(L(L-1)/2): hundreds below a million, ten thousands from there.
         Assert.Equal("500000", Text("upgradeCost"));
         Assert.Equal(0f, new Attribute("coinMul").value);
         run.Script("click upgradeButton");
         Assert.Equal("1250000", Text("upgradeCost"));
+        // A level is bought with its cost: 500000 of the million are left, too few for the next.
+        Assert.Equal(500000f, Blackboard.Inventory.coins.Value);
+        run.Script("click upgradeButton");
+        Assert.Equal("Lv: 1 / 3", Text("level"));
+        Assert.Equal(500000f, Blackboard.Inventory.coins.Value);
+        Blackboard.Inventory.Add(Currency.Coins, 1e7f);
         run.Script("click upgradeButton");
         Assert.Equal("2810000", Text("upgradeCost"));
         run.Script("click upgradeButton", "click upgradeButton");
         Assert.Equal("Maximum Lv", Text("level"));
         Assert.Equal("MAX", Text("upgradeCost"));
+        // The click at the top level spends nothing.
+        Assert.Equal(6440000f, Blackboard.Inventory.coins.Value);
         // 0.1 * (2^3 - 1) at level 3, where the button stops.
         Assert.Equal(0.7f, new Attribute("coinMul").value, 4);
 

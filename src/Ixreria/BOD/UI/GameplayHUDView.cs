@@ -160,6 +160,7 @@ namespace Ixreria.BOD.UI
         void OnHitLootbox()
         {
             lootboxSprite.SetActive(true);
+            Vector3 scale = lootboxSprite.transform.localScale, position = lootboxSprite.transform.position;
 
             // From makes the sprite grow from 0 to its current scale, popping in first.
             Tweener popIn = lootboxSprite.transform.DOScale(0.0f, 0.5f).From()
@@ -169,13 +170,13 @@ namespace Ixreria.BOD.UI
             Tweener shrink = lootboxSprite.transform.DOScale(0.0f, 0.5f).SetEase(Ease.InQuart);
 
             // The pop-in runs alone, then the move to the coin counter and the shrink run
-            // together; the sprite hides when done.
+            // together; the sprite hides when done and gets its scale and place back for the next hit.
             DOTween.Sequence()
                 .Append(popIn)
                 .Append(moveX)
                 .Join(moveY)
                 .Join(shrink)
-                .OnComplete(() => lootboxSprite.SetActive(false))
+                .OnComplete(() => { lootboxSprite.SetActive(false); lootboxSprite.transform.localScale = scale; lootboxSprite.transform.position = position; })
                 .Play();
         }
     }

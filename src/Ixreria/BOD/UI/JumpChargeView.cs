@@ -63,7 +63,7 @@ namespace Ixreria.BOD.UI
                     // order.
                     item.transform.SetAsFirstSibling();
                     item.Initialize();
-                    items.Add(item);
+                    if (i == items.Count) items.Add(item); else items[i] = item;
                 }
             }
         }
@@ -121,6 +121,7 @@ namespace Ixreria.BOD.UI
         private void OnExtraCharge()
         {
             extraJumpSprite.SetActive(true);
+            Vector3 scale = extraJumpSprite.transform.localScale, position = extraJumpSprite.transform.localPosition;
 
             Tweener extraSpriteScale = extraJumpSprite.transform.DOScale(0, .5f).From().SetEase(Ease.OutBack).SetUpdate(true);   
             Tweener extraSpriteMoveX = extraJumpSprite.transform.DOLocalMoveX(transform.localPosition.x, .5f).SetEase(Ease.OutQuad).SetUpdate(true);
@@ -135,6 +136,8 @@ namespace Ixreria.BOD.UI
                 .Join(extraSpriteScaleDown)
                 .OnComplete(() => {
                     extraJumpSprite.SetActive(false);
+                    extraJumpSprite.transform.localScale = scale;
+                    extraJumpSprite.transform.localPosition = position;
                     extraJumpParticle.Play();
                     Tweener layoutGroupScaleUp = layoutGroup.DOScaleY(1.2f, .3f).SetEase(Ease.OutQuad).SetUpdate(false);
                     Tweener layoutGroupScaleDown = layoutGroup.DOScaleY(1f, .3f).SetEase(Ease.InQuad).SetUpdate(false);

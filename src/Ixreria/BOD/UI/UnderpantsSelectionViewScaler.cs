@@ -37,7 +37,7 @@ namespace Ixreria.BOD.UI
             float remain = fraction - current;
             current++;
 
-            float min = 0.725f;
+            float min = minimalScale;
             float max = 1f - min;
             float current_val = min + (remain * max);
             float next_val = min + ((1f - remain) * max);

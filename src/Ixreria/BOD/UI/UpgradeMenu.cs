@@ -55,9 +55,13 @@ namespace Ixreria.BOD.UI
 
         void OnUpgradeClicked()
         {
-            // activeUpgrade is set only when an item is picked, and no coins are checked or spent
-            // here.
-            activeUpgrade.IncrementLevel();
+            // activeUpgrade is set only when an item is picked; a level is bought with the coins
+            // that the panel shows as its cost.
+            var cost = activeUpgrade.Cost();
+            if (!activeUpgrade.isMax && Blackboard.Inventory.coins.Value >= cost) {
+                Blackboard.Inventory.Spend(Currency.Coins, cost);
+                activeUpgrade.IncrementLevel();
+            }
         }
 
         void OnTabClicked(UpgradeType type)
