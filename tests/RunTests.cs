@@ -135,6 +135,33 @@ public class RunTests
     }
 
     [Fact]
+    public void AnEffectDestroyedBeforeItExpiresRecyclesNoMore()
+    {
+        using var run = Rolling();
+        MonoBehaviourSingleton<VFXManager>.Instance.SpawnVFX("jump", Hero.transform.position);
+        var effect = UnityEngine.Object.FindObjectsOfType<AutoRecycleParticle>().Last();
+        int recycled = 0;
+        effect.OnRecycle().Subscribe(_ => recycled++);
+        UnityEngine.Object.Destroy(effect.gameObject);
+        run.Script("wait 2");
+        Assert.Equal(0, recycled);
+    }
+
+    [Fact]
+    public void TheBackgroundRowTilesSpritesOfAnyPivot()
+    {
+        using var run = new HostRun(null, Save());
+        run.Script("wait 1");
+        SceneManager.LoadNow("TestSpawning");
+        // Hills 4 units wide with their pivot at the left edge.
+        var hills = UnityEngine.Object.FindObjectOfType<ParallaxFollow>().sprites;
+        foreach (var hill in hills) JsonUtility.FromJsonOverwrite("{\"m_Rect\": {\"width\": 400, \"height\": 100}, \"m_Pivot\": {\"x\": 0, \"y\": 50}}", hill.sprite);
+        run.Script("wait 0.1");
+        Assert.Equal(4, hills[1].transform.position.x - hills[0].transform.position.x, 3);
+        Assert.Equal(4, hills[2].transform.position.x - hills[1].transform.position.x, 3);
+    }
+
+    [Fact]
     public void WallLetsThroughOnlyAboveItsStrength()
     {
         using var run = Rolling();

@@ -49,12 +49,12 @@ namespace Ixreria
             {
                 // position item at last item
                 SpriteRenderer newItem;
-                // Order matters: the off-screen sprite is placed after the current tail, then the
-                // next head is dequeued, and only then is the moved sprite enqueued as the new
-                // tail.
+                // Order matters: the off-screen sprite is placed after the current tail and enqueued
+                // as the new tail, and only then is the next head dequeued, so a single sprite
+                // follows itself.
                 newItem = TryPositionItems (lastSprite, sprToCheck);
-                UpdateFrustumCheck ();
                 AddToQueue (newItem);
+                UpdateFrustumCheck ();
             }
         }
 
@@ -78,13 +78,14 @@ namespace Ixreria
         }
 
         /// <summary>
-        /// Places the current item so its pivot sits one full width (twice the offset) to the right
-        /// of the last item's pivot.
+        /// Places the current item so its left edge meets the last item's right edge: its pivot sits
+        /// the last item's offset plus its own width less its own offset to the right of the last
+        /// item's pivot.
         /// </summary>
         SpriteRenderer TryPositionItems (SpriteRenderer lastItem, SpriteRenderer currentItem)
         {
             Vector3 pos = lastItem.transform.position;
-            pos.x += CalculateOffset (lastItem) * 2;
+            pos.x += CalculateOffset (lastItem) + currentItem.sprite.bounds.size.x - CalculateOffset (currentItem);
             currentItem.transform.position = pos;
             return currentItem;
         }

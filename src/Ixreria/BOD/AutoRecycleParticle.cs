@@ -24,8 +24,14 @@ namespace Ixreria.BOD
 
         void OnEnable()
         {
-            // A new container on each enable, since Recycle disposes the previous one.
+            // A new container on each enable, since Recycle or OnDisable disposes the previous one.
             disposable = new CompositeDisposable();
+        }
+
+        void OnDisable()
+        {
+            // A disabled or destroyed effect stops updating; reuse starts it again with Initialize.
+            disposable.Dispose();
         }
 
         public void Initialize()

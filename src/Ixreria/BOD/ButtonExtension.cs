@@ -64,9 +64,8 @@ namespace Ixreria.BOD
                 KillTween();
                 transform.localScale = initScale;
 
-                // This tween is not stored in tween, so KillTween cannot stop it; a fast release
-                // overwrites scale on the same transform instead.
-                transform.DOScale(downScale * initScale, 0.1f);
+                // Stored so that a fast release or click can kill it.
+                tween = transform.DOScale(downScale * initScale, 0.1f);
             }
         }
 
@@ -75,9 +74,8 @@ namespace Ixreria.BOD
             if (button.interactable)
             {
                 KillTween();
-                // Resets to downScale times one rather than times initScale, so a button with a
-                // non-unit starting scale snaps before tweening back.
-                transform.localScale = Vector3.one * downScale;
+                // Starts from the pressed scale, downScale times initScale.
+                transform.localScale = downScale * initScale;
 
                 tween = transform.DOScale(initScale, 0.1f);
             }
@@ -89,7 +87,7 @@ namespace Ixreria.BOD
             if (button.interactable)
             {
                 KillTween();
-                transform.localScale = Vector3.one * downScale;
+                transform.localScale = downScale * initScale;
                 // The elastic one-second bounce replaces the short release tween when the press
                 // ends in a click.
                 tween = transform.DOScale(initScale, 1.0f).SetEase(Ease.OutElastic);

@@ -15,6 +15,7 @@ namespace Ixreria.BOD
         }
 
         private float previousTimeScale;
+        private Coroutine backToNormal;
 
 
         public void SetTimeScaleForPeriodOfTime(float amount, float duration)
@@ -23,7 +24,9 @@ namespace Ixreria.BOD
             // Keeping fixedDeltaTime proportional keeps physics steps per rendered frame constant;
             // at 0.5 scale the step becomes 0.01.
             Time.fixedDeltaTime = 0.02f * Time.timeScale;
-            StartCoroutine(SetTimeScaleBackToNormal(duration));
+            // A later call replaces the running timer, so its period is not cut short.
+            if (backToNormal != null) StopCoroutine(backToNormal);
+            backToNormal = StartCoroutine(SetTimeScaleBackToNormal(duration));
         }
 
         IEnumerator SetTimeScaleBackToNormal(float duration)
@@ -31,8 +34,8 @@ namespace Ixreria.BOD
             // WaitForSeconds counts scaled time, so at 0.5 scale a duration of 1 lasts two real
             // seconds, and a scale of 0 never ends.
             yield return new WaitForSeconds(duration);
-            // Always restores to 1, not to the scale before the call, and overlapping calls end at
-            // the first timer to finish.
+            // Always restores to 1, not to the scale before the call; overlapping calls end at the
+            // last call's timer.
             TimeScale = 1;
             Time.fixedDeltaTime = 0.02f;
         }

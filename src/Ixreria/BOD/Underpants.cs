@@ -26,14 +26,14 @@ namespace Ixreria.BOD
 
         #region Constructors
         /// <summary>
-        /// CreateDictionary reads the modifiers given here, then CreateModifiers replaces them
-        /// using state, which is not set on this path.
+        /// Keeps the modifiers given here and builds the dictionary from them; there is no state on
+        /// this path to create modifiers from.
         /// </summary>
         public Underpants(UnderpantsConfig config, UnderpantsModifier[] modifiers)
         {
             this.config = config;
             this.modifiers = modifiers;
-            Initialize();
+            CreateDictionary();
         }
         public Underpants(UnderpantsConfig config, UnderpantsState state)
         {

@@ -8,7 +8,7 @@ namespace Ixreria.BOD
     public class VFXDatabase : ScriptableObject, ISerializationCallbackReceiver
     {
         [System.NonSerialized] [ShowInInspector]
-        public Dictionary<string, AutoRecycleParticle> vfxDictionary;
+        public Dictionary<string, AutoRecycleParticle> vfxDictionary = new Dictionary<string, AutoRecycleParticle>();
         
         /// <summary>
         /// Two parallel lists hold the dictionary's contents, since Unity does not serialize the
