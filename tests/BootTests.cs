@@ -99,5 +99,9 @@ public class BootTests
         Assert.Same(castle, Blackboard.GameplayProgress.ActiveCastle);
         Assert.Equal(-1f, Blackboard.GameplayProgress.bossHealth.Value);
         Assert.NotNull(Configurations.Get<LootboxRollItemConfig>("Coins_Big"));
+        // The tutorial table too, by type and by ID.
+        Assert.Equal(new[] { "AirdropTutorial", "DummyTutorial", "WardrobeTutorial" }, Configurations.Get<TutorialConfig>().Keys);
+        Assert.Equal("DummyTutorial", Configurations.Get<TutorialConfig>("DummyTutorial").ID);
+        Assert.False(run.Logged("is not defined"));
     }
 }

@@ -16,19 +16,14 @@ public sealed class HostRun : IDisposable
     public readonly List<string> Log = new List<string>();
     public readonly string Data = Path.Combine(Path.GetTempPath(), "bod-test-" + Guid.NewGuid().ToString("N"));
 
-    /// <summary>The enemies unlocked from the start: the game adds each enemy it unlocks to this shared list.</summary>
-    static readonly string[] DefaultEnemies = Ixreria.BOD.GlobalConstants.Gameplay.DefaultUnlockedEnemies.ToArray();
-
     public HostRun(string scene = null, string data = null)
     {
         if (data != null) Data = data;
-        // One test process plays many games: the game's static events start empty for each and only the default enemies are unlocked, as in a new process.
+        // One test process plays many games: the game's static events start empty for each, as in a new process.
         foreach (var f in typeof(Ixreria.BOD.GameEvents).Assembly.GetTypes().Where(t => !t.ContainsGenericParameters)
                      .SelectMany(t => t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
                      .Where(f => typeof(Delegate).IsAssignableFrom(f.FieldType) && !f.IsInitOnly))
             f.SetValue(null, null);
-        Ixreria.BOD.GlobalConstants.Gameplay.DefaultUnlockedEnemies.Clear();
-        Ixreria.BOD.GlobalConstants.Gameplay.DefaultUnlockedEnemies.AddRange(DefaultEnemies);
         Debug.Logged += Log.Add;
         Program.Start(scene, Data, 0);
     }

@@ -188,6 +188,12 @@ public class RunTests
         // A hit critter goes back to the pool.
         run.Script("wait 0.1");
         Assert.Empty(UnityEngine.Object.FindObjectsOfType<Enemy>());
+        // A collision that no view has subscribed to yet blasts the hero all the same.
+        var fresh = new GameObject("collision").AddComponent<DefaultVehicleCollision>();
+        fresh.control = Control;
+        Control.Velocity = new Vector2(20, 0);
+        fresh.OnCollideEnemy(Rolled("AerialEnemy_Bomb"));
+        Assert.Equal(new Vector2(20, 14), Control.Velocity);
     }
 
     [Fact]
@@ -200,7 +206,13 @@ public class RunTests
         {
             spawner.Initialize(milestone);
             Control.Velocity = new Vector2(20, 0);
-            Hit(SpawnEnemy(EntityType.GroundEnemy, "Normal"));
+            var critter = SpawnEnemy(EntityType.GroundEnemy, "Normal");
+            // A copy of it (as a pool makes) slows the same.
+            var copy = UnityEngine.Object.Instantiate(critter);
+            Hit(critter);
+            Assert.Equal(new Vector2(20 - milestone.normalSlow, 10), Control.Velocity);
+            Control.Velocity = new Vector2(20, 0);
+            Hit(copy);
             Assert.Equal(new Vector2(20 - milestone.normalSlow, 10), Control.Velocity);
         }
     }
@@ -289,10 +301,35 @@ public class RunTests
         var elements = lootbox.Roll().elements.Concat(lootbox.Roll().elements).ToList();
         Assert.Equal("AerialEnemy_LootboxCarrier", elements[17].ID);
         Assert.Equal(1, elements.Count(e => e.ID == "AerialEnemy_LootboxCarrier"));
+        // A fractional weight's rest is one more ticket: 0.5 and 1.5 give one A and two B a round, then all refill.
+        var list = new SpawnConfigList(new List<IRollable> { new EntitySpawnConfig("A", 0.5f), new EntitySpawnConfig("B", 1.5f) });
+        for (int round = 0; round < 10; round++)
+            Assert.Equal(new[] { "A", "B", "B" }, Enumerable.Range(0, 3).Select(_ => list.Next).OrderBy(id => id));
+        // Weights all zero: nothing to draw, so an empty id, as from an empty list.
+        var zero = new SpawnConfigList(new List<IRollable> { new EntitySpawnConfig("A", 0), new EntitySpawnConfig("B", 0) });
+        var draw = System.Threading.Tasks.Task.Run(() => zero.Next);
+        Assert.True(draw.Wait(5000));
+        Assert.Equal("", draw.Result);
     }
 
     [Fact]
-    public void TheEndBanksTheRunAndADefeatedBossStartsTheProgressAfresh()
+    public void AChunksEntitiesStandOnItsTerrainThoughAWallFollowsAtOnce()
+    {
+        using var run = Rolling(launch: false);
+        var spawner = UnityEngine.Object.FindObjectOfType<Spawner>();
+        spawner.canSpawn = true;
+        spawner.SpawnChunk();
+        spawner.SpawnWall();
+        var wallX = spawner.spawnedTerrains.Last().gameObject.transform.position.x;
+        run.Script("wait 1");
+        var placed = UnityEngine.Object.FindObjectsOfType<Building>().Select(b => b.transform.position.x)
+            .Concat(UnityEngine.Object.FindObjectsOfType<Enemy>().Select(e => e.transform.position.x)).ToList();
+        Assert.True(placed.Count > 1);
+        Assert.All(placed, x => Assert.True(x < wallX, $"{x} beyond the wall at {wallX}"));
+    }
+
+    [Fact]
+    public void TheEndBanksTheRunAndADefeatedBossMovesOnToTheNextCastle()
     {
         using (var run = Rolling(launch: false))
         {
@@ -326,11 +363,13 @@ public class RunTests
         boss.Script("wait 3");
         Assert.NotNull(ThankYouMenu.Instance);
         Assert.Null(ResultMenu.Instance);
-        // SetToNextCastle starts the progress afresh, as its comment says: the castle index too, and the boss at -1 (not met).
-        Assert.Equal("Castle01", Blackboard.GameplayProgress.ActiveCastle.ID);
+        // The next castle, its progress afresh: the boss at -1 (not met); after the last castle the first comes again.
+        Assert.Equal("Castle02", Blackboard.GameplayProgress.ActiveCastle.ID);
         Assert.Equal(-1, Blackboard.GameplayProgress.bossHealth.Value);
         Assert.Equal(0, Blackboard.GameplayProgress.maxDistance.Value);
         boss.Script("click continueButton");
         Assert.NotNull(ResultMenu.Instance);
+        Blackboard.GameplayProgress.SetToNextCastle();
+        Assert.Equal("Castle01", Blackboard.GameplayProgress.ActiveCastle.ID);
     }
 }

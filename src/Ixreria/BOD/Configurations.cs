@@ -103,8 +103,7 @@ namespace Ixreria.BOD {
         }
     
         /// <summary>
-        /// Unlisted types log an error and return an empty dictionary. TutorialConfig is not
-        /// listed, so it falls into that branch.
+        /// Unlisted types log an error and return an empty dictionary.
         /// </summary>
         public static Dictionary<string, T> Get<T>() where T : IDataModel {
             var type = typeof(T);
@@ -133,6 +132,9 @@ namespace Ixreria.BOD {
             }
             else if (type == typeof(GameUnlockableConfig)) {
                 ret = Instance.unlockables as Dictionary<string, T>;
+            }
+            else if (type == typeof(TutorialConfig)) {
+                ret = Instance.tutorials as Dictionary<string, T>;
             }
             else if (type == typeof(UnderpantsConfig)) {
                 ret = Instance.underpants as Dictionary<string, T>;

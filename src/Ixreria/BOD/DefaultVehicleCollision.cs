@@ -50,9 +50,10 @@ namespace Ixreria.BOD {
                 
                 case PlayerModifierType.VelocityY:
                     Formula.SetSpeedY(control, value);
-                    // Only a vertical modifier counts as a blast; this throws if nothing has
-                    // subscribed yet, because onBlast is only created by OnBlastAsObservable.
-                    onBlast.OnNext(Unit.Default);
+                    // Only a vertical modifier counts as a blast.
+                    if(onBlast != null) {
+                        onBlast.OnNext(Unit.Default);
+                    }
                     break;
             }
         }

@@ -48,9 +48,8 @@ namespace Ixreria.BOD
 
 		private void InitializeUnlockList()
 		{
-			// This assigns the shared default list itself, so later enemy unlocks also add to that
-			// list.
-			unlockedEnemies = GlobalConstants.Gameplay.DefaultUnlockedEnemies;
+			// A copy of the shared default list, so enemy unlocks stay with this object.
+			unlockedEnemies = new List<string>(GlobalConstants.Gameplay.DefaultUnlockedEnemies);
 			for (int i = 0; i < unlockedItems.Count; i++)
 			{
 				var config = GetConfig(unlockedItems[i]);

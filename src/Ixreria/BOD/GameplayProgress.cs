@@ -42,11 +42,14 @@ namespace Ixreria.BOD
 		}
 
 		/// <summary>
-		/// Resets every value, castle index included, to the values of a fresh state.
+		/// Resets every value to the values of a fresh state and moves on to the next castle, after
+		/// the last back to the first.
 		/// </summary>
 		public void SetToNextCastle()
 		{
+			var next = (castleIdx + 1) % Configurations.GetArray<CastleConfig>().Length;
 			state.InitializeValues();
+			castleIdx = next;
 		}
 
 		public void StateChanged()

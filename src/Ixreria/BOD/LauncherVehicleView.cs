@@ -30,7 +30,7 @@ namespace Ixreria.BOD
         public float LaunchingClipDuration => __launchingClip.AnimationEnd;
 
         /// <summary>
-        /// Set by SetPerfectLaunch and never reset here, so it holds for this instance's lifetime.
+        /// Set by SetPerfectLaunch; each activation's Initialize clears it.
         /// </summary>
         bool isPerfectLaunching;
         private TimeController timeController;
@@ -39,6 +39,7 @@ namespace Ixreria.BOD
         {
             // Requires control to be assigned and already constructed with a player.
             timeController = control.player.timeController;
+            isPerfectLaunching = false;
         }
 
         public void SetPerfectLaunch()

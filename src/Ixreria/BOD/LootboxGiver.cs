@@ -35,13 +35,20 @@ namespace Ixreria.BOD
         }
 
         /// <summary>
-        /// Subscribes to a static event. OnDestroy is never invoked on a plain class, so the
-        /// handler keeps this instance alive.
+        /// The giver that the static event calls; a new giver takes its place.
+        /// </summary>
+        private static LootboxGiver current;
+
+        /// <summary>
+        /// Subscribes to a static event in place of the previous giver, whose handler is removed, as
+        /// OnDestroy is never invoked on a plain class.
         /// </summary>
         public LootboxGiver(Lootbox lootbox, LootboxGiverState state)
         {
             this.lootbox = lootbox;
             this.state = state;
+            if (current != null) GameEvents.onHitLootboxE -= current.MarkLootboxCarrierCaught;
+            current = this;
             GameEvents.onHitLootboxE += MarkLootboxCarrierCaught;
         }
 

@@ -14,12 +14,15 @@ namespace Ixreria.BOD
         }
 
         /// <summary>
-        /// Saves on every change of the airdrop time, including the initial value that a reactive
-        /// property emits on subscribe. Carrier catch time alone triggers no save.
+        /// Saves on every change of the airdrop time or the carrier catch time, including the
+        /// initial value that a reactive property emits on subscribe.
         /// </summary>
         private void SubscribeObservables()
         {
             state.lastAirdropOpenTime
+                .TakeUntilDestroy(this)
+                .Subscribe(_ => { state.Save(); });
+            state.lastLootboxCarrierCatchTime
                 .TakeUntilDestroy(this)
                 .Subscribe(_ => { state.Save(); });
         }

@@ -40,14 +40,15 @@ namespace Ixreria.BOD
         }
 
         /// <summary>
-        /// Add throws on a repeated type, so the list must hold each type once when first indexed.
+        /// Values of a repeated type are summed, as Add does.
         /// </summary>
         void InitializeDict()
         {
             elementsDict = new Dictionary<PlayerModifierType, float>();
             for(int i = 0; i < elements.Count; i ++)
             {
-                elementsDict.Add(elements[i].type, elements[i].value);
+                if(elementsDict.ContainsKey(elements[i].type)) elementsDict[elements[i].type] += elements[i].value;
+                else                                           elementsDict.Add(elements[i].type, elements[i].value);
             }
         }
 

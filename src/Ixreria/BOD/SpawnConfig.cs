@@ -70,7 +70,7 @@ namespace Ixreria.BOD
 
     /// <summary>
     /// Weighted draw without replacement: each entry gets weight tickets, a draw removes one, and
-    /// all refill when every count hits zero.
+    /// all refill when no count is above zero.
     /// </summary>
     [Serializable]
     public class SpawnConfigList
@@ -89,7 +89,7 @@ namespace Ixreria.BOD
                 {
                     for(int i = 0; i < stocks.Length; i++)
                     {
-                        if(stocks[i] != 0) return false;
+                        if(stocks[i] > 0) return false;
                     }
                     return true;
                 }
@@ -106,10 +106,11 @@ namespace Ixreria.BOD
         {
             get
             {
-                // An empty list gives an empty id.
+                // An empty list, or one whose weights are all zero, gives an empty id.
                 if(list.Count == 0) return string.Empty;
 
                 CheckStock();
+                if(StockEmpty) return string.Empty;
                 return list[RandomIndex].ID;
             }
         }
@@ -120,14 +121,14 @@ namespace Ixreria.BOD
             {
                 int i = 0;
                 float stock = 0;
-                // Retries until it lands on an entry with tickets left; stays in this loop if
-                // every weight is zero.
+                // Retries until it lands on an entry with tickets left; a fractional weight's last
+                // part counts as a whole ticket.
                 do
                 {
                     i = UnityEngine.Random.Range(0, stocks.Length);
                     stock = stocks[i];
                 }
-                while(stock == 0);
+                while(stock <= 0);
 
                 stocks[i] --;
                 return i;

@@ -161,8 +161,8 @@ namespace Ixreria.BOD
             var terrain = randomizedSpawnConfig.terrain;
             SpawnTerrain(terrain.gameObject);
             // Entities are spawned over several frames by a coroutine; they are placed relative to
-            // whatever terrain is last at that moment.
-            StartCoroutine(SpawnEntities(randomizedSpawnConfig.elements));
+            // this chunk's terrain, whatever is spawned after it meanwhile.
+            StartCoroutine(SpawnEntities(randomizedSpawnConfig.elements, LastSpawnedTerrain.gameObject.transform));
         }
 
         public void SpawnWall()
@@ -182,7 +182,7 @@ namespace Ixreria.BOD
             enemyStock = Mathf.Clamp(enemyStock + amt, 0, maxEnemies);
         }
 
-        IEnumerator SpawnEntities(List<SpawnElement> elements)
+        IEnumerator SpawnEntities(List<SpawnElement> elements, Transform chunk)
         {
             if(canSpawn)
             {
@@ -203,7 +203,7 @@ namespace Ixreria.BOD
 
                     if(spawnable && !isEmpty)
                     {
-                        _spawnPos = LastSpawnedTerrain.gameObject.transform.TransformPoint(spawnElement.localPos);
+                        _spawnPos = chunk.TransformPoint(spawnElement.localPos);
                         entitySpawner.SpawnEntity(elements[i], _spawnPos);
                         
                         yield return new WaitForSeconds(spawnEntitiesDelay);

@@ -82,8 +82,8 @@ namespace Ixreria.BOD
         {
             // Adds only horizontal speed; vertical comes from the spring's jump power.
             Velocity = new Vector2(Velocity.x + perfectJumpBoost, Velocity.y);
-            // Counted even during the cooldown, while the charge below may not be spent.
-            perfectInputCounter++;
+            // Counted only with the charge below, so one contact within the cooldown counts once.
+            if(canUseJumpCharges) perfectInputCounter++;
 
             UseJumpCharges();
         }
