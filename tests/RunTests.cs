@@ -322,7 +322,9 @@ public class RunTests
         }
         // Normals are drawn without replacement from Empty 2 : Normal 1, so 15 draws hold exactly 5 Normal.
         Assert.Equal(5, chunks.SelectMany(c => c.elements.Where(e => e.type == EntityType.GroundEnemy).Skip(1)).Count(e => e.ID == "Normal"));
-        // Once a wall is hit the carrier is unlocked, and a lootbox milestone puts it as the 18th entity.
+        // Once a wall is hit in a run the carrier is unlocked, and a lootbox milestone puts it as the 18th entity.
+        SceneManager.LoadNow("TestSpawning");
+        run.Script("wait 0.1");
         GameEvents.OnPlayerEnterWall(true);
         var lootbox = new SpawnTableRandomizer(table, true);
         var elements = lootbox.Roll().elements.Concat(lootbox.Roll().elements).ToList();
