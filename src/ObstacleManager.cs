@@ -140,7 +140,7 @@ public class ObstacleManager : MonoBehaviour
                     // Aerial objects reuse this field, but their x offset is never applied; they
                     // sit at the spawn spot's own position.
                     gapBetweenCritters = UnityEngine.Random.Range(minGapBetweenAerial, maxGapBetweenAerial);
-                    float heightLevel;
+                    int heightLevel;
 
                     float rate, spawnChance = UnityEngine.Random.Range(0, 100);
                     rate = 0;
@@ -168,11 +168,11 @@ public class ObstacleManager : MonoBehaviour
                                 heightLevel = UnityEngine.Random.Range(0, aerialSpawnSpots.Count);
                                 if (usedSlot.Exists(w => w == heightLevel) == false)
                                 {
-                                    usedSlot.Add((int)heightLevel);
+                                    usedSlot.Add(heightLevel);
                                     isFound = true;
                                 }
                             } while (isFound == false);
-                            Instantiate(prefab, aerialSpawnSpots[(int)heightLevel]);
+                            Instantiate(prefab, aerialSpawnSpots[heightLevel]);
                         }
                     }
                     
