@@ -156,8 +156,8 @@ public class ObstacleManager : MonoBehaviour
                         {
                             DestroyableEnvironment prefab = Array.Find(aerialPrefabs, prefab => prefab.type == aerialSpawns[aerial].type);
 
-                            // usedSlot is never cleared in the shown code, so once every height
-                            // level is taken no further aerial objects spawn in any later chunk.
+                            // usedSlot is never cleared, so once every height level is taken no
+                            // further aerial objects spawn in any later chunk.
                             if (usedSlot.Count >= aerialSpawnSpots.Count) break;
 
                             bool isFound = false;
