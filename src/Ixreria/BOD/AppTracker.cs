@@ -47,7 +47,7 @@ namespace Ixreria.BOD
 
         private void CalculateSession()
         {
-            if ((DateTime.UtcNow - player.lastLoginDate).TotalMinutes >= 30)
+            if ((DateTime.UtcNow - player.lastLoginDate).TotalMinutes >= GlobalConstants.Systems.SessionRuntimeMinutes)
             {
                 // Increment first, so listeners of the broadcast read the new count. For example,
                 // returning 45 minutes later turns 3 into 4.

@@ -190,7 +190,7 @@ namespace Ixreria.BOD
 
             for (int i = 0; i < milestones.Length; i++)
             {
-                float terrainLength = milestones[i].terrainLength * 10f;
+                float terrainLength = milestones[i].terrainLength * GlobalConstants.Gameplay.TerrainLength;
                 terrainLengths[i] = terrainLength;
                 totalLength += terrainLength;
                 wallPositions[i] = totalLength;

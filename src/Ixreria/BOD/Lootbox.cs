@@ -41,7 +41,7 @@ namespace Ixreria.BOD
 
             // Opening a box always gives four rewards; the pool is refilled when it runs out in
             // the middle of a roll.
-            for (int i = 0; i < 4; i++)
+            for (int i = 0; i < GlobalConstants.Systems.LootboxItemsPerRoll; i++)
             {
                 if (queue.Count == 0) // no item to select
                 {

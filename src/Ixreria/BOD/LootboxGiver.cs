@@ -65,7 +65,7 @@ namespace Ixreria.BOD
         {
             SetAirdropTime();
 
-            int amount = isWithAds ? 3 : 1;
+            int amount = isWithAds ? GlobalConstants.Lootbox.AirdropWithAdsCount : GlobalConstants.Lootbox.AirdropNormalCount;
             return OpenLootbox(amount);
         }
 

@@ -36,7 +36,7 @@ namespace Ixreria.BOD
 
         bool ShouldSpawnLootbox => 
             mustSpawnLootbox && 
-            entitySpawnedAmt == 17 &&
+            entitySpawnedAmt == GlobalConstants.Gameplay.LootboxSpawnIndex &&
             Blackboard.Unlockables.HasEnemy("AerialEnemy_LootboxCarrier");
 
         public SpawnTableRandomizer(SpawnTable table, bool mustSpawnLootbox)
@@ -71,8 +71,8 @@ namespace Ixreria.BOD
 
             // Order matters for the running count: ground entities first, then aerial, then a
             // building. The amounts are the upper bounds on each category's non-empty IDs.
-            elements.AddRange(RollEntity(EntityType.GroundEnemy, 5));
-            elements.AddRange(RollEntity(EntityType.AerialEnemy, 3));
+            elements.AddRange(RollEntity(EntityType.GroundEnemy, GlobalConstants.Gameplay.GroundEnemySpawnRollAmt));
+            elements.AddRange(RollEntity(EntityType.AerialEnemy, GlobalConstants.Gameplay.AerialEnemySpawnRollAmt));
             elements.AddRange(RollEntity(EntityType.Building, 1));
         
             chunkConfig = new RandomizedSpawnConfig(terrainConfig, elements);
@@ -115,7 +115,7 @@ namespace Ixreria.BOD
             switch(type)
             {
                 // Ground enemies land anywhere across the first 10 local units, at height 1.
-                case EntityType.GroundEnemy: return new Vector3(Random.Range(0f, 10f), 1f);
+                case EntityType.GroundEnemy: return new Vector3(Random.Range(0f, GlobalConstants.Gameplay.TerrainLength), GlobalConstants.Gameplay.GroundEnemySpawnHeight);
                 // Each aerial ID uses the next shuffled slot, so a terrain needs at least as many
                 // aerial positions as aerial IDs rolled, up to 3.
                 case EntityType.AerialEnemy: return shuffledAerialPos[aerialUsedIdx++];

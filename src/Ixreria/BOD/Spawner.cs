@@ -109,13 +109,13 @@ namespace Ixreria.BOD
         {
             var gameObject = entitySpawner.SpawnBasicTerrain(NextTerrainSpawnPos);
             // Every terrain except the wall takes up a fixed 10 units.
-            spawnedTerrains.Add(new SpawnedGroundConfig(gameObject, 10f));
+            spawnedTerrains.Add(new SpawnedGroundConfig(gameObject, GlobalConstants.Gameplay.TerrainLength));
         }
 
         public void SpawnCastleTerrain()
         {
             var gameObject = entitySpawner.SpawnCastleTerrain(NextTerrainSpawnPos);
-            spawnedTerrains.Add(new SpawnedGroundConfig(gameObject, 10f));
+            spawnedTerrains.Add(new SpawnedGroundConfig(gameObject, GlobalConstants.Gameplay.TerrainLength));
         }
 
         public void ChangeToCastleBackground()
@@ -126,13 +126,13 @@ namespace Ixreria.BOD
         public void SpawnBoss()
         {
             var gameObject = entitySpawner.SpawnBoss(NextTerrainSpawnPos);
-            spawnedTerrains.Add(new SpawnedGroundConfig(gameObject, 10f));
+            spawnedTerrains.Add(new SpawnedGroundConfig(gameObject, GlobalConstants.Gameplay.TerrainLength));
         }
 
         void SpawnTerrain(GameObject prefab)
         {
             GameObject terrain = entitySpawner.SpawnTerrain(prefab, NextTerrainSpawnPos);
-            spawnedTerrains.Add(new SpawnedGroundConfig(terrain, 10f));
+            spawnedTerrains.Add(new SpawnedGroundConfig(terrain, GlobalConstants.Gameplay.TerrainLength));
         }
 
         /// <summary>
@@ -169,7 +169,7 @@ namespace Ixreria.BOD
         {
             GameObject wall = entitySpawner.SpawnWall(NextTerrainSpawnPos);
             // The wall takes up 25 units, so the next terrain starts 25 units after it.
-            spawnedTerrains.Add(new SpawnedGroundConfig(wall, 25f));
+            spawnedTerrains.Add(new SpawnedGroundConfig(wall, GlobalConstants.Gameplay.WallLength));
         }
 
         void OnEnemyActiveChanged(bool isActive)

@@ -19,7 +19,7 @@ namespace Ixreria.BOD
         {
             dataID = id;
             isUnlocked = new BoolReactiveProperty(false);
-            modifierLevels = new IntReactiveProperty[4];
+            modifierLevels = new IntReactiveProperty[GlobalConstants.Systems.UnderpantsModifierNum];
             for (int i = 0; i < modifierLevels.Length; i++)
             {
                 modifierLevels[i] = new IntReactiveProperty(0);
