@@ -71,9 +71,7 @@ namespace Ixreria
 
             for (int i = 1; i < sprites.Length; i++)
             {
-                SpriteRenderer last;
-                last = sprites[i - 1];
-                TryPositionItems (last, sprites[i]);
+                TryPositionItems (sprites[i - 1], sprites[i]);
             }
         }
 
@@ -120,19 +118,16 @@ namespace Ixreria
         {
             get
             {
-                Vector2 sprPosition;
-                sprPosition = new Vector2(sprToCheck.transform.position.x + _offset, sprToCheck.transform.position.y);
+                Vector2 sprPosition = new Vector2(sprToCheck.transform.position.x + _offset, sprToCheck.transform.position.y);
                 Vector2 outOfScreenBound = cam.WorldToViewportPoint (sprPosition);
-                bool isInXRight = outOfScreenBound.x <= 0;
-                return isInXRight;
+                return outOfScreenBound.x <= 0;
             }
         }
 
         void AddToQueue (SpriteRenderer sprite)
         {
-            SpriteRenderer newItem = sprite;
-            queue.Enqueue (newItem);
-            lastSprite = newItem;
+            queue.Enqueue (sprite);
+            lastSprite = sprite;
         }
     }
 }

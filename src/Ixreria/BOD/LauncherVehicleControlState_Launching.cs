@@ -61,8 +61,6 @@ namespace Ixreria.BOD
 
         private void Launch()
         {
-            var type = control.CurrentConfig.type;
-
             control.Launch();
             view.PlayFlying();
             // Leaves the FSM with no state once the hero is airborne.
