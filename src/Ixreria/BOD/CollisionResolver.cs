@@ -75,13 +75,13 @@ namespace Ixreria.BOD
         {
             if (enemy != null)
             {
-                var enemyType = enemy.config;
+                var enemyConfig = enemy.config;
                 var isVehicleSwitched = false;
 
-                if (enemyType.HasVehicle)
+                if (enemyConfig.HasVehicle)
                 {
-                    isVehicleSwitched = playerCollision.vehicleController.TrySwitchVehicle(enemyType.vehicleConfig);
-                    GameEvents.OnHitVehicle(enemyType.vehicleConfig.type);
+                    isVehicleSwitched = playerCollision.vehicleController.TrySwitchVehicle(enemyConfig.vehicleConfig);
+                    GameEvents.OnHitVehicle(enemyConfig.vehicleConfig.type);
                 }
 
                 playerCollision.OnCollideEnemy(enemy);
