@@ -81,9 +81,9 @@ namespace Ixreria.BOD
         /// <param name="type">Type.</param>
         public void AddBooster(BoosterType type, int amount)
         {
-            var boests = this.boosters[(int)type];
+            var booster = this.boosters[(int)type];
             // The amount is not checked, so a negative value can take the count below zero.
-            boests.Value += amount;
+            booster.Value += amount;
         }
 
         /// <summary>
