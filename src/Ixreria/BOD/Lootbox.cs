@@ -37,7 +37,7 @@ namespace Ixreria.BOD
         // Roll Four
         public List<LootboxReward> Roll()
         {
-            List<LootboxReward> _list = new List<LootboxReward>();
+            List<LootboxReward> rewards = new List<LootboxReward>();
 
             // Opening a box always gives four rewards; the pool is refilled when it runs out in
             // the middle of a roll.
@@ -54,17 +54,17 @@ namespace Ixreria.BOD
                 queue.Remove(reward);
 
                 GiveReward(reward);
-                _list.Add(reward);
+                rewards.Add(reward);
             }
 
             // This one broadcast saves the lootbox state after all four draws.
             state.BroadcastStateChanged();
-            return _list;
+            return rewards;
         }
 
         public List<LootboxReward> TutorialRewards()
         {
-            List<LootboxReward> _list = new List<LootboxReward>();
+            List<LootboxReward> rewards = new List<LootboxReward>();
 
             for (int i = 0; i < config.items.Count; i++)
             {
@@ -75,12 +75,12 @@ namespace Ixreria.BOD
                 if (rollConfig.rewardType == LootboxRewardType.Booster || rollConfig.G2U_ID == "Coins_Big")
                 {
                     GiveReward(rollConfig.Reward);
-                    _list.Add(rollConfig.Reward);
+                    rewards.Add(rollConfig.Reward);
                 }
             }
 
             state.BroadcastStateChanged();
-            return _list;
+            return rewards;
         }
 
         /// <summary>
