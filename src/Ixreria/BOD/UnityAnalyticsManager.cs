@@ -346,7 +346,7 @@ namespace Ixreria.BOD
                 string spdLVL = progresData["maxSpdLvl"].ToString();
                 string sloLVL = progresData["slowResistLvl"].ToString();
                 string wallLVL = progresData["wallResLvl"].ToString();
-                string perfJump = progresData["usePerfectLaunch"].ToString();
+                string perfLaunch = progresData["usePerfectLaunch"].ToString();
                 string extraJ = progresData["useExtraJump"].ToString();
                 string havRev = progresData["useRevive"].ToString();
                 string playCT = progresData["playCount"].ToString();
@@ -355,7 +355,7 @@ namespace Ixreria.BOD
                     + " : ThrowPwr:" + pwrLVL + " : MaxSpd:" + spdLVL +
                     " : PlayCount: " + playCT + "</color>");
                 UnityEngine.Debug.Log("<color=orange>Continued: SlowResist:" + sloLVL
-                    + " : WallResist:" + wallLVL + " : HavePerfectLaunch:" + perfJump + "</color>");
+                    + " : WallResist:" + wallLVL + " : HavePerfectLaunch:" + perfLaunch + "</color>");
                 UnityEngine.Debug.Log("<color=orange>Continued: HaveExtraJump:" + extraJ + " : HaveRevive: " + havRev + "</color>");
             }
 
