@@ -21,12 +21,12 @@ namespace Ixreria.BOD.UI
 
         void LateUpdate()
         {
-            // Width of one slot: content width divided by slot count; total is how many slots have
-            // been scrolled.
-            float value = view.contentParent.sizeDelta.x / view.items.Length;
-            float total = - view.contentParent.anchoredPosition.x / value;
+            // Width of one slot: content width divided by slot count; scrolledSlots is how many
+            // slots have been scrolled.
+            float slotWidth = view.contentParent.sizeDelta.x / view.items.Length;
+            float scrolledSlots = - view.contentParent.anchoredPosition.x / slotWidth;
 
-            SetScale(total);
+            SetScale(scrolledSlots);
         }
 
         void SetScale(float fraction)
@@ -38,12 +38,12 @@ namespace Ixreria.BOD.UI
             current++;
 
             float min = minimalScale;
-            float max = 1f - min;
-            float current_val = min + (remain * max);
-            float next_val = min + ((1f - remain) * max);
+            float range = 1f - min;
+            float nextScale = min + (remain * range);
+            float currentScale = min + ((1f - remain) * range);
 
-            view.items[current].scaler.localScale = new Vector3(next_val, next_val, 1f);
-            view.items[current + 1].scaler.localScale = new Vector3(current_val, current_val, 1f);
+            view.items[current].scaler.localScale = new Vector3(currentScale, currentScale, 1f);
+            view.items[current + 1].scaler.localScale = new Vector3(nextScale, nextScale, 1f);
         }
     }
 }
