@@ -96,10 +96,10 @@ namespace Ixreria.BOD.UI
 
         Transform Spawn(GameObject prefab, Transform parent, float position)
         {
-            var wall = Instantiate(prefab, parent).transform;
-            wall.localPosition = NewPosition(position);
+            var marker = Instantiate(prefab, parent).transform;
+            marker.localPosition = NewPosition(position);
 
-            return wall;
+            return marker;
         }
 
         void AddNewWall(int milestone)
